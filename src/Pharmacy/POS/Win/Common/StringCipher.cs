@@ -7,7 +7,7 @@ namespace Pharmacy.POS.Win.Common
 {
     internal static class StringCipher
     {
-        private static string key { get; set; } = "2e9c70b8-49eb";
+        private static string key { get; set; } = "2e9c70b8-49eb".PadRight(16, '0');
 
         public static string EncryptString(string plainText)
         {

@@ -8,11 +8,27 @@ namespace Pharmacy.POS.Win.Manager
     /// Common shift operations over two fiscal-module client versions, so callers don't branch on
     /// the version.
     /// </summary>
+    /// <remarks>
+    /// Fiscal shift control: open, close with a Z response, and look up current or numbered shifts.
+    /// </remarks>
     public interface IShiftManager
     {
         BaseResponseModel OpenShift(DateTime time);
+
+        /// <summary>
+        /// Closing returns a Z-report response rather than the base response used for opening.
+        /// </summary>
         CloseZResponceModel CloseShift(DateTime time);
+
+        /// <summary>
+        /// Получить информацию о текущей смене
+        /// </summary>
         ShiftResponseModel GetCurrentShiftInfo();
+
+        /// <summary>
+        /// Получить информацию о смене с указанным номером
+        /// </summary>
+        /// <param name="number">Номер смены</param>
         ShiftResponseModel GetShiftInfoByNumber(int number);
     }
     public class ShiftManagerWrapper : IShiftManager

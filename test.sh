@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Builds the program and runs its tests under Mono and Xvfb, installing what is missing first.
+set -euo pipefail
+cd "$(dirname "$0")"
+
+need=()
+command -v mono >/dev/null || need+=(mono-complete)
+command -v xvfb-run >/dev/null || need+=(xvfb xauth)
+if [ ${#need[@]} -gt 0 ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+fi
+
+export MONO_IOMAP=all
+xvfb-run -a dotnet test tests/Pharmacy.POS.Win.Tests
