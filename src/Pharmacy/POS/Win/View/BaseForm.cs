@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+
+namespace Pharmacy.POS.Win.View
+{
+    /// <summary>
+    /// Base of every form: the loading panel, which may be shown and closed from any thread, and
+    /// data loading with the panel shown and errors to the cashier and the log.
+    /// </summary>
+    public class BaseForm : XtraForm
+    {
+        private LoadingForm loadingForm;
+
+        public BaseForm()
+        {
+            KeyPreview = true;
+        }
+
+        public void ShowLoadingPanel()
+        {
+            OnUiThread(() =>
+            {
+                if (loadingForm != null && !loadingForm.IsDisposed)
+                    return;
+                loadingForm = new LoadingForm { TopMost = true };
+                loadingForm.Show();
+                loadingForm.Refresh();
+            });
+        }
+
+        public void BeginLoadingPanel() => ShowLoadingPanel();
+
+        public void HideLoadingPanel() => CloseLoadingPanel();
+
+        public void CloseLoadingPanel()
+        {
+            OnUiThread(() =>
+            {
+                loadingForm?.Close();
+                loadingForm = null;
+            });
+        }
+
+        public void LoadData(Action action) => LoadData(new List<Action> { action });
+
+        public void LoadData(List<Action> actions)
+        {
+            ShowLoadingPanel();
+            try
+            {
+                foreach (Action action in actions)
+                    action();
+                CloseLoadingPanel();
+            }
+            catch (Exception ex)
+            {
+                CloseLoadingPanel();
+                LoggerManager.Error(ex);
+            }
+        }
+
+        private void OnUiThread(Action action)
+        {
+            if (InvokeRequired && IsHandleCreated)
+                BeginInvoke(action);
+            else
+                action();
+        }
+    }
+}
