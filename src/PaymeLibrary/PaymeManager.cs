@@ -32,7 +32,7 @@ namespace PaymeLibrary
             client = new HttpClient();
             // All methods post to this single endpoint; the operation is selected by the request
             // body, not the path.
-            uri = new Uri("https://checkout.paycom.uz/api");
+            uri = new Uri(System.Configuration.ConfigurationManager.AppSettings["PaymeUrl"]);
             rnd = new Random();
         }
 

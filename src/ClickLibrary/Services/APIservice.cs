@@ -23,6 +23,8 @@ namespace ClickLibrary.Services
 
         private static HttpClient client;
 
+        public static string MainUrl => System.Configuration.ConfigurationManager.AppSettings["ClickUrl"];
+
 
 
         static APIservice() => client = new HttpClient();

@@ -20,7 +20,7 @@ namespace Pharmacy.POS.Win.Manager
     {
         #region Properties
 
-        readonly string baseUrl = "http://203.0.113.10";
+        readonly string baseUrl = System.Configuration.ConfigurationManager.AppSettings["GrandCashUrl"];
         readonly string keyId = "YOUR_KEY_ID"; //APP SETTINGS
         readonly string keySecret = "YOUR_KEY_SECRET"; //APP SETTINGS
 
