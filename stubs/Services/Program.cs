@@ -6,5 +6,9 @@ builder.Logging.SetMinimumLevel(LogLevel.Warning);
 var app = builder.Build();
 
 // One line a stand-in: each maps its own routes.
+Payme.Map(app);
+Click.Map(app);
+Uzum.Map(app);
+GrandCash.Map(app);
 
 app.Run();
