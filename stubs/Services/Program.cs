@@ -6,6 +6,8 @@ builder.Logging.SetMinimumLevel(LogLevel.Warning);
 var app = builder.Build();
 
 // One line a stand-in: each maps its own routes.
+LicenceServer.Map(app);
+UpdateServer.Map(app);
 Payme.Map(app);
 Click.Map(app);
 Uzum.Map(app);

@@ -58,7 +58,7 @@ namespace Pharmacy.POS.Win.Manager
 
             #region use license API
 
-            LicenseAPIClient licenseService = new LicenseAPIClient("<API_TOKEN>", "https://license.example/api");
+            LicenseAPIClient licenseService = new LicenseAPIClient("<API_TOKEN>", System.Configuration.ConfigurationManager.AppSettings["LicenseUrl"]);
             LicenseAPIClient.LicenseInformation result = licenseService.Get(hardwareId);
 
             var licenseFile = hardwareId + ".reg";
