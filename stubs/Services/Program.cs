@@ -8,6 +8,7 @@ var app = builder.Build();
 // One line a stand-in: each maps its own routes.
 LicenceServer.Map(app);
 UpdateServer.Map(app);
+FiscalModule.Map(app);
 Payme.Map(app);
 Click.Map(app);
 Uzum.Map(app);

@@ -51,7 +51,7 @@ namespace Pharmacy.POS.Win
             // Each step is wrapped separately so one failing step still lets the remaining ones
             // run; order is drive state, full receipts, receipts, then Z-reports, each with 10 as
             // its argument.
-            OFDServiceSimCard4 oFDService = new OFDServiceSimCard4(viewModel.User.SessionId);
+            OFDServiceSimCard4 oFDService = new OFDServiceSimCard4("http://localhost:8088");
 
             TryExecute(() => { oFDService.SyncFiscalDriveState(); }, "SyncFiscalDriveState");
             TryExecute(() => { oFDService.SyncFullReceipts(10); }, "SyncFullReceipts");

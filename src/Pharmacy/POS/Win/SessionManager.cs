@@ -10,7 +10,7 @@ using Pharmacy.POS.Win.View.UserManagement;
 using System;
 using System.Data.SqlClient;
 using System.Linq;
-using static OFD.CashApp.Logics.Models.JsonRpc.Shift;
+using OFD.CashApp.Logics.Models.JsonRpc.Shift;
 
 namespace Pharmacy.POS.Win
 {
@@ -99,7 +99,7 @@ namespace Pharmacy.POS.Win
             if (AppSettings.FMVersion == 4)
             {
                 ShiftResponseResult shift = new ShiftResponseResult();
-                OFDServiceSimCard4 manager = new OFDServiceSimCard4("FMInfo");
+                OFDServiceSimCard4 manager = new OFDServiceSimCard4("http://localhost:8088");
                 // The arguments 0 and null are passed as given to GetZReportInfo. The field values
                 // below come from whichever report that call returns.
                 ZReportInfoResponse zReport = manager.GetZReportInfo(0, null);
@@ -128,7 +128,7 @@ namespace Pharmacy.POS.Win
             }
             else
             {
-                OFDShiftManager manager = new OFDShiftManager("FMInfo");
+                OFDShiftManager manager = new OFDShiftManager("http://localhost:8088");
                 // .Result blocks the calling thread until the task finishes. If it fails, the
                 // error is rethrown wrapped in an AggregateException.
                 return manager.GetCurrentShiftInfo().Result;

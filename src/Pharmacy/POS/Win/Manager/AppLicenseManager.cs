@@ -206,7 +206,7 @@ namespace Pharmacy.POS.Win.Manager
             {
                 // If Result or TerminalID is null, licenseFmNumber becomes null and the FM
                 // comparison below throws.
-                licenseFmNumber = Managers.ShiftManagerFactory.Create("").GetCurrentShiftInfo().Result?.TerminalID
+                licenseFmNumber = ShiftManagerFactory.Create("http://localhost:8088").GetCurrentShiftInfo().Result?.TerminalID
                 .ToLower();
 
             }

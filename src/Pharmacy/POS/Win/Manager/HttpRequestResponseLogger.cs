@@ -1,9 +1,5 @@
 using Newtonsoft.Json;
 using NLog;
-using Pharmacy.POS.Win.Helpers;
-using Pharmacy.POS.Win.Repository;
-using Pharmacy.POS.Win.Utils;
-using Pill.POS.Properties;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

@@ -58,14 +58,14 @@ namespace Pharmacy.POS.Win.Manager
 
     public class ShiftManager4Wrapper : IShiftManager
     {
-        private readonly OFD.CashApp.Logics.Managers.OFDShiftManager4 manager;
+        private readonly OFDShiftManager4 manager;
 
         /// <summary>
         /// Takes no RPC address; the version 4 client is built without one.
         /// </summary>
         public ShiftManager4Wrapper()
         {
-            manager = new OFD.CashApp.Logics.Managers.OFDShiftManager4();
+            manager = new OFDShiftManager4();
         }
 
         public BaseResponseModel OpenShift(DateTime time)
@@ -89,7 +89,7 @@ namespace Pharmacy.POS.Win.Manager
         /// </summary>
         public static IShiftManager Create(string rpcApiAddress)
         {
-            if (Pharmacy.POS.Win.AppSettings.FMVersion == 4)
+            if (AppSettings.FMVersion == 4)
                 return new ShiftManager4Wrapper();
 
 

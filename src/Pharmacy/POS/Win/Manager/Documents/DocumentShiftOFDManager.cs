@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using Dapper;
 using OFD.CashApp.Logics.Base;
-using OFD.CashApp.Logics.Factories.Managers;
 using OFD.CashApp.Logics.Models.JsonRpc.Shift;
 using Pharmacy.POS.Win.View.CashShift;
 

@@ -145,7 +145,7 @@ FROM
             if (registeredTXIDs.Count > 0)
             {
                 // One operator client is reused for every receipt in the loop.
-                var ofdcomunication = new Manager.OFDServiceSimCard4("0000000000000000");
+                var ofdcomunication = new Manager.OFDServiceSimCard4("http://localhost:8088");
                 foreach (var checkDTO in registeredTXIDs)
                 {
                     //Сообщаем в ОФД что произошла оплата от клиента

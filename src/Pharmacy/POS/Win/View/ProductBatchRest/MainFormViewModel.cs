@@ -957,7 +957,7 @@ AND (CashboxDocInfos.IDENTIFICATION_STICKER_CODE is null or RTRIM(CashboxDocInfo
             }
             // .Result blocks the calling thread until the shift info arrives. On a UI thread with
             // a synchronization context, this can hang if the awaited work needs that same thread.
-            string terminalId = ShiftManagerFactory.Create("1.0").GetCurrentShiftInfo().Result.TerminalID;
+            string terminalId = ShiftManagerFactory.Create("http://localhost:8088").GetCurrentShiftInfo().Result.TerminalID;
             // The terminal id is appended to the query string without encoding, so characters such
             // as '&' or spaces in it would change the request.
             SoliqMessagesRespose response = soliqUzClientHttpClient.Get<SoliqMessagesRespose>(@"https://apimobile.egais.uz/get_message?size=0&terminal_id=" + terminalId);
