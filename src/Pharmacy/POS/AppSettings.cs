@@ -1,7 +1,9 @@
 using Pharmacy.POS.Properties;
+using System;
 using System.Configuration;
 using System.Deployment.Application;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -330,6 +332,39 @@ namespace Pharmacy.POS
                 config.AppSettings.Settings[key].Value = value;
             }
         }
+
+        /// <summary>
+        /// The configuration file's name, as it is served to the other tills beside the program.
+        /// </summary>
+        public static string SettingsPath { [MethodImpl(MethodImplOptions.NoInlining)]
+            get => Path.GetFileName(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile); }
+
+        /// <summary>
+        /// The folder of the program's own log files, ending with a separator.
+        /// </summary>
+        public static string LogsPath { [MethodImpl(MethodImplOptions.NoInlining)]
+            get => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs") + Path.DirectorySeparatorChar; }
+
+        /// <summary>
+        /// Names of the print jobs.
+        /// </summary>
+        public static string ChequeDescription { [MethodImpl(MethodImplOptions.NoInlining)] get => "Чек"; }
+        public static string ZReportDescription { [MethodImpl(MethodImplOptions.NoInlining)] get => "Z-отчёт"; }
+        public static string ZReportDublicateDescription { [MethodImpl(MethodImplOptions.NoInlining)] get => "Дубликат Z-отчёта"; }
+
+        /// <summary>
+        /// The external program started when a cheque by marking code closes, and its arguments.
+        /// </summary>
+        public static string CpPath { [MethodImpl(MethodImplOptions.NoInlining)]
+            get => ConfigurationManager.AppSettings[nameof(CpPath)]; }
+        public static string ReceiptCpCommand { [MethodImpl(MethodImplOptions.NoInlining)]
+            get => ConfigurationManager.AppSettings[nameof(ReceiptCpCommand)]; }
+
+        /// <summary>
+        /// How many minutes back the main window looks for documents; 60 when the key is missing.
+        /// </summary>
+        public static int GetDocumentsLifeTime { [MethodImpl(MethodImplOptions.NoInlining)]
+            get => int.TryParse(ConfigurationManager.AppSettings[nameof(GetDocumentsLifeTime)], out int minutes) ? minutes : 60; }
 
         public static string ProductVersion { [MethodImpl(MethodImplOptions.NoInlining)]
             get
