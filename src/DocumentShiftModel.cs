@@ -1,4 +1,4 @@
-using Pharmacy.POS.Win.View.BaseViewModel;
+using static Pharmacy.POS.Win.View.BaseViewModel;
 using Pharmacy.POS.Win.View.Cheque;
 using DevExpress.Persistent.Validation;
 using System;

@@ -8,7 +8,6 @@ using Newtonsoft.Json.Serialization;
 using Pharmacy.POS.Win.Manager;
 using Pharmacy.POS.Win.Models;
 using Pharmacy.POS.Win.View;
-using Pharmacy.POS.Win.View.PriceReview;
 using Pharmacy.POS.Win.View.UserManagement;
 using System;
 using System.ComponentModel;

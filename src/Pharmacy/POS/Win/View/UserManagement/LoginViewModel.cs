@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using DevExpress.Persistent.Base;
 using DevExpress.Persistent.Base.Security;
-using Pharmacy.POS.Win.Class;
 using Pharmacy.POS.Win.View.User;
 using Dapper;
 
