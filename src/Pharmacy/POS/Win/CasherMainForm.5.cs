@@ -18,7 +18,7 @@ using Pharmacy.POS.Win.View.StorageMovement;
 
 namespace Pharmacy.POS.Win
 {
-    public partial class CasherMainForm : BaseForm
+    public partial class CasherMainForm : View.BaseForm
     {
         #region IsSyncing
 

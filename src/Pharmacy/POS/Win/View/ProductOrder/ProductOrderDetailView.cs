@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 
 namespace Pharmacy.POS.Win.View.ProductOrder
 {
-    public class ProductOrderDetailView : global::Pharmacy.POS.Win.BaseForm
+    public class ProductOrderDetailView : global::Pharmacy.POS.Win.View.BaseForm
     {
         private ProductOrderViewModel viewModel;
         private System.ComponentModel.IContainer components;

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Pharmacy.POS.Win.View;
+using Pharmacy.POS.Win.View.Cheque.OnlinePayment.UzumBankPayment;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pharmacy.POS.Win.Tests
+{
+    public class FormsTests
+    {
+        private static void Type(Control control, string keys)
+        {
+            MethodInfo onKeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (char key in keys)
+                onKeyPress.Invoke(control, new object[] { new KeyPressEventArgs(key) });
+        }
+
+        [Fact]
+        public void UzumPaymentFormTakesScannedCodeUntilEnter()
+        {
+            using (var form = new UzumBankPaymentProccessForm())
+            {
+                form.Shown += (s, e) =>
+                {
+                    Type(form, "UZUM0000");
+                    Assert.True(form.Visible);
+                    Type(form, "0001\r");
+                };
+
+                Assert.Equal(DialogResult.OK, form.ShowDialog());
+                Assert.Equal("UZUM00000001", form.otp_date);
+            }
+        }
+
+        [Fact]
+        public void LoadDataRunsActionsWithPanelShownAndReportsError()
+        {
+            using (var form = new BaseForm())
+            {
+                var panelShown = new List<bool>();
+                Func<bool> panelOpen = () => Application.OpenForms.OfType<LoadingForm>().Any();
+
+                form.LoadData(new List<Action> { () => panelShown.Add(panelOpen()), () => panelShown.Add(panelOpen()) });
+                Assert.Equal(new[] { true, true }, panelShown);
+                Assert.False(panelOpen());
+
+                bool afterError = false;
+                List<string> shown = Dialogs.Answer(() => form.LoadData(new List<Action>
+                {
+                    () => throw new InvalidOperationException("Склад недоступен"),
+                    () => afterError = true
+                }));
+                Assert.Contains(shown, text => text.Contains("Склад недоступен"));
+                Assert.False(afterError);
+                Assert.False(panelOpen());
+            }
+        }
+    }
+}
