@@ -226,3 +226,30 @@ CREATE FUNCTION GetProductSapCode(DocumentCheckLineItemGuid uuid DEFAULT NULL) R
 -- The cheque's loyalty customer (GrandCashManager writes MarketingUsers), or no row.
 CREATE FUNCTION GetCashbackByDocumentCheckGuid(DocumentCheckGuid uuid DEFAULT NULL) RETURNS SETOF MarketingUsers LANGUAGE sql STABLE AS
     'SELECT * FROM MarketingUsers m WHERE m.DocumentCheckGuid = $1 ORDER BY m.MarketingUserId DESC LIMIT 1';
+
+-- Scores (ScoreViewModel, SessionManager.GetUserScore) ------------------------------------------
+
+-- The running score rules in the shape of ProductScoreSvod, batch rules first, each with the packs
+-- the user sold under it (paid cheques, returns subtracted) and the score they give.
+CREATE FUNCTION ProductScoreSvod(AppUserName text DEFAULT NULL)
+    RETURNS TABLE (ProductGuid uuid, ProductName varchar, FactoryName varchar, ProductBatchCode varchar, ProductBatchGuid uuid,
+                   DateFrom timestamp, DateTo timestamp, ScoreValue numeric, PlanQnt numeric, CalculatedScore numeric, SaleQnt numeric,
+                   ScoreCalculateType smallint)
+    LANGUAGE sql STABLE AS $$
+    SELECT s.ProductGuid, p.ProductName, p.FactoryName, b.ProductBatchSapCode, s.ProductBatchGuid, s.DateFrom, s.DateTo, s.ScoreValue, s.PlanQnt,
+           CASE s.ScoreCalculateType
+                WHEN 0 THEN q.qnt * s.ScoreValue
+                WHEN 1 THEN CASE WHEN q.qnt >= coalesce(s.PlanQnt, 0) THEN q.qnt * s.ScoreValue ELSE 0 END
+                ELSE greatest(q.qnt - coalesce(s.PlanQnt, 0), 0) * s.ScoreValue END,
+           q.qnt, s.ScoreCalculateType
+    FROM ProductScore s
+    JOIN Product p ON p.ProductGuid = s.ProductGuid
+    LEFT JOIN ProductBatch b ON b.ProductBatchGuid = s.ProductBatchGuid
+    CROSS JOIN LATERAL (
+        SELECT coalesce(sum(l.QuantityTotal), 0) AS qnt
+        FROM DocumentCheckLineItem l JOIN DocumentCheck c ON c.DocumentCheckGuid = l.DocumentCheckGuid
+        WHERE c.CashierName = $1 AND c.EndTime IS NOT NULL AND l.ProductGuid = s.ProductGuid
+          AND (s.ProductBatchGuid IS NULL OR l.ProductBatchGuid = s.ProductBatchGuid)
+          AND (s.DateFrom IS NULL OR c.EndTime >= s.DateFrom) AND (s.DateTo IS NULL OR c.EndTime < s.DateTo + interval '1 day')) q
+    WHERE (s.DateFrom IS NULL OR s.DateFrom <= getdate()) AND (s.DateTo IS NULL OR getdate() < s.DateTo + interval '1 day')
+    ORDER BY s.ProductBatchGuid IS NULL, p.ProductName, b.ProductBatchSapCode $$;

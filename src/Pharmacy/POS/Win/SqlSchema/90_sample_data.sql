@@ -102,3 +102,10 @@ INSERT INTO DocumentShift (DocumentShiftGuid, BusinessPartnerGuid, ShopSapCode, 
                            CreatedBy, CreatedOn)
 VALUES ('51000000-0000-0000-0000-000000000001', 'b0000000-0000-0000-0000-000000000001', 'A001', 'Karimova Dilnoza Rustamovna', 1,
         getdate(), 100000, 'Karimova Dilnoza Rustamovna', getdate());
+
+-- Score rules of this month: 300 points a pack of paracetamol (every pack), 1000 a pack of the
+-- newer ibuprofen batch over a plan of 5 packs.
+INSERT INTO ProductScore (ProductGuid, ProductBatchGuid, DateFrom, DateTo, ScoreValue, PlanQnt, ScoreCalculateType)
+VALUES ('a0000000-0000-0000-0000-000000000001', NULL, date_trunc('month', getdate()), date_trunc('month', getdate()) + interval '1 month - 1 day', 300, 0, 0),
+       ('a0000000-0000-0000-0000-000000000005', 'd0000000-0000-0000-0000-000000000006', date_trunc('month', getdate()),
+        date_trunc('month', getdate()) + interval '1 month - 1 day', 1000, 5, 2);

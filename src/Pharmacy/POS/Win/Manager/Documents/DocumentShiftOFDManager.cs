@@ -125,18 +125,18 @@ namespace Pharmacy.POS.Win.Manager.Documents
                     "VALUES(" +
                     "@TerminalID," +
                     "@Number," +
-                    "@StartTime," +
-                    "@EndTime," +
-                    "@GoodsTotalCount," +
-                    "@ReceiptCountWithCorrection," +
-                    "@ReceiptCount," +
-                    "@ReturnsTotalCount," +
-                    "@ReturnsCount," +
-                    "@CheckWithoutUDValue," +
-                    "@TotalAmountCash," +
-                    "@TotalAmountCashless," +
-                    "@CashInStart," +
-                    "@CashOutStart)",
+                    "@OpenTimeDateTime," +
+                    "@CloseTimeDateTime," +
+                    "NULL," +
+                    "NULL," +
+                    "@TotalSaleCount," +
+                    "NULL," +
+                    "@TotalRefundCount," +
+                    "NULL," +
+                    "@TotalSaleCash," +
+                    "@TotalSaleCard," +
+                    "NULL," +
+                    "NULL)",
                     shift);
             }
         }

@@ -7,6 +7,7 @@ using Evlalix.Communication.DataAccess.SQLite;
 using System.Printing;
 using System.Collections.Generic;
 using Pharmacy.POS.Win.Manager.Documents;
+using Pharmacy.POS.Win.Properties;
 using System.ComponentModel;
 using Pharmacy.POS.Win.View.Cash;
 using Evlalix.Communication.HelpClasses;
@@ -179,7 +180,6 @@ FROM
                         ,[HardwareGuid] = @HardwareGuid
                         ,[IsApproved] = @Approved
                         ,[DocumentStatusGuid]='891F97FD-E6A9-429E-B439-8506701AB584' 
-                        ,CashNumber={0}
                         
                    WHERE DocumentCheckGuid = @DocumentCheckGuid
 ", new

@@ -170,9 +170,9 @@ namespace Pharmacy.POS.Win.View.Cheque
             {
                 this.Items.Clear();
 
-                // Model itself is the parameter object, and Dapper maps its properties to the
-                // procedure's parameters.
-                this.Items.AddRange(connection.Query<DocumentCheckLineItem>("GetCheckLineItems", this.Model));
+                // Only the guid is passed: Dapper refuses Model itself as a procedure's parameters
+                // (InsurancePolicyModel and the lists can't be parameter values).
+                this.Items.AddRange(connection.Query<DocumentCheckLineItem>("GetCheckLineItems", new { this.Model.DocumentCheckGuid }));
 
                 this.RaisePropertyChanged(nameof(this.Items));
             }
@@ -300,7 +300,7 @@ namespace Pharmacy.POS.Win.View.Cheque
 
                 // Model is replaced by the row the procedure returns. If the procedure returns no
                 // row, Model becomes null.
-                this.Model = connection.Query<DocumentCheck>("AddDocumentCheck", this.Model).FirstOrDefault();
+                this.Model = connection.Query<DocumentCheck>("AddDocumentCheck", new { this.Model.DocumentCheckGuid, this.Model.BeginTime, this.Model.CashierName, this.Model.CashNumber, this.Model.DocumentShiftGuid, this.Model.ShiftNumber, this.Model.IsReturn, this.Model.ShopSapCode, this.Model.Note }).FirstOrDefault();
 
                 this.RaisePropertyChanged(nameof(this.Model));
             }

@@ -418,8 +418,8 @@ VALUES(
                     ,0
                     ,0
                     ,0
-                    ,@Reason
-                    ,@StructuralSubDivisionGuid
+                    ,NULL
+                    ,NULL
 )
 ; Select top 1 * ,DocumentCheckSapCode as  DocumentCheckGuid  from  DocumentCheckInsurancePolicyView as v
 
@@ -427,7 +427,7 @@ left join
 DocumentChecks as dc
 ON v.DocumentCheckSapCode = dc.DocumentCheckGuid
 where
-	ModifiedUser=@CashierName
+	v.ModifiedUser=@CashierName
 order by DocumentCheckInsurancePolicyGuid desc
 
 "
@@ -511,7 +511,7 @@ VALUES(
                     ,0
                     ,0
                     ,(SELECT DocumentNumber from DocumentCheckInsurancePolicyView WHERE DocumentCheckInsurancePolicyGuid = '{0}')
-                    ,@StructuralSubDivisionGuid
+                    ,NULL
 )
 ; INSERT INTO DocumentChecks(
                     BeginTime
@@ -559,8 +559,8 @@ left join
 DocumentChecks as dc
 ON v.DocumentCheckSapCode = dc.DocumentCheckGuid
 where
-	CashierName=@CashierName AND
-    EndTime is null
+	v.CashierName=@CashierName AND
+    v.EndTime is null
 
 ", checkGuid)
                     , Model).FirstOrDefault();

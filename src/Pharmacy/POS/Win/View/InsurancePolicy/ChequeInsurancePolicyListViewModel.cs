@@ -75,7 +75,7 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
                 Cheques.Clear();
                 Cheques.AddRange(conn.Query<DocumentCheckInsurancePolicy>(
                     $@"
-SELECT      {DocumentCheckInsurancePolicy.QueryCols(includeOrderNum: false, includeCashShiftCloseNum: true)}
+SELECT      DISTINCT p.*, cis.BusinessPartnerGuid, cis.BusinessPartnerName, cis.FirstName AS FristName, cis.LastName, cis.PatronymicName, cis.InsurancePolicyNumber
 FROM        DocumentCheck AS p
 LEFT JOIN   DocumentCheckLineItem AS l        (NOLOCK) ON l.DocumentCheckGuid = p.DocumentCheckGuid
 LEFT JOIN   Product AS r                      (NOLOCK) ON r.ProductGuid = l.ProductGuid
@@ -91,7 +91,8 @@ LEFT JOIN
 							cis.FirstName,
 							cis.LastName,
 							cis.PatronymicName,
-							cis.FullName
+							cis.FullName,
+							cis.Phone
 				FROM        DocumentCheckLineItemInsurancePolicy AS cis (NOLOCK)
 			) AS cis ON cis.DocumentCheckLineItemGuid = l.DocumentCheckGuid
 LEFT JOIN   BusinessPartnersAddress AS c     (NOLOCK) ON c.BusinessPartnerAddressGuid = cis.BusinessPartnersAddressGuid 

@@ -82,12 +82,12 @@ namespace Pharmacy.POS.Win.View.Score
         /// </summary>
         public ProductScoreSvod()
         {
-            // A new row starts with the ByTotalSale scheme, so the scheme column is never empty
+            // A new row starts with the RetroNoPlan scheme (by total sale), so the scheme column is never empty
             // for a freshly built row. The property stays nullable, and a caller that assigns null
             // afterwards will get an empty value. Code that reads this value should still handle
             // null, since the default only applies at construction. Object initializers run after
             // this constructor, so a scheme given in an initializer replaces this default.
-            ScoreCalculateType = ScoreCalculateTypeEnum.ByTotalSale;
+            ScoreCalculateType = ScoreCalculateTypeEnum.RetroNoPlan;
         }
     }
 }
