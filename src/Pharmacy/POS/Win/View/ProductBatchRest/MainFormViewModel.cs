@@ -1,8 +1,5 @@
 using Dapper;
 using Pharmacy.POS.Win.Common;
-using Pharmacy.POS.Win.Grid;
-using Pharmacy.POS.Win.Grid.DataSource;
-using Pharmacy.POS.Win.Helpers;
 using Pharmacy.POS.Win.Manager;
 using Pharmacy.POS.Win.View.Score;
 using System;
