@@ -34,3 +34,31 @@ namespace Pharmacy.POS.Win.Tests
         }
     }
 }
+
+namespace Pharmacy.POS.Win.Tests
+{
+    /// <summary>
+    /// The outside servers' stand-ins (stubs/Services), stopped and started again as a machine
+    /// that loses its fiscal module would see them.
+    /// </summary>
+    internal static class StandIns
+    {
+        public static void Stop() => Run("pkill", "-f Services.dll");
+
+        public static void Start()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "stubs", "services.sh")))
+                dir = System.IO.Path.GetDirectoryName(dir.TrimEnd('/'));
+            Run(System.IO.Path.Combine(dir, "stubs", "services.sh"), "");
+        }
+
+        private static void Run(string file, string arguments)
+        {
+            var start = new System.Diagnostics.ProcessStartInfo(file, arguments) { UseShellExecute = false };
+            using (var process = System.Diagnostics.Process.Start(start))
+                process.WaitForExit();
+            System.Threading.Thread.Sleep(300);
+        }
+    }
+}
