@@ -13,5 +13,6 @@ Payme.Map(app);
 Click.Map(app);
 Uzum.Map(app);
 GrandCash.Map(app);
+Soliq.Map(app);
 
 app.Run();

@@ -12,7 +12,6 @@ using Pharmacy.POS.Win.Manager;
 using Pharmacy.POS.Win.View;
 using Pharmacy.POS.Win.View.CashShift;
 using Pharmacy.POS.Win.View.Cheque;
-using Pharmacy.POS.Win.View.Document;
 using Pharmacy.POS.Win.View.InsurancePolicy;
 using Pharmacy.POS.Win.View.MoneyOperation;
 using Pharmacy.POS.Win.View.ProductBatchRest;
@@ -21,7 +20,6 @@ using Pharmacy.POS.Win.View.StorageMovement;
 using Pharmacy.POS.View.BarcodeReader;
 using Pharmacy.POS.View.PosStore;
 using Pharmacy.POS.View.StorageMovement;
-using Pharmacy.POS.Win.View.SessionManager;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace Pharmacy.POS.Win

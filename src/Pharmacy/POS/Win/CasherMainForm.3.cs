@@ -7,17 +7,12 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Pharmacy.POS.View.CashReports;
 using Pharmacy.POS.Win.View.ProductOrder;
 using Pharmacy.POS.Win.Common;
-using Pharmacy.POS.Win.ComponentfromDevexpress;
-using Pharmacy.POS.Win.Database;
-using Pharmacy.POS.Win.Enumx;
 using Pharmacy.POS.Win.Manager;
 using Pharmacy.POS.Win.View.Auth;
 using Pharmacy.POS.Win.View.Cheque;
-using Pharmacy.POS.Win.View.CreditOrder;
 using Pharmacy.POS.Win.View.InsurancePolicy;
 using Pharmacy.POS.Win.View.ProductBatchRest;
 using Pharmacy.POS.Win.View.QuickProduct;
-using Pharmacy.POS.Win.View.ReturnSupplierOrder;
 using Pharmacy.POS.Win.View.StorageMovement;
 using Pharmacy.POS.Win.View.User;
 using RawInput_dll;
@@ -31,7 +26,6 @@ namespace Pharmacy.POS.Win
 {
     public partial class CasherMainForm : View.BaseForm
     {
-        private string productLabel;
 
         #region Product Label FormUtill
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -579,6 +573,7 @@ namespace Pharmacy.POS.Win
                 {
                     Task.Factory.StartNew(() =>
                     {
+                        GetInfoMessagesFromSoliqUz(this);
                     });
                 }
                 catch { }
@@ -638,7 +633,7 @@ namespace Pharmacy.POS.Win
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void notificationTimerTimer_Tick(object sender, EventArgs e)
         {
-
+            ShowNotificationIfExists();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -4,7 +4,6 @@ using System.Drawing.Printing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using Evlalix.ResourceManager;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
@@ -12,31 +11,15 @@ using DevExpress.XtraGrid.Views.Grid;
 using ExcelDataReader;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Pharmacy.POS.Win.RestApi.Drugstore;
 using Pharmacy.POS.Win.View;
-using Pharmacy.POS.Win.View.Attorney;
-using Pharmacy.POS.Win.View.GroupProduct;
-using Pharmacy.POS.Win.View.PriceResource;
 using Pharmacy.POS.Win.View.ProductBatchRest;
 using Pharmacy.POS.Win.View.ProductLabel;
-using Pharmacy.POS.Win.View.PurchaseFact;
-using Pharmacy.POS.Win.View.RetailSale;
-using Pharmacy.POS.Win.View.ShowCaseOrderRequest;
-using Pharmacy.POS.Win.View.TransferRequest;
-using Pharmacy.POS.Win.Views;
-using RawInput;
 using System.Collections.Concurrent;
 using System.ServiceModel.Discovery;
 using System.ServiceModel;
 
-using Evlalix.Updater;
-using Pharmacy.POS.Win.View.ShowCaseManagment;
 
 using NLog;
-using Pharmacy.POS.Win.View.ShowCase;
-using Pharmacy.POS.Win.View.UserDepartment;
-using Pharmacy.POS.Win.View.Patient;
-using Pharmacy.POS.Win.View.Permission;
 using System.Data.SqlClient;
 using System.Printing;
 using System.Windows.Media;
@@ -48,8 +31,6 @@ namespace Pharmacy.POS.Win
     public partial class CasherMainForm : Pharmacy.POS.Win.View.BaseForm
     {
 
-        public List<PrescriptionResource> Prescriptions { get => amy; set => amy = value; }
-        public string PatientId { get => amz; set => amz = value; }
 
         /// <summary>
         /// Per-cell style handler for the stock grid. Each column is checked on its own, so the

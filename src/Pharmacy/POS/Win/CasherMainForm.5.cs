@@ -23,7 +23,7 @@ namespace Pharmacy.POS.Win
         #region IsSyncing
 
         public List<PrescriptionResource> Prescriptions { get; set; }
-        public Guid PatientId { get; set; }
+        public string PatientId { get; set; }
 
         private async void _frm_ChangedPrescriptions()
         {
@@ -334,6 +334,48 @@ namespace Pharmacy.POS.Win
                 CloseLoadingPanel();
             });
 
+        }
+
+        /// <summary>
+        /// Every five minutes (ofd4Sinx) the fiscal module is synchronised with the operator.
+        /// </summary>
+        private void timer2_Tick(object sender, EventArgs e)
+        {
+            _frm_ChangedPrescriptions();
+        }
+
+        /// <summary>
+        /// Repaints the active document, so it shows its lines before the window is disabled for a
+        /// long add.
+        /// </summary>
+        private void ReloadChequeControls()
+        {
+            tabbedView1.ActiveDocument?.Form?.Refresh();
+        }
+
+        /// <summary>
+        /// Shows the state a document reports in the window's title.
+        /// </summary>
+        private void UpdateLabelStateName(string stateName)
+        {
+            Text = stateName;
+        }
+
+        /// <summary>
+        /// True once a cheque has been opened from the cheque list.
+        /// </summary>
+        private bool IsOpenChequeEvent { get; set; }
+
+        /// <summary>
+        /// Closes the open cheque tabs, so the cheque opened next is the only one.
+        /// </summary>
+        private Task CloseOtherCheques()
+        {
+            foreach (var cheque in tabbedView1.Documents.Select(d => d.Form).OfType<ChequeDetailView>().ToList())
+            {
+                cheque.Close();
+            }
+            return Task.CompletedTask;
         }
 
         #region Cheque

@@ -11,19 +11,13 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
-using Pharmacy.POS.Core.Extentions;
-using Pharmacy.POS.API.Models;
 using Pharmacy.POS.Win.Common;
 using Pharmacy.POS.Win.View.Cheque;
 using Pharmacy.POS.Win.View.InsurancePolicy;
 using Pharmacy.POS.Win.View.ProductBatchRest;
 using Pharmacy.POS.Win.View.QuickProduct;
-using Pharmacy.POS.Win.View.ReportForm.Cheque;
 using Pharmacy.POS.Win.View.ReturnToSupplierOrder;
 using Pharmacy.POS.Win.View.StorageMovement;
-using Pharmacy.POS.Win.View.UserScoke;
-using Pharmacy.POS.Win.View.Users;
-using Pharmacy.POS.Win.View.ZReport;
 using RawInput_dll;
 using System;
 using System.Collections.Generic;
@@ -33,11 +27,9 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Pharmacy.POS.Core.Services.Api;
 using System.Diagnostics.CodeAnalysis;
 using Pharmacy.POS.Win.Manager;
 using Pharmacy.POS.Win.View;
-using Pharmacy.POS.Win.View.Users.Marker;
 
 namespace Pharmacy.POS.Win
 {
@@ -372,7 +364,7 @@ namespace Pharmacy.POS.Win
             {
                 var currentUserScore = SessionManager.GetUserScore();
                 userScoreBarButtonItem.Visibility = BarItemVisibility.Always;
-                userScoreBarButtonItem.Caption = string.Format(Resources.UserScore_CurrentUserScore_Текущий_балл__0_, currentUserScore.GetValueOrDefault(0));
+                userScoreBarButtonItem.Caption = string.Format(Properties.Resources.UserScore_CurrentUserScore_Текущий_балл__0_, currentUserScore.GetValueOrDefault(0));
             }
             catch (Exception e)
             {
@@ -566,7 +558,7 @@ namespace Pharmacy.POS.Win
                     s = (ProductBatchRestModel)restGridView.GetFocusedRow();
 
                 if (tabbedView1.Documents.Count == 0)
-                    AddNewCheque();
+                    AddNewCheque(false);
 
                 if (CurrentChequeDoc != null)
                 {
@@ -636,13 +628,13 @@ namespace Pharmacy.POS.Win
                             try
                             {
                                 if (tabbedView1.Documents.Count == 0)
-                                    AddNewCheque();
+                                    AddNewCheque(false);
 
                                 if (CurrentChequeDoc != null)
                                 {
                                     // Only a cheque takes the unit-only and piece-only flags; the
                                     // other document types always add the default amount.
-                                    CurrentChequeDoc.AddItem(item.ProductBatchGuid, null, UnitOnly, PieceOnly);
+                                    CurrentChequeDoc.AddItemAllQuantity(item.ProductBatchGuid, UnitOnly, PieceOnly);
                                 }
                                 else if (CurrentReturnToSupplierOrderDetailView != null)
                                     CurrentReturnToSupplierOrderDetailView.AddItem(item.ProductBatchGuid);
@@ -662,7 +654,7 @@ namespace Pharmacy.POS.Win
                 Enabled = true;
                 restGridView.Invoke(new Action(() => { restGridView.StopIncrementalSearch(); }));
                 if (Return)
-                    LoggerManager.ShowErrorBox(Resources.CasherMainForm_AddItemAllQuantityToDocument_Указанное_количество_не_удалось_добавит_в_чек);
+                    LoggerManager.ShowErrorBox(Properties.Resources.CasherMainForm_AddItemAllQuantityToDocument_Указанное_количество_не_удалось_добавит_в_чек);
                 HideLoadingPanel();
             });
             // This runs right after the task is queued, before any items are added; the call
@@ -701,11 +693,11 @@ namespace Pharmacy.POS.Win
                             try
                             {
                                 if (tabbedView1.Documents.Count == 0)
-                                    AddNewCheque();
+                                    AddNewCheque(false);
 
                                 if (CurrentChequeDoc != null)
                                 {
-                                    CurrentChequeDoc.AddItemWithAllquantity(item.ProductBatchGuid);
+                                    CurrentChequeDoc.AddItemAllQuantity2(item.ProductBatchGuid);
                                 }
                                 else if (CurrentReturnToSupplierOrderDetailView != null)
                                     CurrentReturnToSupplierOrderDetailView.AddItem(item.ProductBatchGuid);

@@ -40,6 +40,10 @@ namespace Pharmacy.POS.Win
             
         }
 
+        public static void ShowErrorBox(Exception ex) => Error(ex);
+
+        public static void ShowErrorBox(string errorMessage) => Error(errorMessage);
+
         public static void Info(string message)
         {
             Logger.Info(message);

@@ -25,5 +25,7 @@ namespace Pharmacy.POS.Win.Properties
         internal static string FinishDocumentError => "Есть чеки, не зарегистрированные в фискальном модуле. Завершите их и повторите.";
         internal static string LastShiftNotClose => "Предыдущая смена не закрыта.";
         internal static string ShiftIsClosed => "Смена уже закрыта: ";
+        internal static string UserScore_CurrentUserScore_Текущий_балл__0_ => "Текущий балл: {0}";
+        internal static string CasherMainForm_AddItemAllQuantityToDocument_Указанное_количество_не_удалось_добавит_в_чек => "Указанное количество не удалось добавить в чек";
     }
 }

@@ -10,6 +10,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace Pharmacy.POS.Win.View.ProductBatchRest
 {
@@ -353,6 +354,27 @@ WHERE POSStoreGuid = @posStoreGuid
         }
 
         /// <summary>
+        /// Reloads the rows of the batches whose stock moved in the store during the last given
+        /// minutes, so the list follows what other tills sold or received.
+        /// </summary>
+        public Task LoadMinutesData(int minutes)
+        {
+            List<Guid> batches;
+            using (var connection = this.GetConnection())
+            {
+                batches = connection.Query<Guid>(@"
+SELECT DISTINCT i.ProductBatchGuid
+FROM [dbo].[StockOperationInfos] i
+JOIN [dbo].[StockOperations] o ON o.RowGuid = i.StockOperationGuid
+WHERE o.STORE_ID = @posStoreGuid AND i.CreatedOn >= @since",
+                    new { posStoreGuid = this.PosStoreGuid, since = DateTime.Now.AddMinutes(-minutes) }).ToList();
+            }
+            foreach (Guid batch in batches)
+                LoadItem(batch);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
         /// Returns how many rows have this barcode as their main or additional barcode, so the
         /// result is 0 when none match. It is a count, not a row position.
         /// </summary>
@@ -441,7 +463,7 @@ WHERE POSStoreGuid = @posStoreGuid
             string terminalId = ShiftManagerFactory.Create("http://localhost:8088").GetCurrentShiftInfo().Result.TerminalID;
             // The terminal id is appended to the query string without encoding, so characters such
             // as '&' or spaces in it would change the request.
-            SoliqMessagesRespose response = soliqUzClientHttpClient.Get<SoliqMessagesRespose>(@"https://apimobile.egais.uz/get_message?size=0&terminal_id=" + terminalId);
+            SoliqMessagesRespose response = soliqUzClientHttpClient.Get<SoliqMessagesRespose>(System.Configuration.ConfigurationManager.AppSettings["SoliqMessagesUrl"] + "?size=0&terminal_id=" + terminalId);
             // A response with null or empty data yields an empty list. A null response itself is
             // not checked here.
             if (response.data != null && response.data.Count > 0)
