@@ -34,6 +34,9 @@ public class ProductOrderModel
     [DisplayName("Кол-во")]
     public int Quantity { get; set; }
 
+    [DisplayName("Серия")]
+    public string BatchNumber { get; set; }
+
     [DisplayName("Примечание")]
     public string Note { get; set; }
 }

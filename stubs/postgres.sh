@@ -25,10 +25,16 @@ if ! "$bin/pg_isready" -q -h 127.0.0.1 -p 5432; then
         -o "-c listen_addresses=127.0.0.1 -p 5432 -k $data" start >/dev/null
 fi
 
+# A database made from other schema files than these is made again.
+hash="$(cat "$schema"/*.sql | sha1sum | cut -c1-40)"
+if [ "$(sql -d postgres -c "SELECT 1 FROM pg_database WHERE datname = '$db'")" = 1 ] && [ "$(cat "$data/schema-$db.sha1" 2>/dev/null)" != "$hash" ]; then
+    sql -d postgres -c "DROP DATABASE $db WITH (FORCE)"
+fi
 if [ "$(sql -d postgres -c "SELECT 1 FROM pg_database WHERE datname = '$db'")" != 1 ]; then
     # Built under a temporary name and renamed when complete, so a failed run leaves no half database.
     sql -d postgres -c "DROP DATABASE IF EXISTS ${db}_building" -c "CREATE DATABASE ${db}_building"
     for f in "$schema"/*.sql; do sql -d "${db}_building" -f "$f" >/dev/null; done
     sql -d postgres -c "ALTER DATABASE ${db}_building RENAME TO $db"
+    echo "$hash" > "$data/schema-$db.sha1"
     echo "postgres.sh: database $db created from $schema"
 fi

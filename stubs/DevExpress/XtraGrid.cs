@@ -617,11 +617,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             var v = TypeDescriptor.GetProperties(parent).Find(member, true)?.GetValue(parent);
             return v as IList ?? (v is IEnumerable e ? e.Cast<object>().ToList() : null);
         }
+        // The parent's object changing (ItemChanged: its member raised PropertyChanged) reloads the rows, even from the same list.
         void OnOuterChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType != ListChangedType.Reset && e.ListChangedType != ListChangedType.PropertyDescriptorChanged) return;
+            if (e.ListChangedType != ListChangedType.Reset && e.ListChangedType != ListChangedType.PropertyDescriptorChanged && e.ListChangedType != ListChangedType.ItemChanged) return;
             var l = Resolve(outer, GridControl.SourceMember);
-            if (l == list) return;
+            if (l == list) { RefreshRows(); return; }
             bool columns = list == null;
             SetList(l);
             if (columns) OnColumnsChanged(); else RefreshRows();

@@ -13,6 +13,9 @@ Payme.Map(app);
 Click.Map(app);
 Uzum.Map(app);
 GrandCash.Map(app);
+Dmed.Map(app);
+DrugSearch.Map(app);
+Ntp.Map(app);
 Soliq.Map(app);
 
 app.Run();

@@ -1,7 +1,9 @@
 // Stand-in for SQL Server's client: the T-SQL that SQL Server would take and PostgreSQL doesn't,
 // written from the statements the code sends. Only the idioms they use are rewritten: [brackets],
-// dbo., TOP (n), N'...', string +, and EXEC name args (or a bare "name @a, @b" batch), which becomes
-// SELECT * FROM name(...). GETDATE, ISNULL and the like are SQL functions of the schema.
+// dbo., TOP (n), N'...', string +, table hints, INSERT/DELETE without INTO/FROM, @@ROWCOUNT, a
+// statement following another without ";", "alias = expr" in a select list, and EXEC name args (or
+// a bare "name @a, @b" batch), which becomes SELECT * FROM name(...). GETDATE, ISNULL and the like
+// are SQL functions of the schema.
 #pragma warning disable CS0436 // this type stands in for System.Data's of the same name
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -117,6 +119,51 @@ namespace System.Data.SqlClient
                 }
             }
             foreach (int i in marked) t[i] = new T(K.Punct, "||");
+            // table hints: WITH (NOLOCK), (NOLOCK) -> nothing
+            for (int i = t.Count - 3; i >= 0; i--)
+                if (Is(t[i], "(") && Is(t[i + 1], "nolock") && Is(t[i + 2], ")"))
+                    t.RemoveRange(Is(At(t, i - 1), "with") ? i - 1 : i, Is(At(t, i - 1), "with") ? 4 : 3);
+            // INSERT name -> INSERT INTO name; DELETE name WHERE -> DELETE FROM name WHERE
+            for (int i = t.Count - 2; i >= 0; i--)
+                if (!Is(At(t, i - 1), "on") && (Is(t[i], "insert") && t[i + 1].K == K.Word && !Is(t[i + 1], "into")
+                    || Is(t[i], "delete") && t[i + 1].K == K.Word && !Is(t[i + 1], "from") && !Is(At(t, i + 2), "from")))
+                    t.Insert(i + 1, new T(K.Word, Is(t[i], "insert") ? "INTO" : "FROM"));
+            // @@ROWCOUNT: a later statement can't know the rows an earlier one touched here
+            for (int i = 0; i < t.Count; i++) if (Is(t[i], "@@rowcount")) t[i] = new T(K.Word, "NULL");
+            // A statement that follows another with no ";" between them (after a value, at the outer level)
+            for (int i = t.Count - 1, depth = 0; i > 0; i--)
+            {
+                depth += Is(t[i], ")") ? 1 : Is(t[i], "(") ? -1 : 0;
+                var prev = t.Take(i).LastOrDefault(x => x.K != K.Space);
+                if (depth == 0 && (Is(t[i], "select") || Is(t[i], "insert") || Is(t[i], "update") || Is(t[i], "delete"))
+                    && prev != null && (prev.K == K.Param || prev.K == K.Num || prev.K == K.Str))
+                    t.Insert(i, new T(K.Punct, ";"));
+            }
+            // SELECT ..., alias = expr, ... -> SELECT ..., expr AS alias, ...
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (!Is(t[i], "select")) continue;
+                for (int s = i + 1, depth = 0; s < t.Count; s++)
+                {
+                    if (Is(t[s], "(")) depth++;
+                    else if (Is(t[s], ")")) { if (depth-- == 0) break; }
+                    if (depth > 0) continue;
+                    if (Is(t[s], "from") || Is(t[s], "into") || Is(t[s], "where") || Is(t[s], ";") || Is(t[s], "union")) break;
+                    var head = t[s - 1];
+                    if (!(s == i + 1 || Is(head, ",") || Is(head, "distinct"))) continue;
+                    if (t[s].K != K.Word || clauseWords.Contains(t[s].S) || !Is(At(t, s + 1), "=")) continue;
+                    int e = s + 2;
+                    for (int d = 0; e < t.Count; e++)
+                    {
+                        if (Is(t[e], "(")) d++;
+                        else if (Is(t[e], ")")) { if (d-- == 0) break; }
+                        else if (d == 0 && (Is(t[e], ",") || Is(t[e], "from") || Is(t[e], "into") || Is(t[e], "where") || Is(t[e], ";"))) break;
+                    }
+                    var alias = t[s];
+                    t.Insert(e, new T(K.Word, "AS " + alias.S));
+                    t.RemoveRange(s, 2);
+                }
+            }
             // EXEC name args / a batch that starts "name @a, ..." -> SELECT * FROM name(args)
             for (int i = 0; i < t.Count; i++)
             {

@@ -129,7 +129,7 @@ namespace Pharmacy.POS.Win
                 dmedManager.LoadSettings();
 
                 // Stops silently when the app may not keep working.
-                if (!SessionManager.CanAppContiniuWorking())
+                if (SessionManager.CanAppContiniuWorking() == null)
                     return;
 
                 // With more than 7 open documents no prescription document is started.
@@ -334,6 +334,29 @@ namespace Pharmacy.POS.Win
                 CloseLoadingPanel();
             });
 
+        }
+
+        /// <summary>
+        /// F8: a new cheque by defect act, made as a pre-cheque in its own tab; like F7, only while
+        /// the fiscal drive can take receipts.
+        /// </summary>
+        private void barButtonItem9_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            try
+            {
+                if (!(AppSettings.FMVersion == 4 ? OFDManager4.IsFMAviable() : OFDManager.IsFMAviable()))
+                    throw new Exception("Фискальный накопитель не доступен.\nЧек не создан.");
+                SessionManager.CanAppContiniuWorking();
+                PreChequeDetailView detail = new PreChequeDetailView(Guid.Empty);
+                detail.RequesUpdateChequeItem += Detail_RequesUpdateChequeItem;
+                detail.MdiParent = this;
+                detail.Show();
+                detail.Activate();
+            }
+            catch (Exception ex)
+            {
+                LoggerManager.Warning(ex.Message);
+            }
         }
 
         /// <summary>

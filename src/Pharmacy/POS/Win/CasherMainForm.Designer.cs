@@ -744,6 +744,7 @@ namespace Pharmacy.POS.Win
             new DevExpress.XtraBars.LinkPersistInfo(this.keyMapBarButtonItem),
             new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem1, true),
             new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem4),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem2),
             new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem5),
             new DevExpress.XtraBars.LinkPersistInfo(this.LicenseInfoBarButtonItem),
             new DevExpress.XtraBars.LinkPersistInfo(this.skinDropDownButtonItem1),
@@ -1456,6 +1457,8 @@ namespace Pharmacy.POS.Win
             // 
             this.barSubItem2.Caption = "Служебные операции";
             this.barSubItem2.Id = 7;
+            this.barSubItem2.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.moneyOperationsBarButtonItem)});
             this.barSubItem2.Name = "barSubItem2";
             // 
             // moneyOperationsBarButtonItem

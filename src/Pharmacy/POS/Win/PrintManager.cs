@@ -1,4 +1,3 @@
-using Pharmacy.POS.Win.Extensions;
 using System;
 using System.Linq;
 

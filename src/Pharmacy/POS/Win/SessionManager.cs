@@ -90,6 +90,22 @@ namespace Pharmacy.POS.Win
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal set { _appSerialNumber = value; }
         }
+        /// <summary>
+        /// The session is this computer's: its hardware id.
+        /// </summary>
+        public static string SessionID
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return HardwareID; }
+        }
+        /// <summary>
+        /// The session's fiscal module: one per computer, reached at its local service.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static SessionSetting SessionSetting(string sessionId)
+        {
+            return new SessionSetting { OFDDeviceControlIpAddress = Enums.PortConstants.DEVICE_SERIAL_PORT };
+        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ShiftResponseResult GetOfdShift()

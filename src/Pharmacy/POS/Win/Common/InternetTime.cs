@@ -15,7 +15,7 @@ namespace Pharmacy.POS.Win.Common
                 ntpData[0] = 0x1B;             // Set the first byte of the message
 
                 // Set the destination IP address and port
-                IPEndPoint ipEndPoint = new IPEndPoint(Dns.GetHostEntry("pool.ntp.org").AddressList[0], 123);
+                IPEndPoint ipEndPoint = new IPEndPoint(Dns.GetHostEntry(System.Configuration.ConfigurationManager.AppSettings["NtpHost"]).AddressList[0], 123);
                 Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 socket.Connect(ipEndPoint);
 

@@ -26,7 +26,7 @@ namespace Pharmacy.POS.Win.Manager
         public readonly string PrescriptionsFileName;
         private readonly HttpClient _httpClient;
 
-        public static string BaseUrl = "https://dmed.example/api/";
+        public static string BaseUrl = System.Configuration.ConfigurationManager.AppSettings["DmedUrl"];
 
         /// <summary>
         /// The directory is created here, before any file is touched, because the settings and
@@ -73,12 +73,13 @@ namespace Pharmacy.POS.Win.Manager
                 var isDMEDCheque = new
                 {
                     DocumentCheckGuid = documentCheckGuid,
+                    DMED_Settings_Id = p,
                 };
 
-                string query2 = @"SELECT * FROM [DMED_Opened_Cheques] WHERE DocumentCheckGuid = @DocumentCheckGuid;";
+                string query2 = @"SELECT * FROM [DMED_Opened_Cheques] WHERE DocumentCheckGuid = @DocumentCheckGuid AND DMED_Settings_Id = @DMED_Settings_Id;";
 
-                // A receipt can be registered only once. A second call with the same
-                // DocumentCheckGuid throws, and no row is inserted.
+                // A prescription can be registered on a receipt only once. A second call with the
+                // same DocumentCheckGuid and prescription throws, and no row is inserted.
                 if (conn.Query(query2, isDMEDCheque).ToList().Count > 0)
                 {
                     throw new Exception("Please Continue With Unfinished Cheques");

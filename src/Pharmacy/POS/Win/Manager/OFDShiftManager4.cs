@@ -75,10 +75,11 @@ namespace Pharmacy.POS.Win.Manager
         {
             // This empty model is replaced below and never returned.
             var model = new ShiftResponseModel();
-            var result = serviceSimCard4.GetZReportInfo(number);
-            var deviceInfo = serviceSimCard4.GetFiscalDriveInfo();
-            
             var fiscalMemInfo = serviceSimCard4.GetFiscalMemoryInfo();
+            // Shifts are numbered from 1 and the current one has the number ZReportsCount, as in
+            // GetCurrentShiftInfo; the drive indexes its Z reports from the newest (index 0).
+            var result = serviceSimCard4.GetZReportInfo(fiscalMemInfo.ZReportsCount - number);
+            var deviceInfo = serviceSimCard4.GetFiscalDriveInfo();
             model = new ShiftResponseModel
             {
                 Result = new ShiftResponseResult

@@ -1,19 +1,14 @@
-using Evlalix.Common.ErrorHandler;
 using Dapper;
 using NLog;
 using OFD.CashApp.Logics.Models.JsonRpc.Shift;
 using System;
-using Evlalix.Communication.DataAccess.SQLite;
 using System.Printing;
 using System.Collections.Generic;
 using Pharmacy.POS.Win.Manager.Documents;
 using Pharmacy.POS.Win.Properties;
 using System.ComponentModel;
-using Pharmacy.POS.Win.View.Cash;
-using Evlalix.Communication.HelpClasses;
 using System.Data.SqlClient;
 using System.Linq;
-using Evlalix.Communication.ModelView.Container;
 
 namespace Pharmacy.POS.Win.View.CashShift
 {
@@ -152,11 +147,10 @@ FROM
                     //Сообщаем в ОФД что произошла оплата от клиента
                     var response = ofdcomunication.RegisterReceipt(checkDTO.TXID);
 
-                    // The operator date must come as "yyyy-MM-dd HH:mm:ss"; otherwise ParseExact
-                    // throws and the remaining receipts are left pending. It is rewritten as
-                    // "dd.MM.yyyy HH:mm:ss" on the response and parsed back into a DateTime for
-                    // storage.
-                    response.DateTime = DateTime.ParseExact(response.DateTime, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture).ToString("dd.MM.yyyy HH:mm:ss");
+                    // The module returns time as "yyyy-MM-ddHH:mm:ss" (as OFDManager4 reads it). It
+                    // is rewritten as "dd.MM.yyyy HH:mm:ss" on the response and parsed back into a
+                    // DateTime for storage.
+                    response.DateTime = DateTime.ParseExact(response.DateTime, "yyyy-MM-ddHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture).ToString("dd.MM.yyyy HH:mm:ss");
 
                     var bufferDoubleTime = DateTime.ParseExact(response.DateTime, "dd.MM.yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                     using (var conn = GetConnection())

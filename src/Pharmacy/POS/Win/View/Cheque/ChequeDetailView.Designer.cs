@@ -99,6 +99,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // itemsBindingSource
             // 
+            this.itemsBindingSource.DataMember = "Items";
             this.itemsBindingSource.DataSource = this.viewModelBindingSource;
             // 
             // viewModelBindingSource
@@ -145,6 +146,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colOrderNumber
             // 
+            this.colOrderNumber.FieldName = "OrderNumber";
             this.colOrderNumber.OptionsColumn.AllowShowHide = false;
             this.colOrderNumber.Visible = true;
             this.colOrderNumber.VisibleIndex = 0;
@@ -152,6 +154,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colProductDisplayName
             // 
+            this.colProductDisplayName.FieldName = "ProductDisplayName";
             this.colProductDisplayName.OptionsColumn.AllowShowHide = false;
             this.colProductDisplayName.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
             new DevExpress.XtraGrid.GridColumnSummaryItem { SummaryType = DevExpress.Data.SummaryItemType.Count }});
@@ -161,6 +164,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colQuantity
             // 
+            this.colQuantity.FieldName = "Quantity";
             this.colQuantity.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.colQuantity.OptionsColumn.AllowShowHide = false;
             this.colQuantity.Visible = true;
@@ -169,6 +173,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colProductUnit
             // 
+            this.colProductUnit.FieldName = "ProductUnit";
             this.colProductUnit.OptionsColumn.AllowShowHide = false;
             this.colProductUnit.Visible = true;
             this.colProductUnit.VisibleIndex = 3;
@@ -176,6 +181,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colPriceSales
             // 
+            this.colPriceSales.FieldName = "PriceSales";
             this.colPriceSales.AppearanceCell.Options.UseFont = true;
             this.colPriceSales.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.colPriceSales.OptionsColumn.AllowShowHide = false;
@@ -185,6 +191,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colPriceDiscount
             // 
+            this.colPriceDiscount.FieldName = "PriceDiscount";
             this.colPriceDiscount.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.colPriceDiscount.OptionsColumn.AllowShowHide = false;
             this.colPriceDiscount.Visible = true;
@@ -193,12 +200,14 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colSeries
             // 
+            this.colSeries.FieldName = "Series";
             this.colSeries.OptionsColumn.AllowShowHide = false;
             this.colSeries.Visible = true;
             this.colSeries.VisibleIndex = 6;
             // 
             // colProductFactoryDisplayName
             // 
+            this.colProductFactoryDisplayName.FieldName = "ProductFactoryDisplayName";
             this.colProductFactoryDisplayName.OptionsColumn.AllowShowHide = false;
             this.colProductFactoryDisplayName.Visible = true;
             this.colProductFactoryDisplayName.VisibleIndex = 11;
@@ -206,6 +215,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colAmountSales
             // 
+            this.colAmountSales.FieldName = "AmountSales";
             this.colAmountSales.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.colAmountSales.OptionsColumn.AllowShowHide = false;
             this.colAmountSales.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
@@ -216,6 +226,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colAmountDiscount
             // 
+            this.colAmountDiscount.FieldName = "AmountDiscount";
             this.colAmountDiscount.AppearanceCell.Options.UseFont = true;
             this.colAmountDiscount.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.colAmountDiscount.OptionsColumn.AllowShowHide = false;
@@ -226,6 +237,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colTotalSales
             // 
+            this.colTotalSales.FieldName = "TotalSales";
             this.colTotalSales.AppearanceCell.Options.UseFont = true;
             this.colTotalSales.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.colTotalSales.OptionsColumn.AllowShowHide = false;
@@ -237,10 +249,12 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colExpirationDate
             // 
+            this.colExpirationDate.FieldName = "ExpirationDate";
             this.colExpirationDate.OptionsColumn.AllowShowHide = false;
             // 
             // colProductClassCodeOFD
             // 
+            this.colProductClassCodeOFD.FieldName = "ProductClassCodeOFD";
             this.colProductClassCodeOFD.OptionsColumn.AllowShowHide = false;
             this.colProductClassCodeOFD.Visible = true;
             this.colProductClassCodeOFD.VisibleIndex = 12;
@@ -248,6 +262,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // colProductLabel
             // 
+            this.colProductLabel.FieldName = "ProductLabel";
             this.colProductLabel.OptionsColumn.AllowShowHide = false;
             this.colProductLabel.Visible = true;
             this.colProductLabel.VisibleIndex = 13;

@@ -7,20 +7,14 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using Pharmacy.POS.Win.Models;
-using Pharmacy.POS.Win.View.Card;
 using Pharmacy.POS.Win.Manager;
-using Pharmacy.POS.Win.ViewModel;
-using Pharmacy.POS.Win.Manager.FiscalManager;
 using Pharmacy.POS.Win.Manager.RetailIncentive;
-using Pharmacy.POS.Win.Manager.XReportManager;
 using Pharmacy.POS.Win.View.Cheque.OflinePayment;
 using DevExpress.XtraGrid.Columns;
 using System.IO;
 using DevExpress.Utils;
 using System.Net.Http;
-using Pharmacy.POS.Win.Views.Resource;
 using DevExpress.XtraBars.Docking2010.Customization;
-using Pharmacy.POS.Win.View.ChequeItems;
 
 namespace Pharmacy.POS.Win.View.Cheque
 {

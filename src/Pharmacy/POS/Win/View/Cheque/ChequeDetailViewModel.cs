@@ -6,7 +6,6 @@ using System.Linq;
 using Dapper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using OFD.Api;
 using Pharmacy.POS.Common;
 using Pharmacy.POS.Win.Models;
 using Pharmacy.POS.Win.Utils;
@@ -87,7 +86,7 @@ namespace Pharmacy.POS.Win.View.Cheque {
                     ProductUnitInfoGuid = productUnitInfoGuid,
                     Author = SessionManager.CurrentUser.UserName,
                     Quantity = q,
-                    DocumentTypeId = Model.IsReturn ? BatchOperationDocType.ReturnCheckLineItem : BatchOperationDocType.SalesCheckLineItem,
+                    DocumentTypeId = Model.IsReturn ? BatchOperationDocType.ChequeReturn : BatchOperationDocType.ChequeSale,
                     DocumentCheckGuid = Model.DocumentCheckGuid,
                     OrganizationType = SessionManager.Organization.OranizationType,
                     ProductLabel= productLabel,
@@ -347,7 +346,7 @@ namespace Pharmacy.POS.Win.View.Cheque {
                         dMEDManager.AddNewCheque(item.Id, patientId, Model.DocumentCheckGuid, item.drug_appointment.remaining_count);
 
                         } else {
-                        dMEDManager.AddNewCheque(item.Id, patientId ,Model.DocumentCheckGuid);
+                        dMEDManager.AddNewCheque(item.Id, patientId ,Model.DocumentCheckGuid, null);
 
                         }
 

@@ -506,7 +506,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             // 
             // textEdit1
             // 
-            this.textEdit1.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.modelBindingSource, "PieceRest", true));
+            this.textEdit1.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.modelBindingSource, "PieceUnitRest", true));
             this.textEdit1.Location = new System.Drawing.Point(171, 308);
             this.textEdit1.Name = "textEdit1";
             this.textEdit1.Properties.DisplayFormat.FormatString = "n0";

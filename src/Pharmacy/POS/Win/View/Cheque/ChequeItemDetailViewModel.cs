@@ -1,5 +1,4 @@
 using Dapper;
-using Pharmacy.POS.Win.InfoClasses;
 using Pharmacy.POS.Win.Manager;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using Dapper;
 using DevExpress.Utils;
 using Newtonsoft.Json;
-using Pharmacy.POS.Win.BusinessLayer;
-using Pharmacy.POS.Win.Logics;
 using Pharmacy.POS.Win.Manager;
 using Pharmacy.POS.Win.Models;
 using Pharmacy.POS.Win.Properties;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using Pharmacy.POS.Win.Services;
 
 namespace Pharmacy.POS.Win.View.Cheque
 {

@@ -1,7 +1,6 @@
-using Evlalix.PharmacyPOS.OFD.Client.ClientOFD;
 using OFD.CashApp;
+using Pharmacy.POS.Common;
 using Pharmacy.POS.Win.Common;
-using Pharmacy.POS.Win.Model.Base;
 using Pharmacy.POS.Win.Ofd;
 using System;
 using System.Linq;
@@ -11,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Pharmacy.POS.Win.Response;
 
 namespace Pharmacy.POS.Win.View.Cheque
 {
@@ -43,7 +41,7 @@ namespace Pharmacy.POS.Win.View.Cheque
 
             }
 
-            var cor = SessionManager.GetCurrentOrganization();
+            SessionManager.GetCurrentOrganization();
 
             TxtUserName.Text = "Кассир: " + SessionManager.CurrentUser.UserName;
             TxtINN.Text = SessionManager.Organization.TaxNumberINN;

@@ -1,9 +1,6 @@
 using OFD.CashApp;
-using Pharmacy.Core.Domain.CheckDocuments;
 using Pharmacy.POS.Common;
-using Pharmacy.POS.DataAccess.Utils;
 using Pharmacy.POS.Win.Common;
-using Pharmacy.POS.Win.Service;
 using System;
 using System.Linq;
 using System.Printing;

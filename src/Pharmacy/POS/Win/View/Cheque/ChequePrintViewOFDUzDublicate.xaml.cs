@@ -20,7 +20,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             var IsNPCClinic = (SessionManager.Organization.BusinessPartnerTypeSapCode.StartsWith("0013"));
             var IsNPCClinicAziz = (SessionManager.Organization.BusinessPartnerTypeSapCode.StartsWith("0017"));
 
-            var currentOrg = SessionManager.GetCurrentOrganization();
+            SessionManager.GetCurrentOrganization();
 
             // The firm names are filled only for a closed receipt. With no end time, both stay
             // empty, and the receipt time below prints blank.

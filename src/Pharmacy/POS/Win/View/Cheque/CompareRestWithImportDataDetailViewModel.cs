@@ -1,17 +1,11 @@
 using Dapper;
-using Pharmacy.POS.Win.SqlSchema;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Linq;
-using Pharmacy.POS.Win.View.General.Main;
-using Pharmacy.POS.Win.View.General.Product;
 using Newtonsoft.Json;
 using System.Data.Common;
-using Pharmacy.POS.Win.DB;
 using OFD;
-using Pharmacy.POS.Win.View.Cash;
-using Pharmacy.POS.Win.View.General.DashBoard;
 
 namespace Pharmacy.POS.Win.View.Cheque
 {

@@ -22,7 +22,7 @@ namespace Pharmacy.POS.Win.View.Cheque
         {
             InitializeComponent();
 
-            var session = SessionManager.GetCurrentOrganization();
+            SessionManager.GetCurrentOrganization();
             // Only partners whose type code starts with "C" print their own organization name. All
             // others print the fixed firm name.
             var isSap = SessionManager.Organization.BusinessPartnerTypeSapCode.StartsWith("C");

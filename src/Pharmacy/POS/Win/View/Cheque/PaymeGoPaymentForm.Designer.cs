@@ -1,3 +1,4 @@
+using System;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
@@ -49,8 +50,8 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.layoutControl1.BeginInit();
       this.layoutControl1.SuspendLayout();
       this.textEdit1.Properties.BeginInit();
-      this.modelBindingSource.BeginInit();
-      this.viewModelBindingSource.BeginInit();
+      ((ISupportInitialize) this.modelBindingSource).BeginInit();
+      ((ISupportInitialize) this.viewModelBindingSource).BeginInit();
       this.calcEdit4.Properties.BeginInit();
       this.calcEdit6.Properties.BeginInit();
       this.cashCalcEdit.Properties.BeginInit();
@@ -107,7 +108,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.loyalButton.TabIndex = 17;
       this.loyalButton.Text = "QR-сканер лояльности";
       this.loyalButton.Click += new System.EventHandler(this.loyalButton_Click);
-      this.textEdit1.DataBindings.Add(new Binding("Value", (object) this.modelBindingSource, "Comment", true));
+      this.textEdit1.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "Note", true));
       this.textEdit1.Location = new Point(7, 425);
       this.textEdit1.Name = "textEdit1";
       this.textEdit1.Properties.MaxLength = 1020;
@@ -159,7 +160,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.cashCalcEdit.Size = new Size(299, 54);
       this.cashCalcEdit.StyleController = (IStyleController) this.layoutControl1;
       this.cashCalcEdit.TabIndex = 12;
-      this.calcEdit3.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "Discount", true));
+      this.calcEdit3.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "AmountDiscount", true));
       this.calcEdit3.Location = new Point(117, 139);
       this.calcEdit3.Name = "calcEdit3";
       this.calcEdit3.Properties.Appearance.Font = new Font("Tahoma", 30f);
@@ -173,7 +174,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.calcEdit3.Size = new Size(309, 54);
       this.calcEdit3.StyleController = (IStyleController) this.layoutControl1;
       this.calcEdit3.TabIndex = 10;
-      this.calcEdit2.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "TotalAmountVat", true));
+      this.calcEdit2.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "AmountBySalesVat", true));
       this.calcEdit2.Location = new Point(117, 51);
       this.calcEdit2.Name = "calcEdit2";
       this.calcEdit2.Properties.Appearance.Font = new Font("Tahoma", 20f);
@@ -187,7 +188,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.calcEdit2.Size = new Size(309, 40);
       this.calcEdit2.StyleController = (IStyleController) this.layoutControl1;
       this.calcEdit2.TabIndex = 9;
-      this.calcEdit1.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "TotalAmount", true));
+      this.calcEdit1.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "AmountBySale", true));
       this.calcEdit1.Location = new Point(117, 7);
       this.calcEdit1.Name = "calcEdit1";
       this.calcEdit1.Properties.Appearance.Font = new Font("Tahoma", 20f);
@@ -370,8 +371,8 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.layoutControl1.EndInit();
       this.layoutControl1.ResumeLayout(false);
       this.textEdit1.Properties.EndInit();
-      this.modelBindingSource.EndInit();
-      this.viewModelBindingSource.EndInit();
+      ((ISupportInitialize) this.modelBindingSource).EndInit();
+      ((ISupportInitialize) this.viewModelBindingSource).EndInit();
       this.calcEdit4.Properties.EndInit();
       this.calcEdit6.Properties.EndInit();
       this.cashCalcEdit.Properties.EndInit();

@@ -66,7 +66,7 @@ namespace Pharmacy.POS.Win.View.Cheque
     public PaymeGoPaymentForm(Guid documentCheckGuid, bool atm = false, bool cash = false, bool isReturn = false) 
     {
       this.InitializeComponent();
-      this.settingsManager = new PaymeSettingsViewModel((Action<PaymeSettings>) null);
+      this.settingsManager = new PaymeSettingsViewModel();
       this.settingsManager.LoadSettings();
       // The form cannot be opened while the wallet subscription is inactive, and the caller
       // receives the exception.
@@ -83,6 +83,10 @@ namespace Pharmacy.POS.Win.View.Cheque
       if (isReturn)
         this.cardCalcEdit.Enabled = false;
       this.viewModel.LoadModel();
+      // Bound to the loaded model itself: Mono's BindingSource does not follow the designer's
+      // "Model" member of viewModelBindingSource.
+      this.modelBindingSource.DataMember = null;
+      this.modelBindingSource.DataSource = this.viewModel.Model;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -165,7 +169,7 @@ namespace Pharmacy.POS.Win.View.Cheque
         this.ShowLoadingPanel();
         PaymeManager paymeManager = new PaymeManager(this.settingsManager.Settings.merchant_id, this.settingsManager.Settings.secret_key, this.settingsManager.Settings.TIN);
         this.ShowLoadingPanel();
-        ChequeDetailViewModel chequeDetailViewModel = new ChequeDetailViewModel((Action<DocumentCheck_Result>) null);
+        ChequeDetailViewModel chequeDetailViewModel = new ChequeDetailViewModel();
         chequeDetailViewModel.LoadModel(this.viewModel.Model.DocumentCheckGuid, (List<PrescriptionResource>) null);
         chequeDetailViewModel.LoadModelWithItems();
         List<ReceiptsCreateDetailItem> createDetailItemList = new List<ReceiptsCreateDetailItem>();

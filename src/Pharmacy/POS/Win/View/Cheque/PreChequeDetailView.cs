@@ -7,7 +7,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using Pharmacy.POS.DTORepository.View;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 
@@ -43,6 +42,12 @@ namespace Pharmacy.POS.Win.View.Cheque
             this.viewModelBindingSource.DataSource = viewModel;
             PubSub.LogOutEventHandler += PubSub_LogOutEventHandler;
 
+            // An empty guid creates a new receipt, while any other value loads an existing one.
+            if (DocumentChequeGuid == Guid.Empty)
+                this.viewModel.AddNew(isReturn);
+            else
+                this.viewModel.LoadModel(DocumentChequeGuid);
+            LoadData(this.viewModel.LoadItems);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             }
         }
 
-        public Guid AddItem(Guid productBatchGuid, Guid productUnitInfoGuid, decimal quantity, string productLabel)
+        public Guid AddItem(Guid productBatchGuid, Guid productUnitInfoGuid, decimal quantity, string productLabel = null)
         {
             // The session is checked before anything is written, so a blocked session adds no
             // line.
@@ -72,7 +72,7 @@ namespace Pharmacy.POS.Win.View.Cheque
                     ProductUnitGUID = productUnitInfoGuid,
                     UserName = SessionManager.CurrentUser.UserName,
                     Quantity = fixQuantity,
-                    TypeOperation = this.Model.IsReturn ? BatchOperationDocType.سند_فروش_برگشت : BatchOperationDocType.پیش_فاکتور,
+                    TypeOperation = this.Model.IsReturn ? BatchOperationDocType.ChequeReturn : BatchOperationDocType.ChequeSale,
                     DocumentCheckGuid = this.Model.DocumentCheckGuid,
                     ShopType = SessionManager.Organization.OranizationType,
                     ProductLabel = productLabel,

@@ -95,7 +95,7 @@ namespace Pharmacy.POS.Win.View.Cheque
                     connection.Query(@"select * from CustomerProduct where uid in (select productuid  from ProductBatch where [uid]=@productBatchUID)", 
                     new
                     {
-                        productBatchUID = item.ProductBatchGuid
+                        productBatchUID = lineItemModel.productBatchGuid
                     }).FirstOrDefault();
 
                 item
@@ -182,7 +182,7 @@ namespace Pharmacy.POS.Win.View.Cheque
                     connection.Query(@"select * from CustomerProduct where uid in (select productuid  from ProductBatch where [uid]=@productBatchUID)",
                     new
                     {
-                        productBatchUID = item.ProductBatchGuid
+                        productBatchUID = productBatchGuid
                     }).FirstOrDefault();
 
                 item

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Drawing;
-using Pharmacy.POS.Win.Model.FromServer.FromServerDMED;
 using DevExpress.XtraEditors.Controls;
 
 namespace Pharmacy.POS.Win.View.DMED {

@@ -1,4 +1,3 @@
-using Evlalix.Pharmacy.POS.BLL;
 using Dapper;
 using Newtonsoft.Json;
 using System;
@@ -28,7 +27,7 @@ namespace Pharmacy.POS.Win.View.DrugSearch
                 SapCode = ""
             };
 
-            _apiAddress = "http://203.0.113.7:710/";
+            _apiAddress = System.Configuration.ConfigurationManager.AppSettings["DrugSearchUrl"];
             this.Items = new List<ProductsInBusinessPartnerNearbyDto>();
             if (_httpClient == null)
             {

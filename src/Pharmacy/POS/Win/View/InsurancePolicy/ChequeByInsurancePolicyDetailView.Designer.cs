@@ -425,8 +425,6 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
             this.Controls.Add(this.barDockControlRight);
             this.Controls.Add(this.barDockControlBottom);
             this.Controls.Add(this.barDockControlTop);
-            this.DataBindings.Add(new System.Windows.Forms.Binding("CloseWhenPaid", this.modelBindingSource, "CloseWhenPaid", true));
-            this.DataBindings.Add(new System.Windows.Forms.Binding("ChequeTypeGuid", this.modelBindingSource, "CloseWhenPaid", true));
             this.KeyPreview = true;
             this.Margin = new System.Windows.Forms.Padding(5, 6, 5, 6);
             this.Name = "ChequeByInsurancePolicyDetailView";

@@ -25,6 +25,11 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
             PubSub.LogOutEventHandler += PubSub_LogOutEventHandler;
         }
 
+        public ChequeByInsurancePolicyDetailView(Guid DocumentCheckGuid) : this()
+        {
+            LoadExsisting(DocumentCheckGuid);
+        }
+
         internal void LoadExsisting(Guid DocumentCheckGuid)
         {
             // The guid must be set before RefreshData, because LoadModel reads it.

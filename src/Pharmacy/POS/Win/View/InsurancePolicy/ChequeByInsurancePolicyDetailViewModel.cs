@@ -1,13 +1,11 @@
 using Dapper;
 using Pharmacy.POS.Common;
-using Pharmacy.POS.Win.Service;
 using Pharmacy.POS.Win.View.Cheque;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using Pharmacy.POS.Win.View.WriteOffCheques;
 
 namespace Pharmacy.POS.Win.View.InsurancePolicy
 {
@@ -136,7 +134,7 @@ System.ComponentModel.ISynchronizeInvoke SynchronizeInvoke = null)
                             ,
                             Quantity = quantity
                             ,
-                            BatchOperationDocType = (Model.IsReturn ? BatchOperationDocType.Return : BatchOperationDocType.Sales)
+                            BatchOperationDocType = (Model.IsReturn ? BatchOperationDocType.ChequeReturn : BatchOperationDocType.ChequeSale)
                             ,
                             DocumentCheckSapCode = Model.DocumentCheckGuid
                             ,
@@ -427,7 +425,7 @@ left join
 DocumentChecks as dc
 ON v.DocumentCheckSapCode = dc.DocumentCheckGuid
 where
-	v.ModifiedUser=@CashierName
+	v.DocumentCheckInsurancePolicyGuid=@DocumentCheckInsurancePolicyGuid
 order by DocumentCheckInsurancePolicyGuid desc
 
 "

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors.DXErrorProvider;
-using Pharmacy.POS.Win.Core;
 using Pharmacy.POS.Win.View.Cheque;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Pharmacy.POS.Win.Helpers;
 using Pharmacy.POS.Win.Manager;
 using System.ComponentModel;
 

@@ -10,7 +10,7 @@ namespace Pharmacy.POS.Win.View.LicenseInformation
     public class LicenseInformaton
     {
         [DisplayName("Cрок действия лицензии")]
-        public DateTime ExpirationDate { get; internal set; }
+        public string ExpirationDate { get; internal set; }
         [DisplayName("Cерийный номер оборудования")]
         public string HardwareId { get; internal set; }
         [DisplayName("Серийный номер фискального модуля")]

@@ -1,4 +1,3 @@
-using Baracode.Updater.Forms.Models;
 using Dapper;
 using Pharmacy.POS.Win.Communication;
 using System;

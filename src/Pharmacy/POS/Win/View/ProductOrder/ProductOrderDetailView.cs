@@ -178,7 +178,7 @@ namespace Pharmacy.POS.Win.View.ProductOrder
             // 
             // textEdit1
             // 
-            this.textEdit1.DataBindings.Add (new global::System.Windows.Forms.Binding ("EditValue", this.viewModelBindingSource, "Name", true));
+            this.textEdit1.DataBindings.Add (new global::System.Windows.Forms.Binding ("EditValue", this.viewModelBindingSource, "Model.Name", true));
             this.textEdit1.EnterMoveNextControl = true;
             this.textEdit1.Location = new global::System.Drawing.Point (115, 12);
             this.textEdit1.Name = "textEdit1";
@@ -189,7 +189,7 @@ namespace Pharmacy.POS.Win.View.ProductOrder
             // 
             // QuantitySpinEdit
             // 
-            this.QuantitySpinEdit.DataBindings.Add (new global::System.Windows.Forms.Binding ("EditValue", this.viewModelBindingSource, "Quantity", true));
+            this.QuantitySpinEdit.DataBindings.Add (new global::System.Windows.Forms.Binding ("EditValue", this.viewModelBindingSource, "Model.Quantity", true));
             this.QuantitySpinEdit.EditValue = new decimal (new int[] {
             0,
             0,
@@ -211,7 +211,7 @@ namespace Pharmacy.POS.Win.View.ProductOrder
             // 
             // textEdit2
             // 
-            this.textEdit2.DataBindings.Add (new global::System.Windows.Forms.Binding ("EditValue", this.viewModelBindingSource, "BatchNumber", true));
+            this.textEdit2.DataBindings.Add (new global::System.Windows.Forms.Binding ("EditValue", this.viewModelBindingSource, "Model.BatchNumber", true));
             this.textEdit2.EnterMoveNextControl = true;
             this.textEdit2.Location = new global::System.Drawing.Point (115, 68);
             this.textEdit2.Name = "textEdit2";

@@ -1,8 +1,6 @@
 using Dapper;
 using Pharmacy.POS.Common;
 using Pharmacy.POS.Win.Global;
-using Pharmacy.POS.Win.Print.LabelPrinting;
-using Pharmacy.POS.Win.View.ProductUnitInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
