@@ -25,6 +25,10 @@ namespace Pharmacy.POS.Win.View.ProductBatchRest
         public Guid PosStoreGuid { get; set; }
         public string PosStoreName { get; set; }
         public string ConsignorSapCode { get; set; }
+        /// <summary>
+        /// Whether the stock panel is shown; the main window binds its dock panel to it.
+        /// </summary>
+        public DevExpress.XtraBars.Docking.DockVisibility ItemsVisibility { get; set; } = DevExpress.XtraBars.Docking.DockVisibility.Visible;
         private ScoreViewModel scoreViewModel;
         private HttpClient soliqUzClientHttpClient;
         /// <summary>
