@@ -1,0 +1,566 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Dapper;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using Pharmacy.POS.View.PosStore;
+using Pharmacy.POS.View.StorageMovement;
+using Pharmacy.POS.Win.Manager;
+using Pharmacy.POS.Win.View.Cheque;
+using Pharmacy.POS.Win.View.DMED;
+using Pharmacy.POS.Win.View.InsurancePolicy;
+using Pharmacy.POS.Win.View.ProductBatchRest;
+using Pharmacy.POS.Win.View.ReturnToSupplierOrder;
+using Pharmacy.POS.Win.View.StorageMovement;
+using Pharmacy.POS.Win.View.UserManagement;
+using Xunit;
+
+namespace Pharmacy.POS.Win.Tests
+{
+    /// <summary>
+    /// The main window's other documents behind the licence, as the window opens them: the order
+    /// to return goods to a supplier, the movement between stores, the cheque by insurance policy,
+    /// the cheque by marking code, the pre-cheque, the Excel import and the e-prescription sale.
+    /// </summary>
+    public class DocumentsTests
+    {
+        private static readonly Guid Paracetamol = new Guid("d0000000-0000-0000-0000-000000000001");
+        private static readonly Guid AspirinMarked = new Guid("d0000000-0000-0000-0000-000000000002");
+        private static readonly Guid Charcoal = new Guid("d0000000-0000-0000-0000-000000000003");
+        private static readonly Guid ParacetamolPack = new Guid("e0000000-0000-0000-0000-000000000001");
+        private static readonly Guid SecondStore = new Guid("50000000-0000-0000-0000-000000000002");
+
+        public DocumentsTests()
+        {
+            Session.Start();
+            new LoginViewModel().Login("1234");
+        }
+
+        /// <summary>
+        /// Runs an action that opens windows: each shown window of a handled type is handled once,
+        /// message boxes get the answer given; the texts of the message boxes come back.
+        /// </summary>
+        private static List<string> Cashier(Action action, DialogResult answer, params (Type form, Action<Form> handle)[] handlers)
+        {
+            var texts = new List<string>();
+            var handled = new HashSet<Form>();
+            // Two timers: a window's handler may show a message box, which the other answers meanwhile.
+            var windows = new Timer { Interval = 50 };
+            var boxes = new Timer { Interval = 50 };
+            windows.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    var handler = handlers.FirstOrDefault(h => h.form == form.GetType());
+                    if (!form.Visible || handler.handle == null || !handled.Add(form))
+                        continue;
+                    handler.handle(form);
+                }
+            };
+            boxes.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().FullName.Contains("MessageBox")).ToList())
+                {
+                    if (!handled.Add(form))
+                        continue;
+                    texts.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as string ?? form.Text);
+                    form.DialogResult = answer;
+                    form.Close();
+                }
+            };
+            windows.Start();
+            boxes.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                windows.Dispose();
+                boxes.Dispose();
+            }
+            return texts;
+        }
+
+        private static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+        private static void Click(Form form, string button) => Field<SimpleButton>(form, button).PerformClick();
+
+        /// <summary>The quantity dialog: packs typed, the field left (its value goes to the model), then Save.</summary>
+        private static (Type, Action<Form>) Quantity(decimal packs) => (typeof(ChequeItemDetailView), form =>
+        {
+            Field<SpinEdit>(form, "spinEdit1").EditValue = packs;
+            form.ValidateChildren();
+            Click(form, "saveSimpleButton");
+            // A line refused leaves the dialog open after its message; the cashier closes it.
+            if (form.Visible)
+                form.Close();
+        });
+
+        private static decimal Rest(Guid batch, Guid store) =>
+            Session.Scalar<decimal>("select coalesce(sum(Rest), 0) from ProductBatchRest where ProductBatchGuid = @batch and PosStoreGuid = @store", new { batch, store });
+
+        [Fact]
+        public void SupplierReturnOrderForTheStoresSupplierIsFilledAndSigned()
+        {
+            var select = new PosStoreSelectForm();
+            Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(PosStoreSelectForm), form =>
+            {
+                Field<LookUpEdit>(form, "storeLookUpEdit").EditValue = Session.MainStore;
+                Click(form, "okSimpleButton");
+            }));
+            Assert.Equal(Session.MainStore, select.PosStoreGuid);
+            Assert.Equal("A001", select.SupplierSAPCode);
+
+            decimal rest = Rest(Paracetamol, Session.MainStore);
+            using (var view = new ReturnToSupplierOrderDetailView())
+            {
+                view.AddNew(select.PosStoreGuid, select.SupplierSAPCode);
+                view.Show();
+                Guid order = view.viewModel.Model.DocumentReturnToSupplierOrderGuid;
+                Assert.Equal("Asosiy ombor", view.viewModel.Model.PosStoreFrom);
+
+                Assert.Empty(Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(3)));
+                var line = Assert.Single(view.viewModel.Items);
+                Assert.Equal(3m, line.Quantity);
+                Assert.Equal(15000m, line.TotalSales);
+                Assert.Equal(rest - 3, Rest(Paracetamol, Session.MainStore));
+                Assert.Contains(order, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());
+
+                var asked = Cashier(() => Field<BarButtonItem>(view, "signBarButtonItem").PerformClick(), DialogResult.Yes);
+                Assert.Equal(new[] { "Подписать документ?" }, asked);
+                Assert.True(view.IsDisposed || !view.Visible);
+                Assert.Equal(1, Session.Scalar<int>("select IsSigned from DocumentReturnToSupplierOrder where DocumentReturnToSupplierOrderGuid = @order", new { order }));
+                Assert.DoesNotContain(order, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());
+                Assert.Equal(rest - 3, Rest(Paracetamol, Session.MainStore));
+            }
+        }
+
+        [Fact]
+        public void UnsignedSupplierReturnOrderReopensAndIsDeletedWhenClosed()
+        {
+            Guid order;
+            decimal rest = Rest(Charcoal, Session.MainStore);
+            using (var view = new ReturnToSupplierOrderDetailView())
+            {
+                view.AddNew(Session.MainStore, "A001");
+                order = view.viewModel.Model.DocumentReturnToSupplierOrderGuid;
+                view.AddItemAllQuantity(Charcoal, true, false);
+                Assert.Equal(0m, Rest(Charcoal, Session.MainStore));
+                view.CloseWithoutConfirm = true;
+            }
+
+            // The main window's start finds the order open and reopens it by its guid.
+            Assert.Contains(order, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());
+            using (var view = new ReturnToSupplierOrderDetailView(order))
+            {
+                view.Show();
+                Assert.Equal(rest, Assert.Single(view.viewModel.Items).Quantity);
+
+                Cashier(view.Close, DialogResult.No);
+                Assert.True(view.Visible);
+                Assert.Equal(new[] { "Вы уверены что хотите закрыть документ ?" }, Cashier(view.Close, DialogResult.Yes));
+                Assert.False(view.Visible);
+            }
+            Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentReturnToSupplierOrder where DocumentReturnToSupplierOrderGuid = @order", new { order }));
+            Assert.Equal(rest, Rest(Charcoal, Session.MainStore));
+        }
+
+        [Fact]
+        public void StorageMovementTakesGoodsOutAtOnceAndIntoTheOtherStoreWhenSigned()
+        {
+            var select = new StorageMovementPosStoreSelectForm();
+            var refused = Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(StorageMovementPosStoreSelectForm), form =>
+            {
+                Field<LookUpEdit>(form, "fromLookUpEdit").EditValue = Session.MainStore;
+                Field<LookUpEdit>(form, "toLookUpEdit").EditValue = Session.MainStore;
+                Click(form, "okSimpleButton");
+                Field<LookUpEdit>(form, "toLookUpEdit").EditValue = SecondStore;
+                Click(form, "okSimpleButton");
+            }));
+            Assert.Equal(new[] { "Склады должны быть разными" }, refused);
+
+            decimal from = Rest(Paracetamol, Session.MainStore), to = Rest(Paracetamol, SecondStore);
+            using (var view = new DocumentStorageMovementDetailView())
+            {
+                view.AddNew(select.PosFromStoreGuid, select.PosToStoreGuid);
+                view.Show();
+                Guid movement = view.viewModel.Model.DocumentStorageMovementGuid;
+                Assert.Equal("Ikkinchi ombor", view.viewModel.Model.PosStoreToName);
+
+                Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(4));
+                Assert.Equal(4m, Assert.Single(view.viewModel.Items).Quantity);
+                Assert.Equal(from - 4, Rest(Paracetamol, Session.MainStore));
+                Assert.Equal(to, Rest(Paracetamol, SecondStore));
+                Assert.Contains(movement, new MainFormViewModel(null).GetNotClosedReturnStorageMovements());
+
+                Cashier(() => Field<BarButtonItem>(view, "signBarButtonItem").PerformClick(), DialogResult.Yes);
+                Assert.Equal(from - 4, Rest(Paracetamol, Session.MainStore));
+                Assert.Equal(to + 4, Rest(Paracetamol, SecondStore));
+                Assert.DoesNotContain(movement, new MainFormViewModel(null).GetNotClosedReturnStorageMovements());
+            }
+        }
+
+        private static (Type, Action<Form>) Policy(string number) => (typeof(InsurancePolicyParametrsForm), form =>
+        {
+            TextEdit Edit(string name) => form.Controls.OfType<TextEdit>().Single(f => f.Name == name + "TextEdit");
+            Edit("BusinessPartnerName").Text = "Kafolat Sug'urta";
+            Edit("LastName").Text = "Rahimov";
+            Edit("FristName").Text = "Sardor";
+            Click(form, "okSimpleButton");
+            Edit("PatronymicName").Text = "Olimovich";
+            Edit("InsurancePolicyNumber").Text = number;
+            Click(form, "okSimpleButton");
+        });
+
+        [Fact]
+        public void InsurancePolicyChequeIsSignedIntoASaleOfItsLines()
+        {
+            string number = "KS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var parameters = new InsurancePolicyParametrsForm();
+            var refused = Cashier(() => Assert.Equal(DialogResult.OK, parameters.ShowDialog()), DialogResult.OK, Policy(number));
+            Assert.Single(refused);
+            Assert.Contains("Отчество", refused[0]);
+
+            decimal rest = Rest(Paracetamol, Session.MainStore);
+            using (var view = new ChequeByInsurancePolicyDetailView())
+            {
+                view.AddNew(parameters.Model);
+                view.Show();
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                Assert.Equal(number, view.viewModel.Model.InsurancePolicyNumber);
+
+                Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(2));
+                var line = Assert.Single(view.viewModel.Items);
+                Assert.Equal(10000m, line.TotalSales);
+                Assert.Equal(rest, Rest(Paracetamol, Session.MainStore));
+
+                Cashier(() => Field<BarButtonItem>(view, "activateBarButtonItem").PerformClick(), DialogResult.Yes);
+                Assert.False(view.Visible);
+                Assert.Equal(10000m, Session.Scalar<decimal>("select TotalSales from DocumentCheck where DocumentCheckGuid = @cheque and EndTime is not null", new { cheque }));
+                Assert.Equal(number, Session.Scalar<string>("select InsurancePolicyNumber from DocumentCheckLineItemInsurancePolicy where DocumentCheckLineItemGuid = @cheque", new { cheque }));
+                Assert.Equal(rest - 2, Rest(Paracetamol, Session.MainStore));
+                Assert.DoesNotContain(cheque, new MainFormViewModel(null).GetNotClosedDocumentCheckByInsurancePolicy());
+            }
+        }
+
+        private static ChequeByInsurancePolicyDetailViewModel PolicyCheque(string number)
+        {
+            var viewModel = new ChequeByInsurancePolicyDetailViewModel();
+            viewModel.AddNew(new InsurancePolicyModel { BusinessPartnerName = "Kafolat Sug'urta", LastName = "Rahimov", FristName = "Sardor", PatronymicName = "Olimovich", InsurancePolicyNumber = number });
+            viewModel.AddItem(Charcoal, new Guid("e0000000-0000-0000-0000-000000000003"), 1, "");
+            return viewModel;
+        }
+
+        [Fact]
+        public void InsurancePolicySearchFindsSignedChequesByPolicyNumber()
+        {
+            string number = "KS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var cheque = PolicyCheque(number);
+            cheque.Sign();
+
+            var list = new ChequeInsurancePolicyListViewModel();
+            list.SetFilter(number);
+            list.LoadCheques();
+            var found = Assert.Single(list.Cheques);
+            Assert.Equal(cheque.Model.DocumentCheckGuid, found.DocumentCheckGuid);
+            Assert.Equal("Rahimov", found.LastName);
+
+            list.SetFilter(number + "-X");
+            list.LoadCheques();
+            Assert.Empty(list.Cheques);
+        }
+
+        [Fact]
+        public void UnfinishedInsuranceChequeReopensAndIsCancelledOnClose()
+        {
+            var cheque = PolicyCheque("KS-" + Guid.NewGuid().ToString("N").Substring(0, 8)).Model.DocumentCheckGuid;
+            Assert.Contains(cheque, new MainFormViewModel(null).GetNotClosedDocumentCheckByInsurancePolicy());
+
+            using (var view = new ChequeByInsurancePolicyDetailView(cheque))
+            {
+                view.Show();
+                Assert.Equal("Rahimov", view.viewModel.Model.LastName);
+                Assert.Single(view.viewModel.Items);
+
+                Assert.Single(Cashier(view.Close, DialogResult.Yes));
+                Assert.False(view.Visible);
+            }
+            Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentChecks where DocumentCheckGuid = @cheque", new { cheque }));
+            Assert.DoesNotContain(cheque, new MainFormViewModel(null).GetNotClosedDocumentCheckByInsurancePolicy());
+        }
+
+        [Fact]
+        public void ReceiptByMarkingCodeMakesItsLinesAtTheLocationsPrice()
+        {
+            using (var view = new ReceiptDetailView())
+            {
+                view.Show();
+                Assert.Empty(Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(2)));
+
+                var line = Assert.Single(view.viewModel.Items);
+                Assert.Equal("Paracetamol 500 mg tab. N10", line.ProductDisplayName);
+                Assert.Equal("упаковка 500 mg N10", line.ProductUnit);
+                Assert.Equal(1, line.OrderNumber);
+                var made = Session.Scalar<string>("select concat_ws('|', Quantity, AmountFee, PaymentType, PaymentTypeName, DocCheckUID) from CheckLineItem where UID = @line", new { line = line.DocumentCheckLineItemGuid });
+                Assert.Equal($"2.000|10000.00|4|Наличные|{view.viewModel.Model.DocumentCheckGuid}", made);
+            }
+        }
+
+        [Fact]
+        public void PreChequeIsMadeWithALineAndDeletedWhenClosed()
+        {
+            using (var view = new PreChequeDetailView(Guid.Empty))
+            {
+                view.Show();
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(1));
+                Assert.Equal(5000m, Session.Scalar<decimal>("select TotalSales from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque }));
+
+                Assert.Single(Cashier(view.Close, DialogResult.Yes));
+                Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque }));
+            }
+        }
+
+        /// <summary>A workbook of one sheet: the header row, then the rows, as the import reads them.</summary>
+        private static string Workbook(params (string code, int quantity, decimal total)[] rows)
+        {
+            var sheet = new StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?><worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
+            string Text(string cell, string text) => $"<c r=\"{cell}\" t=\"inlineStr\"><is><t>{text}</t></is></c>";
+            sheet.Append("<row r=\"1\">" + Text("A1", "مدیریت**سريال کالا از سيستم جامع") + Text("B1", "تعداد") + Text("C1", "مبلغ کل") + "</row>");
+            for (int i = 0; i < rows.Length; i++)
+                sheet.Append($"<row r=\"{i + 2}\">{Text("A" + (i + 2), rows[i].code)}<c r=\"B{i + 2}\"><v>{rows[i].quantity}</v></c><c r=\"C{i + 2}\"><v>{rows[i].total}</v></c></row>");
+            sheet.Append("</sheetData></worksheet>");
+
+            string file = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            Zip.Write(file, new Dictionary<string, string>
+            {
+                ["[Content_Types].xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>",
+                ["_rels/.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>",
+                ["xl/workbook.xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Продажи\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
+                ["xl/_rels/workbook.xml.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>",
+                ["xl/worksheets/sheet1.xml"] = sheet.ToString(),
+            });
+            return file;
+        }
+
+        private static ChequeImportSetting Import(string file, decimal limit)
+        {
+            var setting = new ChequeImportSetting { XlsxFileFullName = file, CheckTotalLimit = limit };
+            setting.Rules.Add(new ChequImportRule { PriceFrom = 1, PriceTo = 1000, QuantityMax = 500, QuantityMin = 400 });
+            setting.Rules.Add(new ChequImportRule { PriceFrom = 1000, PriceTo = 5000, QuantityMax = 200, QuantityMin = 100 });
+            setting.Rules.Add(new ChequImportRule { PriceFrom = 5000, PriceTo = 20000, QuantityMax = 100, QuantityMin = 50 });
+            return setting;
+        }
+
+        [Fact]
+        public void ExcelImportSplitsTheSoldQuantitiesIntoChequesUnderTheLimit()
+        {
+            DateTime since = Session.Scalar<DateTime>("select getdate()");
+            decimal paracetamol = Rest(Paracetamol, Session.MainStore), charcoal = Rest(Charcoal, Session.MainStore);
+            new ChequeManager(Import(Workbook(("0000100001", 5, 25000), ("0000100003", 4, 8000), ("0000100001", 1, 5000)), 12000)).CreateCheques();
+
+            Assert.Equal(paracetamol - 6, Rest(Paracetamol, Session.MainStore));
+            Assert.Equal(charcoal - 4, Rest(Charcoal, Session.MainStore));
+            var cheques = Session.Scalar<string>("select string_agg(concat(Delayed, ':', (TotalSales >= 12000)::int), ',' order by DocumentNumber) from DocumentCheck where CreatedOn >= @since", new { since }).Split(',');
+            Assert.True(cheques.Length >= 2);
+            Assert.All(cheques.Take(cheques.Length - 1), c => Assert.Equal("1:1", c));
+            Assert.StartsWith("0:", cheques.Last());
+            // A line's UnitProfit is its spreadsheet row's price of one pack.
+            Assert.Equal("2000.00", Session.Scalar<string>("select string_agg(distinct l.UnitProfit::text, ',') from DocumentCheckLineItem l join DocumentCheck c on c.DocumentCheckGuid = l.DocumentCheckGuid where c.CreatedOn >= @since and l.ProductBatchGuid = @Charcoal", new { since, Charcoal }));
+        }
+
+        [Fact]
+        public void ExcelImportWithLabelsGivesEachMarkedPackItsOwnLabel()
+        {
+            DateTime since = Session.Scalar<DateTime>("select getdate()");
+            new ChequeManager(Import(Workbook(("0000100002", 2, 84000)), 1000000)).CreateCheques3();
+
+            var labels = SessionManager.GetConnection().Query<(decimal, string)>(
+                "select l.Quantity, l.ProductLabel from DocumentCheckLineItem l join DocumentCheck c on c.DocumentCheckGuid = l.DocumentCheckGuid where c.CreatedOn >= @since", new { since }).ToList();
+            Assert.Equal(2, labels.Count);
+            Assert.All(labels, l => Assert.Equal(1m, l.Item1));
+            Assert.All(labels, l => Assert.StartsWith("0104008500100022215", l.Item2));
+            Assert.Equal(2, labels.Select(l => l.Item2).Distinct().Count());
+        }
+
+        [Fact]
+        public void ExcelImportRowForAnUnknownProductIsRefusedBeforeAnyCheque()
+        {
+            DateTime since = Session.Scalar<DateTime>("select getdate()");
+            var refused = Assert.Throws<Exception>(() => new ChequeManager(Import(Workbook(("0000100001", 1, 5000), ("0000199999", 2, 3000)), 12000)).CreateCheques());
+            Assert.Equal("مانده کافی نمی باشد. کد سجام0000199999", refused.Message.Trim());
+            Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheck where CreatedOn >= @since", new { since }));
+        }
+
+        private static DMEDManager DmedConfigured()
+        {
+            var form = new DMEDSettingsForm();
+            Cashier(() => form.ShowDialog(), DialogResult.OK, (typeof(DMEDSettingsForm), f =>
+            {
+                Field<TextEdit>(f, "tokenTextEdit").Text = "DMED-TEST-TOKEN";
+                Field<SpinEdit>(f, "pharmacyIdSpinEdit").EditValue = 1001m;
+                Click(f, "saveSimpleButton");
+            }));
+            // A till takes one prescription cheque at a time: none is left open from an earlier sale.
+            Session.Sql("delete from DMED_Opened_Cheques");
+            return new DMEDManager();
+        }
+
+        private static PrescriptionInfo Scan(string code)
+        {
+            var scanner = new DmedQRCodeScanner();
+            var shown = Cashier(() => Assert.Equal(DialogResult.OK, scanner.ShowDialog()), DialogResult.OK, (typeof(DmedQRCodeScanner), f =>
+            {
+                MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (char key in "ЭР-000\r" + code + "\r")
+                    keyPress.Invoke(f, new object[] { new KeyPressEventArgs(key) });
+            }));
+            Assert.Equal(new[] { "QR-код имеет неверный формат" }, shown);
+            return scanner.PrescriptionInfo;
+        }
+
+        [Fact]
+        public void DmedPrescriptionScannedIsSoldAndIssuedToTheService()
+        {
+            DMEDManager dmed = DmedConfigured();
+            PrescriptionInfo scanned = Scan("ЭР-30101901234567-7F3K9Q");
+            Assert.Equal("30101901234567", scanned.PatientId);
+
+            var prescriptions = Task.Run(() => dmed.GetPrescriptionsAsync(scanned.PatientId, scanned.SafeCode)).Result;
+            var paracetamol = prescriptions.Single(p => p.Id == 5001);
+            int left = paracetamol.drug_appointment.remaining_count;
+
+            var cheque = new ChequeDetailViewModel(null);
+            cheque.AddNew(false, "", prescriptions, scanned.PatientId);
+            string searched = null;
+            PubSub.SearchFromRest search = text => searched = text;
+            PubSub.SearchFromRestEventHandler += search;
+            try
+            {
+                using (var detail = new DMEDDetailView(prescriptions, scanned.PatientId))
+                    Cashier(() => Assert.Equal(DialogResult.OK, detail.ShowDialog()), DialogResult.OK, (typeof(DMEDDetailView), f => Field<SimpleButton>(f, "issueButton").PerformClick()));
+            }
+            finally
+            {
+                PubSub.SearchFromRestEventHandler -= search;
+            }
+            Assert.Equal("Paracetamol", searched);
+
+            cheque.PrescriptionId = 5001;
+            Guid line = cheque.AddItem(Paracetamol, ParacetamolPack, 1, "");
+            Assert.Equal(5001, Session.Scalar<int>("select PrescriptionId from DMED_Opened_Cheques_Items where LineItemGuid = @line", new { line }));
+
+            dmed.IssuePrescription(cheque.Model.DocumentCheckGuid);
+            Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque = cheque.Model.DocumentCheckGuid }));
+            var after = Task.Run(() => dmed.GetPrescriptionsAsync(scanned.PatientId, scanned.SafeCode)).Result.Single(p => p.Id == 5001);
+            Assert.Equal(left - 1, after.drug_appointment.remaining_count);
+        }
+
+        [Fact]
+        public void DmedRefusesALineTheServiceFindsInvalid()
+        {
+            DMEDManager dmed = DmedConfigured();
+            var prescriptions = Task.Run(() => dmed.GetPrescriptionsAsync("30101901234567", "7F3K9Q")).Result;
+            Assert.Equal("Error Taking All Prescriptions: Рецепты не найдены",
+                Assert.Throws<AggregateException>(() => Task.Run(() => dmed.GetPrescriptionsAsync("30101901234567", "WRONG1")).Result).InnerException.Message);
+
+            var cheque = new ChequeDetailViewModel(null);
+            cheque.AddNew(false, "", prescriptions, "30101901234567");
+            cheque.PrescriptionId = 5002;
+            var refused = Assert.Throws<Exception>(() => cheque.AddItem(Paracetamol, ParacetamolPack, 1, ""));
+            Assert.Contains("------- Error: gtin Препарат не соответствует рецепту", refused.Message);
+
+            cheque.LoadItems();
+            Assert.Empty(cheque.Items);
+        }
+
+        /// <summary>Leaves the cashier no unfinished document of any kind but those a test makes.</summary>
+        private static void NoUnfinishedDocuments()
+        {
+            Session.Sql("update DocumentCheck set EndTime = getdate() where EndTime is null");
+            Session.Sql("update DocumentReturnToSupplierOrder set IsSigned = 1 where IsSigned = 0");
+            Session.Sql("update StockOperations set Closed = 1 where StockOperationType = 43 and Closed = 0");
+            Session.Sql("update DocumentCheckInsurancePolicy set EndTime = getdate() where EndTime is null");
+        }
+
+        [Fact]
+        public void UnfinishedDocumentsOfEveryKindReopenInTabsAndRefuseASecondKind()
+        {
+            NoUnfinishedDocuments();
+            var cheque = new ChequeDetailViewModel(null);
+            cheque.AddNew(false);
+            var order = new ReturnToSupplierOrderViewModel();
+            order.AddNew(Session.MainStore, "A001");
+            var movement = new DocumentStorageMovementViewModel();
+            movement.AddNew(Session.MainStore, SecondStore);
+            Guid policy = PolicyCheque("KS-" + Guid.NewGuid().ToString("N").Substring(0, 8)).Model.DocumentCheckGuid;
+
+            using (var main = new CasherMainForm())
+            {
+                Assert.Empty(Cashier(main.Show, DialogResult.OK));
+                var tabs = Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).ToList();
+                Assert.Equal(cheque.Model.DocumentCheckGuid, tabs.OfType<ChequeDetailView>().Single().viewModel.Model.DocumentCheckGuid);
+                Assert.Equal(order.Model.DocumentReturnToSupplierOrderGuid, tabs.OfType<ReturnToSupplierOrderDetailView>().Single().viewModel.Model.DocumentReturnToSupplierOrderGuid);
+                Assert.Equal(movement.Model.DocumentStorageMovementGuid, tabs.OfType<DocumentStorageMovementDetailView>().Single().viewModel.Model.DocumentStorageMovementGuid);
+                Assert.Equal(policy, tabs.OfType<ChequeByInsurancePolicyDetailView>().Single().viewModel.Model.DocumentCheckGuid);
+
+                // A cheque is not started beside an open order to return goods to a supplier.
+                Assert.Equal("Есть незакрытый заказ на возврат от покупателя", Assert.Throws<Exception>(() => main.AddNewCheque(false)).Message);
+
+                // Logging out closes the tabs without asking; the documents wait for the next start.
+                Assert.Empty(Cashier(() => Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick(), DialogResult.No));
+                Assert.All(tabs, tab => Assert.True(tab.IsDisposed || !tab.Visible));
+            }
+            Assert.Contains(order.Model.DocumentReturnToSupplierOrderGuid, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());
+            Assert.Contains(policy, new MainFormViewModel(null).GetNotClosedDocumentCheckByInsurancePolicy());
+        }
+    }
+
+    /// <summary>Writes a zip archive of stored (uncompressed) entries.</summary>
+    internal static class Zip
+    {
+        private static readonly uint[] Table = Enumerable.Range(0, 256).Select(n =>
+        {
+            uint c = (uint)n;
+            for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
+            return c;
+        }).ToArray();
+
+        private static uint Crc(byte[] data) => ~data.Aggregate(0xFFFFFFFF, (c, b) => Table[(c ^ b) & 0xFF] ^ (c >> 8));
+
+        public static void Write(string file, Dictionary<string, string> entries)
+        {
+            using (var stream = File.Create(file))
+            using (var writer = new BinaryWriter(stream))
+            {
+                var central = new List<(byte[] name, uint crc, int size, int offset)>();
+                foreach (var entry in entries)
+                {
+                    byte[] name = Encoding.UTF8.GetBytes(entry.Key), data = Encoding.UTF8.GetBytes(entry.Value);
+                    central.Add((name, Crc(data), data.Length, (int)stream.Position));
+                    writer.Write(0x04034b50); writer.Write((short)20); writer.Write((short)0x0800); writer.Write((short)0); writer.Write(0);
+                    writer.Write(Crc(data)); writer.Write(data.Length); writer.Write(data.Length); writer.Write((short)name.Length); writer.Write((short)0);
+                    writer.Write(name); writer.Write(data);
+                }
+                int start = (int)stream.Position;
+                foreach (var e in central)
+                {
+                    writer.Write(0x02014b50); writer.Write((short)20); writer.Write((short)20); writer.Write((short)0x0800); writer.Write((short)0); writer.Write(0);
+                    writer.Write(e.crc); writer.Write(e.size); writer.Write(e.size); writer.Write((short)e.name.Length); writer.Write((short)0); writer.Write((short)0);
+                    writer.Write((short)0); writer.Write((short)0); writer.Write(0); writer.Write(e.offset); writer.Write(e.name);
+                }
+                int size = (int)stream.Position - start;
+                writer.Write(0x06054b50); writer.Write((short)0); writer.Write((short)0); writer.Write((short)central.Count); writer.Write((short)central.Count);
+                writer.Write(size); writer.Write(start); writer.Write((short)0);
+            }
+        }
+    }
+}
