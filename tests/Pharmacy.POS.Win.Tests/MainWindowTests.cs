@@ -11,12 +11,6 @@ namespace Pharmacy.POS.Win.Tests
     public class MainWindowTests
     {
         [Fact]
-        public void ProgramStartIsRefusedWithoutLicence()
-        {
-            Assert.Throws<LicenseException>(() => LicenseManager.Validate(typeof(Program)));
-        }
-
-        [Fact]
         public void MainWindowOpensOnMainStoreStock()
         {
             Session.Start();

@@ -18,6 +18,12 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
+        public void ProgramStartIsRefusedWithoutLicence()
+        {
+            Assert.Throws<System.ComponentModel.LicenseException>(() => System.ComponentModel.LicenseManager.Validate(typeof(Program)));
+        }
+
+        [Fact]
         public void LicenceCheckRefusedByLicenceServer()
         {
             Exception refused = null;
