@@ -1,0 +1,447 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dapper;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using Pharmacy.POS.Win.Manager;
+using Pharmacy.POS.Win.View.Cheque;
+using Pharmacy.POS.Win.View.Cheque.OflinePayment;
+using Pharmacy.POS.Win.View.ProductLabel;
+using Pharmacy.POS.Win.View.UserManagement;
+using Xunit;
+
+namespace Pharmacy.POS.Win.Tests
+{
+    /// <summary>
+    /// Selling behind the licence, as the main window opens a cheque tab (AddNewCheque) and the
+    /// cashier works in it: lines through the quantity dialog, payment through the payment dialog,
+    /// against the database and the fiscal module's stand-in.
+    /// </summary>
+    public class SellingTests
+    {
+        private static readonly Guid Paracetamol = new Guid("d0000000-0000-0000-0000-000000000001");
+        private static readonly Guid AspirinMarked = new Guid("d0000000-0000-0000-0000-000000000002");
+        private static readonly Guid Charcoal = new Guid("d0000000-0000-0000-0000-000000000003");
+        private static readonly Guid Ibuprofen = new Guid("d0000000-0000-0000-0000-000000000005");
+        private static readonly Guid IbuprofenNewer = new Guid("d0000000-0000-0000-0000-000000000006");
+        private static readonly OFDServiceSimCard4 FiscalModule = new OFDServiceSimCard4("http://localhost:8088");
+
+        public SellingTests()
+        {
+            Session.Start();
+            new LoginViewModel().Login("1234");
+        }
+
+        /// <summary>
+        /// Runs an action that opens modal windows: each window of a handled type is handled once
+        /// it shows, message boxes are answered (OK unless told); the texts of the message boxes come back.
+        /// </summary>
+        private static List<string> Cashier(Action action, params (Type form, Action<Form> handle)[] handlers) =>
+            Cashier(action, DialogResult.OK, handlers);
+
+        private static List<string> Cashier(Action action, DialogResult answer, params (Type form, Action<Form> handle)[] handlers)
+        {
+            var texts = new List<string>();
+            var handled = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Visible || handled.Contains(form))
+                        continue;
+                    if (form.GetType().FullName.Contains("MessageBox"))
+                    {
+                        handled.Add(form);
+                        texts.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as string ?? form.Text);
+                        form.DialogResult = answer;
+                        form.Close();
+                        continue;
+                    }
+                    var handler = handlers.FirstOrDefault(h => h.form == form.GetType());
+                    if (handler.handle == null)
+                        continue;
+                    handled.Add(form);
+                    // Handled from the window's message loop, not inside this tick, so the windows
+                    // it opens are answered by the next ticks; a handler that fails closes its
+                    // window, and the failure comes back with the texts.
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        try
+                        {
+                            handler.handle(form);
+                        }
+                        catch (Exception ex)
+                        {
+                            texts.Add(ex.ToString());
+                            form.Close();
+                        }
+                    }));
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        private static T Field<T>(Form form, string name)
+        {
+            for (Type type = form.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(form);
+            }
+        }
+
+        /// <summary>A click on a button: the focus moves to it, so the field left takes its value, and it is pressed.</summary>
+        private static void Click(Form form, string name)
+        {
+            var button = Field<SimpleButton>(form, name);
+            button.Focus();
+            button.PerformClick();
+        }
+
+        /// <summary>The quantity dialog: packs typed, then Save (and Cancel when it stays open).</summary>
+        private static (Type, Action<Form>) Quantity(decimal packs) => (typeof(ChequeItemDetailView), form =>
+        {
+            var spin = Field<SpinEdit>(form, "spinEdit1");
+            spin.Focus();
+            spin.EditValue = packs;
+            Click(form, "saveSimpleButton");
+            if (form.DialogResult == DialogResult.None) Click(form, "cancelSimpleButton");
+        });
+
+        /// <summary>The payment dialog: the amounts typed (null leaves a field as the dialog set it).</summary>
+        private static (Type, Action<Form>) Pay(decimal? cash = null, decimal? card = null, string saleReceipt = null) => (typeof(ChequePaymentForm), form =>
+        {
+            if (card.HasValue) Field<CalcEdit>(form, "cardCalcEdit").EditValue = card.Value;
+            if (cash.HasValue) Field<CalcEdit>(form, "cashCalcEdit").EditValue = cash.Value;
+            if (saleReceipt != null) Field<TextEdit>(form, "saleReceiptTextEdit").Text = saleReceipt;
+            Click(form, "paymentSimpleButton");
+            if (form.DialogResult == DialogResult.None) Click(form, "cancelSimpleButton");
+        });
+
+        /// <summary>The cashback payment dialog: part of the total paid from the customer's balance.</summary>
+        private static (Type, Action<Form>) PayWithCashBack(decimal cashBack) => (typeof(ChequePaymentCashBackForm), form =>
+        {
+            Field<CalcEdit>(form, "cashBackCalcEdit").EditValue = cashBack;
+            Click(form, "paymentSimpleButton");
+            if (form.DialogResult == DialogResult.None) Click(form, "cancelSimpleButton");
+        });
+
+        /// <summary>A new cheque tab as the main window opens it, shown.</summary>
+        private static ChequeDetailView NewCheque(bool isReturn = false)
+        {
+            var view = new ChequeDetailView(Guid.Empty, isReturn);
+            view.Show();
+            return view;
+        }
+
+        private static T Cheque<T>(string column, Guid cheque) =>
+            Session.Scalar<T>($"select {column} from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque });
+
+        private static decimal[] Quantities(Guid cheque)
+        {
+            using (var connection = SessionManager.GetConnection())
+                return connection.Query<decimal>("select Quantity from DocumentCheckLineItem where DocumentCheckGuid = @cheque order by OrderNumber", new { cheque }).ToArray();
+        }
+
+        private static decimal Rest(Guid batch) =>
+            Session.Scalar<decimal>("select Rest from ProductBatchRest where ProductBatchGuid = @batch and PosStoreGuid = @MainStore", new { batch, Session.MainStore });
+
+        private static long LastReceiptSeq() => FiscalModule.GetFiscalMemoryInfo(null).ReceiptSeq;
+
+        /// <summary>The receipt print needs WPF, which Mono lacks: the paid dialog reports it, as its own handling does.</summary>
+        private static void OnlyThePrintFailed(List<string> shown) =>
+            Assert.Collection(shown, text => Assert.Contains("PresentationFramework", text));
+
+        /// <summary>A cheque sold in cash and paid: its guid and the QR code of its receipt.</summary>
+        private static (Guid cheque, string qrCode) SoldInCash(Guid batch, decimal packs)
+        {
+            using (var view = NewCheque())
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                Cashier(() =>
+                {
+                    view.AddItem(batch);
+                    view.PaymentByCash();
+                }, Quantity(packs), Pay());
+                return (cheque, Cheque<string>("QRCodeURL", cheque));
+            }
+        }
+
+        [Fact]
+        public void SaleOfTwoProductsPaidInCashIsClosedAndRegistered()
+        {
+            decimal rest = Rest(Paracetamol);
+            using (var view = NewCheque())
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                var shown = Cashier(() =>
+                {
+                    view.AddItem(Paracetamol);
+                    view.AddItem(Ibuprofen);
+                    view.PaymentByCash();
+                }, Quantity(1), Pay(cash: 20000));
+
+                // 5000 + 9800, 20000 handed over: 5200 change, 14800 kept.
+                OnlyThePrintFailed(shown);
+                Assert.False(view.Visible);
+                Assert.NotNull(Cheque<DateTime?>("EndTime", cheque));
+                Assert.Equal(14800m, Cheque<decimal>("TotalSales", cheque));
+                Assert.Equal(14800m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 1000", new { cheque }));
+                Assert.Equal(rest - 1, Rest(Paracetamol));
+
+                var receipt = FiscalModule.GetReceiptInfo(0);
+                Assert.Equal("Sale", receipt.OperationType);
+                Assert.Equal(Cheque<string>("FiscalSign", cheque), receipt.FiscalSign);
+                Assert.Equal(Cheque<string>("ReceiptSeq", cheque), receipt.ReceiptSeq.ToString());
+                Assert.Equal(1480000, receipt.ReceivedCash);
+                Assert.Equal(0, receipt.ReceivedCard);
+                Assert.Equal(2, receipt.ItemsCount);
+
+                // A paid cheque takes no more changes.
+                var closed = Assert.Throws<Exception>(() => view.viewModel.AddItem(Paracetamol, new Guid("e0000000-0000-0000-0000-000000000001"), 1, ""));
+                Assert.Equal("این فاکتور قبلا بسته شده است.", closed.Message);
+            }
+        }
+
+        [Fact]
+        public void CardPaymentPaysTheTotalByCard()
+        {
+            using (var view = NewCheque())
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                var shown = Cashier(() =>
+                {
+                    view.AddItem(Ibuprofen);
+                    view.PaymentByATM();
+                }, Quantity(1), Pay());
+
+                OnlyThePrintFailed(shown);
+                Assert.Equal(9800m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 2000", new { cheque }));
+                Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType <> 2000", new { cheque }));
+                var receipt = FiscalModule.GetReceiptInfo(0);
+                Assert.Equal(Cheque<string>("FiscalSign", cheque), receipt.FiscalSign);
+                Assert.Equal(980000, receipt.ReceivedCard);
+                Assert.Equal(0, receipt.ReceivedCash);
+            }
+        }
+
+        [Fact]
+        public void ReturnIsRegisteredAsRefundOfTheScannedSaleReceipt()
+        {
+            var sale = SoldInCash(Paracetamol, 1);
+            decimal rest = Rest(Paracetamol);
+            long seq = LastReceiptSeq();
+            using (var view = NewCheque(isReturn: true))
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                // Without the sale receipt's QR code the refund is refused and the cheque stays open.
+                var shown = Cashier(() =>
+                {
+                    view.AddItem(Paracetamol);
+                    view.PaymentByCash();
+                }, Quantity(1), Pay());
+                Assert.Equal(new[] { "Отсканируйте QR-код чека продажи, по которому делается возврат" }, shown);
+                Assert.Null(Cheque<DateTime?>("EndTime", cheque));
+                Assert.Equal(seq, LastReceiptSeq());
+
+                shown = Cashier(() => view.PaymentByCash(), Pay(saleReceipt: sale.qrCode));
+
+                OnlyThePrintFailed(shown);
+                Assert.Equal(1, Cheque<int>("IsReturn", cheque));
+                Assert.Equal(-5000m, Cheque<decimal>("TotalSales", cheque));
+                Assert.Equal(-1m, Session.Scalar<decimal>("select Quantity from DocumentCheckLineItem where DocumentCheckGuid = @cheque", new { cheque }));
+                Assert.Equal(rest + 1, Rest(Paracetamol));
+                var refund = FiscalModule.GetReceiptInfo(0);
+                Assert.Equal("Refund", refund.OperationType);
+                Assert.Equal(500000, refund.ReceivedCash);
+                Assert.Equal(Cheque<string>("FiscalSign", cheque), refund.FiscalSign);
+                Assert.NotEqual(Cheque<string>("FiscalSign", sale.cheque), refund.FiscalSign);
+            }
+
+            // The sale is refunded in full: the fiscal module refuses another refund of it, and that
+            // return cheque stays open.
+            using (var view = NewCheque(isReturn: true))
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                var shown = Cashier(() =>
+                {
+                    view.AddItem(Paracetamol);
+                    view.PaymentByCash();
+                }, Quantity(1), Pay(saleReceipt: sale.qrCode));
+                Assert.Contains("Refund sum exceeds", Assert.Single(shown));
+                Assert.Null(Cheque<DateTime?>("EndTime", cheque));
+                Cashier(() => view.Close(), DialogResult.Yes);
+            }
+        }
+
+        [Fact]
+        public void PaymentLessThanTheTotalIsRefused()
+        {
+            long seq = LastReceiptSeq();
+            using (var view = NewCheque())
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                var shown = Cashier(() =>
+                {
+                    view.AddItem(Ibuprofen);
+                    view.PaymentByCash();
+                }, Quantity(1), Pay(cash: 5000));
+
+                Assert.Single(shown);
+                Assert.StartsWith("Итоговая сумма 5000", shown[0]);
+                Assert.True(view.Visible);
+                Assert.Null(Cheque<DateTime?>("EndTime", cheque));
+                Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType <> 0", new { cheque }));
+                Assert.Equal(seq, LastReceiptSeq());
+                Cashier(() => view.Close(), DialogResult.Yes);
+            }
+        }
+
+        [Fact]
+        public void MarkedProductNeedsItsLabelWhenLabelsAreRequired()
+        {
+            bool required = AppSettings.ProductLabelIsRequired;
+            AppSettings.ProductLabelIsRequired = true;
+            try
+            {
+                using (var view = NewCheque())
+                {
+                    Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                    var shown = Cashier(() => view.AddItem(AspirinMarked), Quantity(1),
+                        (typeof(SingleProductLabelForm), form => Click(form, "cancelSimpleButton")));
+
+                    Assert.Equal(new[] { "НЕОБХОДИМО ОТСКАНИРОВАТЬ CONFIDENT МАРКИРОВКУ ДЛЯ КАЖДОЙ ЕДИНИЦЫ ТОВАРА" }, shown);
+                    Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheckLineItem where DocumentCheckGuid = @cheque", new { cheque }));
+
+                    const string label = "010400850010002221500000007\u001d93ABCD";
+                    shown = Cashier(() => view.AddItem(AspirinMarked), Quantity(1), (typeof(SingleProductLabelForm), form =>
+                    {
+                        var code = Field<TextEdit>(form, "productLabelTextEdit");
+                        code.Text = label;
+                        code.MaskBox.GetType().GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(code.MaskBox, new object[] { new KeyEventArgs(Keys.Enter) });
+                    }));
+
+                    Assert.Empty(shown);
+                    Assert.Equal("010400850010002221500000007" + "93ABCD", Session.Scalar<string>("select ProductLabel from DocumentCheckLineItem where DocumentCheckGuid = @cheque", new { cheque }));
+
+                    // A label scanned over the stock list adds its pack with it, without the dialog.
+                    view.AddItem(AspirinMarked, "0104008500100022215000000089");
+                    Assert.Equal(new[] { 1m, 1m }, Quantities(cheque));
+                    Assert.Equal(1, Session.Scalar<int>("select count(*) from DocumentCheckLineItem where DocumentCheckGuid = @cheque and ProductLabel = '0104008500100022215000000089'", new { cheque }));
+                    Cashier(() => view.Close(), DialogResult.Yes);
+                }
+            }
+            finally
+            {
+                AppSettings.ProductLabelIsRequired = required;
+            }
+        }
+
+        [Fact]
+        public void LineIsChangedAndDeletedAndTheCancelledChequeRemoved()
+        {
+            decimal rest = Rest(Paracetamol);
+            var view = NewCheque();
+            Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+            Cashier(() => view.AddItem(Paracetamol), Quantity(2));
+            var line = view.viewModel.Items.Single();
+
+            // A double click on the line (focused by it) opens its quantity dialog.
+            Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "chequeGridView").FocusedRowHandle = 0;
+            Cashier(() => view.UpdateItem(line.DocumentCheckLineItemGuid, Paracetamol), Quantity(5));
+            Assert.Equal(5m, view.viewModel.Items.Single().Quantity);
+            Assert.Equal(25000m, Cheque<decimal>("TotalSales", cheque));
+            Assert.Equal(rest - 5, Rest(Paracetamol));
+
+            Field<BarButtonItem>(view, "deleteItemBarButtonItem").PerformClick();
+            Assert.Empty(view.viewModel.Items);
+            Assert.Equal(0m, Cheque<decimal>("TotalSales", cheque));
+            Assert.Equal(rest, Rest(Paracetamol));
+
+            // Closing the tab asks, and Yes deletes the cheque.
+            var shown = Cashier(() => view.Close(), DialogResult.Yes);
+            Assert.Equal(new[] { "Вы уверены что хотите закрыть чек ?" }, shown);
+            Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque }));
+        }
+
+        [Fact]
+        public void PromotionGrantsItsFreePackBeforePayment()
+        {
+            using (var view = NewCheque())
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                var shown = Cashier(() =>
+                {
+                    view.AddItem(Charcoal);
+                    view.PaymentByCash();
+                }, Quantity(3), Pay());
+
+                // The sample promotion: three packs of charcoal bought, a fourth for 0.01.
+                Assert.Equal(2, shown.Count);
+                Assert.Contains("3+1: активированный уголь", shown[0]);
+                Assert.Contains("For Free", shown[0]);
+                Assert.Contains("PresentationFramework", shown[1]);
+                Assert.Equal(new[] { 3m, 1m }, Quantities(cheque));
+                Assert.Equal(6000.01m, Cheque<decimal>("TotalSales", cheque));
+                Assert.NotNull(Cheque<DateTime?>("EndTime", cheque));
+                Assert.Equal(600001, FiscalModule.GetReceiptInfo(0).ReceivedCash);
+            }
+        }
+
+        [Fact]
+        public void WholeRestIsAddedAsPacksAndPieces()
+        {
+            var view = NewCheque();
+            Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+            decimal rest = Rest(IbuprofenNewer);
+
+            // "Быстрый режим" in full: the whole packs and the pieces of an opened pack, which
+            // here are whole packs only, so one line of the whole rest.
+            view.AddItemAllQuantity(IbuprofenNewer, true, true);
+            Assert.Equal(new[] { rest }, Quantities(cheque));
+            Assert.Equal(0m, Rest(IbuprofenNewer));
+
+            Cashier(() => view.Close(), DialogResult.Yes);
+            Assert.Equal(rest, Rest(IbuprofenNewer));
+        }
+
+        [Fact]
+        public void LoyaltyCustomerPaysPartFromCashBackUpToTheBalance()
+        {
+            using (var view = NewCheque())
+            {
+                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
+                // The customer as the loyalty scan stores it against the cheque, with 15000 to spend.
+                Session.Sql("insert into MarketingUsers (DocumentCheckGuid, UserCode, FirstName, LastName, Cashback) values (@cheque, '6f1c2a3e-0001-4b7e-9a10-000000000001', 'Алишер', 'Каримов', 15000)", new { cheque });
+                var shown = Cashier(() =>
+                {
+                    view.AddItem(Ibuprofen);
+                    view.PaymentByCash();
+                }, Quantity(2), PayWithCashBack(20000));
+
+                // 19600: 15000 from the balance, the rest in cash.
+                OnlyThePrintFailed(shown);
+                Assert.Equal(4600m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 1000", new { cheque }));
+                Assert.Equal(15000m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 6010", new { cheque }));
+                var receipt = FiscalModule.GetReceiptInfo(0);
+                Assert.Equal(Cheque<string>("FiscalSign", cheque), receipt.FiscalSign);
+                Assert.Equal(460000, receipt.ReceivedCash);
+                Assert.Equal(0, receipt.ReceivedCard);
+            }
+        }
+    }
+}
