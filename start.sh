@@ -6,7 +6,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 stubs/services.sh
-[ -x stubs/printer.sh ] && stubs/printer.sh
+stubs/printer.sh
 dotnet build src/Pharmacy.POS.Win.csproj -v q -clp:NoSummary >/dev/null
 export MONO_IOMAP=all
 cd src/bin/Debug/net48

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the program and runs its tests under Mono and Xvfb, installing what is missing first and
-# starting the stand-ins (stubs/services.sh).
+# starting the stand-ins (stubs/services.sh, stubs/printer.sh).
 set -euo pipefail
 cd "$(dirname "$0")"
 
@@ -8,11 +8,13 @@ need=()
 command -v mono >/dev/null || need+=(mono-complete)
 command -v xvfb-run >/dev/null || need+=(xvfb xauth)
 ls /usr/lib/postgresql/*/bin/pg_ctl >/dev/null 2>&1 || need+=(postgresql)
+command -v cupsd >/dev/null && [ -e /usr/lib/cups/backend/cups-pdf ] || need+=(cups printer-driver-cups-pdf)
 if [ ${#need[@]} -gt 0 ]; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
 
 stubs/services.sh
+stubs/printer.sh
 export MONO_IOMAP=all
 xvfb-run -a dotnet test tests/Pharmacy.POS.Win.Tests
