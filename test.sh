@@ -7,6 +7,7 @@ cd "$(dirname "$0")"
 need=()
 command -v mono >/dev/null || need+=(mono-complete)
 command -v xvfb-run >/dev/null || need+=(xvfb xauth)
+command -v gcc >/dev/null || need+=(gcc)
 ls /usr/lib/postgresql/*/bin/pg_ctl >/dev/null 2>&1 || need+=(postgresql)
 command -v cupsd >/dev/null && [ -e /usr/lib/cups/backend/cups-pdf ] || need+=(cups printer-driver-cups-pdf)
 if [ ${#need[@]} -gt 0 ]; then

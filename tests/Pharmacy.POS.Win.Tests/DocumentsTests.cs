@@ -42,68 +42,6 @@ namespace Pharmacy.POS.Win.Tests
             new LoginViewModel().Login("1234");
         }
 
-        /// <summary>
-        /// Runs an action that opens windows: each shown window of a handled type is handled once,
-        /// message boxes get the answer given; the texts of the message boxes come back.
-        /// </summary>
-        private static List<string> Cashier(Action action, DialogResult answer, params (Type form, Action<Form> handle)[] handlers)
-        {
-            var texts = new List<string>();
-            var handled = new HashSet<Form>();
-            // Two timers: a window's handler may show a message box, which the other answers meanwhile.
-            var windows = new Timer { Interval = 50 };
-            var boxes = new Timer { Interval = 50 };
-            windows.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    var handler = handlers.FirstOrDefault(h => h.form == form.GetType());
-                    if (!form.Visible || handler.handle == null || !handled.Add(form))
-                        continue;
-                    handler.handle(form);
-                }
-            };
-            boxes.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().FullName.Contains("MessageBox")).ToList())
-                {
-                    if (!handled.Add(form))
-                        continue;
-                    texts.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as string ?? form.Text);
-                    form.DialogResult = answer;
-                    form.Close();
-                }
-            };
-            windows.Start();
-            boxes.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                windows.Dispose();
-                boxes.Dispose();
-            }
-            return texts;
-        }
-
-        private static T Field<T>(object owner, string name) =>
-            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-
-        private static void Click(Form form, string button) => Field<SimpleButton>(form, button).PerformClick();
-
-        /// <summary>The quantity dialog: packs typed, the field left (its value goes to the model), then Save.</summary>
-        private static (Type, Action<Form>) Quantity(decimal packs) => (typeof(ChequeItemDetailView), form =>
-        {
-            Field<SpinEdit>(form, "spinEdit1").EditValue = packs;
-            form.ValidateChildren();
-            Click(form, "saveSimpleButton");
-            // A line refused leaves the dialog open after its message; the cashier closes it.
-            if (form.Visible)
-                form.Close();
-        });
-
         private static decimal Rest(Guid batch, Guid store) =>
             Session.Scalar<decimal>("select coalesce(sum(Rest), 0) from ProductBatchRest where ProductBatchGuid = @batch and PosStoreGuid = @store", new { batch, store });
 
@@ -111,10 +49,10 @@ namespace Pharmacy.POS.Win.Tests
         public void SupplierReturnOrderForTheStoresSupplierIsFilledAndSigned()
         {
             var select = new PosStoreSelectForm();
-            Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(PosStoreSelectForm), form =>
+            Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(PosStoreSelectForm), form =>
             {
-                Field<LookUpEdit>(form, "storeLookUpEdit").EditValue = Session.MainStore;
-                Click(form, "okSimpleButton");
+                Dialogs.Field<LookUpEdit>(form, "storeLookUpEdit").EditValue = Session.MainStore;
+                Dialogs.Click(form, "okSimpleButton");
             }));
             Assert.Equal(Session.MainStore, select.PosStoreGuid);
             Assert.Equal("A001", select.SupplierSAPCode);
@@ -127,14 +65,14 @@ namespace Pharmacy.POS.Win.Tests
                 Guid order = view.viewModel.Model.DocumentReturnToSupplierOrderGuid;
                 Assert.Equal("Asosiy ombor", view.viewModel.Model.PosStoreFrom);
 
-                Assert.Empty(Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(3)));
+                Assert.Empty(Dialogs.Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Dialogs.Quantity(3)));
                 var line = Assert.Single(view.viewModel.Items);
                 Assert.Equal(3m, line.Quantity);
                 Assert.Equal(15000m, line.TotalSales);
                 Assert.Equal(rest - 3, Rest(Paracetamol, Session.MainStore));
                 Assert.Contains(order, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());
 
-                var asked = Cashier(() => Field<BarButtonItem>(view, "signBarButtonItem").PerformClick(), DialogResult.Yes);
+                var asked = Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(view, "signBarButtonItem").PerformClick(), DialogResult.Yes);
                 Assert.Equal(new[] { "Подписать документ?" }, asked);
                 Assert.True(view.IsDisposed || !view.Visible);
                 Assert.Equal(1, Session.Scalar<int>("select IsSigned from DocumentReturnToSupplierOrder where DocumentReturnToSupplierOrderGuid = @order", new { order }));
@@ -164,9 +102,9 @@ namespace Pharmacy.POS.Win.Tests
                 view.Show();
                 Assert.Equal(rest, Assert.Single(view.viewModel.Items).Quantity);
 
-                Cashier(view.Close, DialogResult.No);
+                Dialogs.Cashier(view.Close, DialogResult.No);
                 Assert.True(view.Visible);
-                Assert.Equal(new[] { "Вы уверены что хотите закрыть документ ?" }, Cashier(view.Close, DialogResult.Yes));
+                Assert.Equal(new[] { "Вы уверены что хотите закрыть документ ?" }, Dialogs.Cashier(view.Close, DialogResult.Yes));
                 Assert.False(view.Visible);
             }
             Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentReturnToSupplierOrder where DocumentReturnToSupplierOrderGuid = @order", new { order }));
@@ -177,13 +115,13 @@ namespace Pharmacy.POS.Win.Tests
         public void StorageMovementTakesGoodsOutAtOnceAndIntoTheOtherStoreWhenSigned()
         {
             var select = new StorageMovementPosStoreSelectForm();
-            var refused = Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(StorageMovementPosStoreSelectForm), form =>
+            var refused = Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(StorageMovementPosStoreSelectForm), form =>
             {
-                Field<LookUpEdit>(form, "fromLookUpEdit").EditValue = Session.MainStore;
-                Field<LookUpEdit>(form, "toLookUpEdit").EditValue = Session.MainStore;
-                Click(form, "okSimpleButton");
-                Field<LookUpEdit>(form, "toLookUpEdit").EditValue = SecondStore;
-                Click(form, "okSimpleButton");
+                Dialogs.Field<LookUpEdit>(form, "fromLookUpEdit").EditValue = Session.MainStore;
+                Dialogs.Field<LookUpEdit>(form, "toLookUpEdit").EditValue = Session.MainStore;
+                Dialogs.Click(form, "okSimpleButton");
+                Dialogs.Field<LookUpEdit>(form, "toLookUpEdit").EditValue = SecondStore;
+                Dialogs.Click(form, "okSimpleButton");
             }));
             Assert.Equal(new[] { "Склады должны быть разными" }, refused);
 
@@ -195,13 +133,13 @@ namespace Pharmacy.POS.Win.Tests
                 Guid movement = view.viewModel.Model.DocumentStorageMovementGuid;
                 Assert.Equal("Ikkinchi ombor", view.viewModel.Model.PosStoreToName);
 
-                Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(4));
+                Dialogs.Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Dialogs.Quantity(4));
                 Assert.Equal(4m, Assert.Single(view.viewModel.Items).Quantity);
                 Assert.Equal(from - 4, Rest(Paracetamol, Session.MainStore));
                 Assert.Equal(to, Rest(Paracetamol, SecondStore));
                 Assert.Contains(movement, new MainFormViewModel(null).GetNotClosedReturnStorageMovements());
 
-                Cashier(() => Field<BarButtonItem>(view, "signBarButtonItem").PerformClick(), DialogResult.Yes);
+                Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(view, "signBarButtonItem").PerformClick(), DialogResult.Yes);
                 Assert.Equal(from - 4, Rest(Paracetamol, Session.MainStore));
                 Assert.Equal(to + 4, Rest(Paracetamol, SecondStore));
                 Assert.DoesNotContain(movement, new MainFormViewModel(null).GetNotClosedReturnStorageMovements());
@@ -214,10 +152,10 @@ namespace Pharmacy.POS.Win.Tests
             Edit("BusinessPartnerName").Text = "Kafolat Sug'urta";
             Edit("LastName").Text = "Rahimov";
             Edit("FristName").Text = "Sardor";
-            Click(form, "okSimpleButton");
+            Dialogs.Click(form, "okSimpleButton");
             Edit("PatronymicName").Text = "Olimovich";
             Edit("InsurancePolicyNumber").Text = number;
-            Click(form, "okSimpleButton");
+            Dialogs.Click(form, "okSimpleButton");
         });
 
         [Fact]
@@ -225,7 +163,7 @@ namespace Pharmacy.POS.Win.Tests
         {
             string number = "KS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var parameters = new InsurancePolicyParametrsForm();
-            var refused = Cashier(() => Assert.Equal(DialogResult.OK, parameters.ShowDialog()), DialogResult.OK, Policy(number));
+            var refused = Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, parameters.ShowDialog()), DialogResult.OK, Policy(number));
             Assert.Single(refused);
             Assert.Contains("Отчество", refused[0]);
 
@@ -237,12 +175,12 @@ namespace Pharmacy.POS.Win.Tests
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
                 Assert.Equal(number, view.viewModel.Model.InsurancePolicyNumber);
 
-                Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(2));
+                Dialogs.Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Dialogs.Quantity(2));
                 var line = Assert.Single(view.viewModel.Items);
                 Assert.Equal(10000m, line.TotalSales);
                 Assert.Equal(rest, Rest(Paracetamol, Session.MainStore));
 
-                Cashier(() => Field<BarButtonItem>(view, "activateBarButtonItem").PerformClick(), DialogResult.Yes);
+                Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(view, "activateBarButtonItem").PerformClick(), DialogResult.Yes);
                 Assert.False(view.Visible);
                 Assert.Equal(10000m, Session.Scalar<decimal>("select TotalSales from DocumentCheck where DocumentCheckGuid = @cheque and EndTime is not null", new { cheque }));
                 Assert.Equal(number, Session.Scalar<string>("select InsurancePolicyNumber from DocumentCheckLineItemInsurancePolicy where DocumentCheckLineItemGuid = @cheque", new { cheque }));
@@ -290,7 +228,7 @@ namespace Pharmacy.POS.Win.Tests
                 Assert.Equal("Rahimov", view.viewModel.Model.LastName);
                 Assert.Single(view.viewModel.Items);
 
-                Assert.Single(Cashier(view.Close, DialogResult.Yes));
+                Assert.Single(Dialogs.Cashier(view.Close, DialogResult.Yes));
                 Assert.False(view.Visible);
             }
             Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentChecks where DocumentCheckGuid = @cheque", new { cheque }));
@@ -303,7 +241,7 @@ namespace Pharmacy.POS.Win.Tests
             using (var view = new ReceiptDetailView())
             {
                 view.Show();
-                Assert.Empty(Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(2)));
+                Assert.Empty(Dialogs.Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Dialogs.Quantity(2)));
 
                 var line = Assert.Single(view.viewModel.Items);
                 Assert.Equal("Paracetamol 500 mg tab. N10", line.ProductDisplayName);
@@ -321,10 +259,10 @@ namespace Pharmacy.POS.Win.Tests
             {
                 view.Show();
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Quantity(1));
+                Dialogs.Cashier(() => view.AddItem(Paracetamol), DialogResult.OK, Dialogs.Quantity(1));
                 Assert.Equal(5000m, Session.Scalar<decimal>("select TotalSales from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque }));
 
-                Assert.Single(Cashier(view.Close, DialogResult.Yes));
+                Assert.Single(Dialogs.Cashier(view.Close, DialogResult.Yes));
                 Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque }));
             }
         }
@@ -403,11 +341,11 @@ namespace Pharmacy.POS.Win.Tests
         private static DMEDManager DmedConfigured()
         {
             var form = new DMEDSettingsForm();
-            Cashier(() => form.ShowDialog(), DialogResult.OK, (typeof(DMEDSettingsForm), f =>
+            Dialogs.Cashier(() => form.ShowDialog(), DialogResult.OK, (typeof(DMEDSettingsForm), f =>
             {
-                Field<TextEdit>(f, "tokenTextEdit").Text = "DMED-TEST-TOKEN";
-                Field<SpinEdit>(f, "pharmacyIdSpinEdit").EditValue = 1001m;
-                Click(f, "saveSimpleButton");
+                Dialogs.Field<TextEdit>(f, "tokenTextEdit").Text = "DMED-TEST-TOKEN";
+                Dialogs.Field<SpinEdit>(f, "pharmacyIdSpinEdit").EditValue = 1001m;
+                Dialogs.Click(f, "saveSimpleButton");
             }));
             // A till takes one prescription cheque at a time: none is left open from an earlier sale.
             Session.Sql("delete from DMED_Opened_Cheques");
@@ -417,7 +355,7 @@ namespace Pharmacy.POS.Win.Tests
         private static PrescriptionInfo Scan(string code)
         {
             var scanner = new DmedQRCodeScanner();
-            var shown = Cashier(() => Assert.Equal(DialogResult.OK, scanner.ShowDialog()), DialogResult.OK, (typeof(DmedQRCodeScanner), f =>
+            var shown = Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, scanner.ShowDialog()), DialogResult.OK, (typeof(DmedQRCodeScanner), f =>
             {
                 MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
                 foreach (char key in "ЭР-000\r" + code + "\r")
@@ -446,7 +384,7 @@ namespace Pharmacy.POS.Win.Tests
             try
             {
                 using (var detail = new DMEDDetailView(prescriptions, scanned.PatientId))
-                    Cashier(() => Assert.Equal(DialogResult.OK, detail.ShowDialog()), DialogResult.OK, (typeof(DMEDDetailView), f => Field<SimpleButton>(f, "issueButton").PerformClick()));
+                    Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, detail.ShowDialog()), DialogResult.OK, (typeof(DMEDDetailView), f => Dialogs.Field<SimpleButton>(f, "issueButton").PerformClick()));
             }
             finally
             {
@@ -482,19 +420,10 @@ namespace Pharmacy.POS.Win.Tests
             Assert.Empty(cheque.Items);
         }
 
-        /// <summary>Leaves the cashier no unfinished document of any kind but those a test makes.</summary>
-        private static void NoUnfinishedDocuments()
-        {
-            Session.Sql("update DocumentCheck set EndTime = getdate() where EndTime is null");
-            Session.Sql("update DocumentReturnToSupplierOrder set IsSigned = 1 where IsSigned = 0");
-            Session.Sql("update StockOperations set Closed = 1 where StockOperationType = 43 and Closed = 0");
-            Session.Sql("update DocumentCheckInsurancePolicy set EndTime = getdate() where EndTime is null");
-        }
-
         [Fact]
         public void UnfinishedDocumentsOfEveryKindReopenInTabsAndRefuseASecondKind()
         {
-            NoUnfinishedDocuments();
+            Session.NoUnfinishedDocuments();
             var cheque = new ChequeDetailViewModel(null);
             cheque.AddNew(false);
             var order = new ReturnToSupplierOrderViewModel();
@@ -505,8 +434,8 @@ namespace Pharmacy.POS.Win.Tests
 
             using (var main = new CasherMainForm())
             {
-                Assert.Empty(Cashier(main.Show, DialogResult.OK));
-                var tabs = Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).ToList();
+                Assert.Empty(Dialogs.Cashier(main.Show, DialogResult.OK));
+                var tabs = Dialogs.Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).ToList();
                 Assert.Equal(cheque.Model.DocumentCheckGuid, tabs.OfType<ChequeDetailView>().Single().viewModel.Model.DocumentCheckGuid);
                 Assert.Equal(order.Model.DocumentReturnToSupplierOrderGuid, tabs.OfType<ReturnToSupplierOrderDetailView>().Single().viewModel.Model.DocumentReturnToSupplierOrderGuid);
                 Assert.Equal(movement.Model.DocumentStorageMovementGuid, tabs.OfType<DocumentStorageMovementDetailView>().Single().viewModel.Model.DocumentStorageMovementGuid);
@@ -516,7 +445,7 @@ namespace Pharmacy.POS.Win.Tests
                 Assert.Equal("Есть незакрытый заказ на возврат от покупателя", Assert.Throws<Exception>(() => main.AddNewCheque(false)).Message);
 
                 // Logging out closes the tabs without asking; the documents wait for the next start.
-                Assert.Empty(Cashier(() => Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick(), DialogResult.No));
+                Assert.Empty(Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick(), DialogResult.No));
                 Assert.All(tabs, tab => Assert.True(tab.IsDisposed || !tab.Visible));
             }
             Assert.Contains(order.Model.DocumentReturnToSupplierOrderGuid, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());

@@ -1,39 +1,161 @@
-using System.ComponentModel;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Docking2010.Views.Tabbed;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
+using Pharmacy.POS.Win.View.Cheque;
 using Pharmacy.POS.Win.View.ProductBatchRest;
+using Pharmacy.POS.Win.View.QuickProduct;
 using Pharmacy.POS.Win.View.UserManagement;
 using Xunit;
 
 namespace Pharmacy.POS.Win.Tests
 {
+    /// <summary>
+    /// The main window behind the licence, as Program opens it after the login: the stock list of
+    /// the main store, its search, the quick products, the scanner and the logout.
+    /// </summary>
     public class MainWindowTests
     {
+        private static readonly Guid Charcoal = new Guid("d0000000-0000-0000-0000-000000000003");
+
+        public MainWindowTests()
+        {
+            Session.Start();
+            Session.NoUnfinishedDocuments();
+            new LoginViewModel().Login("1234");
+        }
+
+        /// <summary>
+        /// The window shown, the action done in it, and the cashier logged out (which closes the
+        /// window and unsubscribes it from PubSub); the message boxes' texts come back.
+        /// </summary>
+        private static List<string> InMainWindow(Action<CasherMainForm> action, params (Type form, Action<Form> handle)[] handlers)
+        {
+            using (var main = new CasherMainForm())
+                return Dialogs.Cashier(() =>
+                {
+                    main.Show();
+                    action(main);
+                    Session.NoUnfinishedDocuments();
+                    foreach (var tab in Tabs(main).OfType<ChequeDetailView>())
+                        tab.CloseWithoutConfirm = true;
+                    if (main.Visible)
+                        Dialogs.Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick();
+                }, handlers);
+        }
+
+        private static List<Form> Tabs(CasherMainForm main) =>
+            Dialogs.Field<TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).ToList();
+
+        private static void Call(object owner, string method, params object[] arguments) =>
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, arguments);
+
+        private static List<ProductBatchRestModel> Rows(GridView grid) =>
+            Enumerable.Range(0, grid.DataRowCount).Select(i => (ProductBatchRestModel)grid.GetRow(i)).ToList();
+
+        private static List<Guid> ChequeBatches(CasherMainForm main)
+        {
+            var cheque = Tabs(main).OfType<ChequeDetailView>().Single().viewModel;
+            cheque.LoadItems();
+            return cheque.Items.Select(i => i.ProductBatchGuid).ToList();
+        }
+
+        /// <summary>The scanner types the code and Enter into the window.</summary>
+        private static void Scan(CasherMainForm main, string code)
+        {
+            foreach (char c in code + "\r")
+            {
+                typeof(CasherMainForm).GetField("_inputFromBarcodeDevice", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, true);
+                Call(main, "CasherMainForm_KeyPress", main, new KeyPressEventArgs(c));
+            }
+        }
+
         [Fact]
         public void MainWindowOpensOnMainStoreStock()
         {
-            Session.Start();
-            new LoginViewModel().Login("1234");
-            int rows = -1;
-            var shown = Dialogs.Answer(() =>
-            {
-                using (var form = new CasherMainForm())
-                {
-                    form.Shown += (s, e) =>
-                    {
-                        var grid = (GridView)typeof(CasherMainForm).GetField("restGridView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                        rows = grid.DataRowCount;
-                        form.Close();
-                    };
-                    Application.Run(form);
-                }
-            });
-            Assert.Empty(shown);
             var stock = new MainFormViewModel();
             stock.LoadItems();
             Assert.NotEmpty(stock.Items);
-            Assert.Equal(stock.Items.Count, rows);
+            List<ProductBatchRestModel> rows = null;
+            Assert.Empty(InMainWindow(main => rows = Rows(Dialogs.Field<GridView>(main, "restGridView"))));
+            Assert.Equal(stock.Items.Select(i => i.ProductBatchGuid).OrderBy(g => g), rows.Select(r => r.ProductBatchGuid).OrderBy(g => g));
+        }
+
+        [Fact]
+        public void QuickProductPanelListsOnlyQuickProductsAndEnterAddsTheFocusedOne()
+        {
+            List<ProductBatchRestModel> quick = null;
+            List<Guid> lines = null;
+            Assert.Empty(InMainWindow(main =>
+            {
+                Dialogs.Field<BarButtonItem>(main, "quickProduct2BarButtonItem").PerformClick();
+                lines = ChequeBatches(main);
+            }, (typeof(QuickProductDetailView), form =>
+            {
+                var grid = Dialogs.Field<GridView>(form, "restGridView");
+                quick = Rows(grid);
+                grid.FocusedRowHandle = 0;
+                Call(form, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Return));
+                Call(form, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Escape));
+            }), Dialogs.Quantity(1)));
+            Assert.NotEmpty(quick);
+            Assert.All(quick, row => Assert.True(row.QuickProduct));
+            Assert.Equal(new[] { quick[0].ProductBatchGuid }, lines);
+        }
+
+        [Fact]
+        public void SearchNarrowsTheStockAndEscapeRestoresIt()
+        {
+            int all = 0, found = 0, restored = 0;
+            Assert.Empty(InMainWindow(main =>
+            {
+                var grid = Dialogs.Field<GridView>(main, "restGridView");
+                var search = Dialogs.Field<SearchControl>(main, "searchControl1");
+                all = grid.DataRowCount;
+                Call(main, "CasherMainForm_KeyDown", main, new KeyEventArgs(Keys.F2));
+                Assert.True(search.Focused || search.ContainsFocus);
+                search.EditValue = "charcoal";
+                found = grid.DataRowCount;
+                Assert.All(Rows(grid), row => Assert.Equal(Charcoal, row.ProductBatchGuid));
+                Call(main, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Escape));
+                restored = grid.DataRowCount;
+            }));
+            Assert.Equal(1, found);
+            Assert.True(all > found);
+            Assert.Equal(all, restored);
+        }
+
+        [Fact]
+        public void ScannedBarcodeAddsItsBatchAndAnUnknownOneIsReported()
+        {
+            List<Guid> lines = null;
+            var shown = InMainWindow(main =>
+            {
+                Scan(main, "4780000100035");
+                lines = ChequeBatches(main);
+                Scan(main, "4780000999999");
+            }, Dialogs.Quantity(1));
+            Assert.Equal(new[] { Charcoal }, lines);
+            Assert.Equal(new[] { "Штрих-код найден не был [4780000999999]" }, shown);
+        }
+
+        [Fact]
+        public void LogoutClosesTheWindowAndBringsTheLoginBack()
+        {
+            Program.IsRestarting = false;
+            bool closed = false;
+            Assert.Empty(InMainWindow(main =>
+            {
+                main.FormClosed += (s, e) => closed = true;
+                Dialogs.Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick();
+                Assert.True(closed);
+            }));
+            Assert.True(Program.IsRestarting);
         }
     }
 }

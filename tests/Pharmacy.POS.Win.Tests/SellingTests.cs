@@ -35,109 +35,22 @@ namespace Pharmacy.POS.Win.Tests
             new LoginViewModel().Login("1234");
         }
 
-        /// <summary>
-        /// Runs an action that opens modal windows: each window of a handled type is handled once
-        /// it shows, message boxes are answered (OK unless told); the texts of the message boxes come back.
-        /// </summary>
-        private static List<string> Cashier(Action action, params (Type form, Action<Form> handle)[] handlers) =>
-            Cashier(action, DialogResult.OK, handlers);
-
-        private static List<string> Cashier(Action action, DialogResult answer, params (Type form, Action<Form> handle)[] handlers)
-        {
-            var texts = new List<string>();
-            var handled = new HashSet<Form>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!form.Visible || handled.Contains(form))
-                        continue;
-                    if (form.GetType().FullName.Contains("MessageBox"))
-                    {
-                        handled.Add(form);
-                        texts.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as string ?? form.Text);
-                        form.DialogResult = answer;
-                        form.Close();
-                        continue;
-                    }
-                    var handler = handlers.FirstOrDefault(h => h.form == form.GetType());
-                    if (handler.handle == null)
-                        continue;
-                    handled.Add(form);
-                    // Handled from the window's message loop, not inside this tick, so the windows
-                    // it opens are answered by the next ticks; a handler that fails closes its
-                    // window, and the failure comes back with the texts.
-                    form.BeginInvoke((Action)(() =>
-                    {
-                        try
-                        {
-                            handler.handle(form);
-                        }
-                        catch (Exception ex)
-                        {
-                            texts.Add(ex.ToString());
-                            form.Close();
-                        }
-                    }));
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            return texts;
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            for (Type type = form.GetType(); ; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(form);
-            }
-        }
-
-        /// <summary>A click on a button: the focus moves to it, so the field left takes its value, and it is pressed.</summary>
-        private static void Click(Form form, string name)
-        {
-            var button = Field<SimpleButton>(form, name);
-            button.Focus();
-            button.PerformClick();
-        }
-
-        /// <summary>The quantity dialog: packs typed, then Save (and Cancel when it stays open).</summary>
-        private static (Type, Action<Form>) Quantity(decimal packs) => (typeof(ChequeItemDetailView), form =>
-        {
-            var spin = Field<SpinEdit>(form, "spinEdit1");
-            spin.Focus();
-            spin.EditValue = packs;
-            Click(form, "saveSimpleButton");
-            if (form.DialogResult == DialogResult.None) Click(form, "cancelSimpleButton");
-        });
-
         /// <summary>The payment dialog: the amounts typed (null leaves a field as the dialog set it).</summary>
         private static (Type, Action<Form>) Pay(decimal? cash = null, decimal? card = null, string saleReceipt = null) => (typeof(ChequePaymentForm), form =>
         {
-            if (card.HasValue) Field<CalcEdit>(form, "cardCalcEdit").EditValue = card.Value;
-            if (cash.HasValue) Field<CalcEdit>(form, "cashCalcEdit").EditValue = cash.Value;
-            if (saleReceipt != null) Field<TextEdit>(form, "saleReceiptTextEdit").Text = saleReceipt;
-            Click(form, "paymentSimpleButton");
-            if (form.DialogResult == DialogResult.None) Click(form, "cancelSimpleButton");
+            if (card.HasValue) Dialogs.Field<CalcEdit>(form, "cardCalcEdit").EditValue = card.Value;
+            if (cash.HasValue) Dialogs.Field<CalcEdit>(form, "cashCalcEdit").EditValue = cash.Value;
+            if (saleReceipt != null) Dialogs.Field<TextEdit>(form, "saleReceiptTextEdit").Text = saleReceipt;
+            Dialogs.Click(form, "paymentSimpleButton");
+            if (form.DialogResult == DialogResult.None) Dialogs.Click(form, "cancelSimpleButton");
         });
 
         /// <summary>The cashback payment dialog: part of the total paid from the customer's balance.</summary>
         private static (Type, Action<Form>) PayWithCashBack(decimal cashBack) => (typeof(ChequePaymentCashBackForm), form =>
         {
-            Field<CalcEdit>(form, "cashBackCalcEdit").EditValue = cashBack;
-            Click(form, "paymentSimpleButton");
-            if (form.DialogResult == DialogResult.None) Click(form, "cancelSimpleButton");
+            Dialogs.Field<CalcEdit>(form, "cashBackCalcEdit").EditValue = cashBack;
+            Dialogs.Click(form, "paymentSimpleButton");
+            if (form.DialogResult == DialogResult.None) Dialogs.Click(form, "cancelSimpleButton");
         });
 
         /// <summary>A new cheque tab as the main window opens it, shown.</summary>
@@ -172,11 +85,11 @@ namespace Pharmacy.POS.Win.Tests
             using (var view = NewCheque())
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                Cashier(() =>
+                Dialogs.Cashier(() =>
                 {
                     view.AddItem(batch);
                     view.PaymentByCash();
-                }, Quantity(packs), Pay());
+                }, Dialogs.Quantity(packs), Pay());
                 return (cheque, Cheque<string>("QRCodeURL", cheque));
             }
         }
@@ -188,12 +101,12 @@ namespace Pharmacy.POS.Win.Tests
             using (var view = NewCheque())
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                var shown = Cashier(() =>
+                var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Paracetamol);
                     view.AddItem(Ibuprofen);
                     view.PaymentByCash();
-                }, Quantity(1), Pay(cash: 20000));
+                }, Dialogs.Quantity(1), Pay(cash: 20000));
 
                 // 5000 + 9800, 20000 handed over: 5200 change, 14800 kept.
                 OnlyThePrintFailed(shown);
@@ -223,11 +136,11 @@ namespace Pharmacy.POS.Win.Tests
             using (var view = NewCheque())
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                var shown = Cashier(() =>
+                var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Ibuprofen);
                     view.PaymentByATM();
-                }, Quantity(1), Pay());
+                }, Dialogs.Quantity(1), Pay());
 
                 OnlyThePrintFailed(shown);
                 Assert.Equal(9800m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 2000", new { cheque }));
@@ -249,16 +162,16 @@ namespace Pharmacy.POS.Win.Tests
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
                 // Without the sale receipt's QR code the refund is refused and the cheque stays open.
-                var shown = Cashier(() =>
+                var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Paracetamol);
                     view.PaymentByCash();
-                }, Quantity(1), Pay());
+                }, Dialogs.Quantity(1), Pay());
                 Assert.Equal(new[] { "Отсканируйте QR-код чека продажи, по которому делается возврат" }, shown);
                 Assert.Null(Cheque<DateTime?>("EndTime", cheque));
                 Assert.Equal(seq, LastReceiptSeq());
 
-                shown = Cashier(() => view.PaymentByCash(), Pay(saleReceipt: sale.qrCode));
+                shown = Dialogs.Cashier(() => view.PaymentByCash(), Pay(saleReceipt: sale.qrCode));
 
                 OnlyThePrintFailed(shown);
                 Assert.Equal(1, Cheque<int>("IsReturn", cheque));
@@ -277,14 +190,14 @@ namespace Pharmacy.POS.Win.Tests
             using (var view = NewCheque(isReturn: true))
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                var shown = Cashier(() =>
+                var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Paracetamol);
                     view.PaymentByCash();
-                }, Quantity(1), Pay(saleReceipt: sale.qrCode));
+                }, Dialogs.Quantity(1), Pay(saleReceipt: sale.qrCode));
                 Assert.Contains("Refund sum exceeds", Assert.Single(shown));
                 Assert.Null(Cheque<DateTime?>("EndTime", cheque));
-                Cashier(() => view.Close(), DialogResult.Yes);
+                Dialogs.Cashier(() => view.Close(), DialogResult.Yes);
             }
         }
 
@@ -295,11 +208,11 @@ namespace Pharmacy.POS.Win.Tests
             using (var view = NewCheque())
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                var shown = Cashier(() =>
+                var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Ibuprofen);
                     view.PaymentByCash();
-                }, Quantity(1), Pay(cash: 5000));
+                }, Dialogs.Quantity(1), Pay(cash: 5000));
 
                 Assert.Single(shown);
                 Assert.StartsWith("Итоговая сумма 5000", shown[0]);
@@ -307,7 +220,7 @@ namespace Pharmacy.POS.Win.Tests
                 Assert.Null(Cheque<DateTime?>("EndTime", cheque));
                 Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType <> 0", new { cheque }));
                 Assert.Equal(seq, LastReceiptSeq());
-                Cashier(() => view.Close(), DialogResult.Yes);
+                Dialogs.Cashier(() => view.Close(), DialogResult.Yes);
             }
         }
 
@@ -321,16 +234,16 @@ namespace Pharmacy.POS.Win.Tests
                 using (var view = NewCheque())
                 {
                     Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                    var shown = Cashier(() => view.AddItem(AspirinMarked), Quantity(1),
-                        (typeof(SingleProductLabelForm), form => Click(form, "cancelSimpleButton")));
+                    var shown = Dialogs.Cashier(() => view.AddItem(AspirinMarked), Dialogs.Quantity(1),
+                        (typeof(SingleProductLabelForm), form => Dialogs.Click(form, "cancelSimpleButton")));
 
                     Assert.Equal(new[] { "НЕОБХОДИМО ОТСКАНИРОВАТЬ CONFIDENT МАРКИРОВКУ ДЛЯ КАЖДОЙ ЕДИНИЦЫ ТОВАРА" }, shown);
                     Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheckLineItem where DocumentCheckGuid = @cheque", new { cheque }));
 
                     const string label = "010400850010002221500000007\u001d93ABCD";
-                    shown = Cashier(() => view.AddItem(AspirinMarked), Quantity(1), (typeof(SingleProductLabelForm), form =>
+                    shown = Dialogs.Cashier(() => view.AddItem(AspirinMarked), Dialogs.Quantity(1), (typeof(SingleProductLabelForm), form =>
                     {
-                        var code = Field<TextEdit>(form, "productLabelTextEdit");
+                        var code = Dialogs.Field<TextEdit>(form, "productLabelTextEdit");
                         code.Text = label;
                         code.MaskBox.GetType().GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(code.MaskBox, new object[] { new KeyEventArgs(Keys.Enter) });
                     }));
@@ -342,7 +255,7 @@ namespace Pharmacy.POS.Win.Tests
                     view.AddItem(AspirinMarked, "0104008500100022215000000089");
                     Assert.Equal(new[] { 1m, 1m }, Quantities(cheque));
                     Assert.Equal(1, Session.Scalar<int>("select count(*) from DocumentCheckLineItem where DocumentCheckGuid = @cheque and ProductLabel = '0104008500100022215000000089'", new { cheque }));
-                    Cashier(() => view.Close(), DialogResult.Yes);
+                    Dialogs.Cashier(() => view.Close(), DialogResult.Yes);
                 }
             }
             finally
@@ -357,23 +270,23 @@ namespace Pharmacy.POS.Win.Tests
             decimal rest = Rest(Paracetamol);
             var view = NewCheque();
             Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-            Cashier(() => view.AddItem(Paracetamol), Quantity(2));
+            Dialogs.Cashier(() => view.AddItem(Paracetamol), Dialogs.Quantity(2));
             var line = view.viewModel.Items.Single();
 
             // A double click on the line (focused by it) opens its quantity dialog.
-            Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "chequeGridView").FocusedRowHandle = 0;
-            Cashier(() => view.UpdateItem(line.DocumentCheckLineItemGuid, Paracetamol), Quantity(5));
+            Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(view, "chequeGridView").FocusedRowHandle = 0;
+            Dialogs.Cashier(() => view.UpdateItem(line.DocumentCheckLineItemGuid, Paracetamol), Dialogs.Quantity(5));
             Assert.Equal(5m, view.viewModel.Items.Single().Quantity);
             Assert.Equal(25000m, Cheque<decimal>("TotalSales", cheque));
             Assert.Equal(rest - 5, Rest(Paracetamol));
 
-            Field<BarButtonItem>(view, "deleteItemBarButtonItem").PerformClick();
+            Dialogs.Field<BarButtonItem>(view, "deleteItemBarButtonItem").PerformClick();
             Assert.Empty(view.viewModel.Items);
             Assert.Equal(0m, Cheque<decimal>("TotalSales", cheque));
             Assert.Equal(rest, Rest(Paracetamol));
 
             // Closing the tab asks, and Yes deletes the cheque.
-            var shown = Cashier(() => view.Close(), DialogResult.Yes);
+            var shown = Dialogs.Cashier(() => view.Close(), DialogResult.Yes);
             Assert.Equal(new[] { "Вы уверены что хотите закрыть чек ?" }, shown);
             Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque }));
         }
@@ -384,11 +297,11 @@ namespace Pharmacy.POS.Win.Tests
             using (var view = NewCheque())
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                var shown = Cashier(() =>
+                var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Charcoal);
                     view.PaymentByCash();
-                }, Quantity(3), Pay());
+                }, Dialogs.Quantity(3), Pay());
 
                 // The sample promotion: three packs of charcoal bought, a fourth for 0.01.
                 Assert.Equal(2, shown.Count);
@@ -415,7 +328,7 @@ namespace Pharmacy.POS.Win.Tests
             Assert.Equal(new[] { rest }, Quantities(cheque));
             Assert.Equal(0m, Rest(IbuprofenNewer));
 
-            Cashier(() => view.Close(), DialogResult.Yes);
+            Dialogs.Cashier(() => view.Close(), DialogResult.Yes);
             Assert.Equal(rest, Rest(IbuprofenNewer));
         }
 
@@ -427,11 +340,11 @@ namespace Pharmacy.POS.Win.Tests
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
                 // The customer as the loyalty scan stores it against the cheque, with 15000 to spend.
                 Session.Sql("insert into MarketingUsers (DocumentCheckGuid, UserCode, FirstName, LastName, Cashback) values (@cheque, '6f1c2a3e-0001-4b7e-9a10-000000000001', 'Алишер', 'Каримов', 15000)", new { cheque });
-                var shown = Cashier(() =>
+                var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Ibuprofen);
                     view.PaymentByCash();
-                }, Quantity(2), PayWithCashBack(20000));
+                }, Dialogs.Quantity(2), PayWithCashBack(20000));
 
                 // 19600: 15000 from the balance, the rest in cash.
                 OnlyThePrintFailed(shown);

@@ -21,6 +21,15 @@ namespace Pharmacy.POS.Win.Tests
             Sql("update PosUserInfoData set IsBlocked = 0, BlockedTime = null");
         }
 
+        /// <summary>Leaves the cashier no unfinished document of any kind but those a test makes.</summary>
+        public static void NoUnfinishedDocuments()
+        {
+            Sql("update DocumentCheck set EndTime = getdate() where EndTime is null");
+            Sql("update DocumentReturnToSupplierOrder set IsSigned = 1 where IsSigned = 0");
+            Sql("update StockOperations set Closed = 1 where StockOperationType = 43 and Closed = 0");
+            Sql("update DocumentCheckInsurancePolicy set EndTime = getdate() where EndTime is null");
+        }
+
         public static int Sql(string sql, object param = null)
         {
             using (var connection = SessionManager.GetConnection())

@@ -117,9 +117,9 @@ namespace Pharmacy.POS.Win
                     var t = viewModel.FindeItemByBarcode(_barcode); // 0-info failed 1- one row found 2-  too many rows found
                     if (t == 1)
                     {
-                        // The match is looked up first by Barcode and then by Series, because the
+                        // The match is looked up first by BarcodeEan and then by Series, because the
                         // lookup can succeed on either column.
-                        int i = restGridView.LocateByValue("Barcode", _barcode);
+                        int i = restGridView.LocateByValue("BarcodeEan", _barcode);
                         if (i < 0)
                         {
                             i = restGridView.LocateByValue("Series", _barcode);

@@ -16,6 +16,8 @@ namespace Pharmacy.POS.Win.View
         public BaseForm()
         {
             KeyPreview = true;
+            // The panel belongs to the form: it goes when the form closes (a logout, say).
+            FormClosed += (s, e) => CloseLoadingPanel();
         }
 
         public void ShowLoadingPanel()
