@@ -15,6 +15,8 @@ if [ ${#need[@]} -gt 0 ]; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
 
+# The tests sell the sample stock: each run starts on the database as the schema makes it.
+rm -f "${PHARMACY_PGDATA:-/var/tmp/pharmacy-pg}/schema-${PHARMACY_DB:-pharmacy}.sha1"
 stubs/services.sh
 stubs/printer.sh
 export MONO_IOMAP=all
