@@ -43,7 +43,9 @@ namespace Pharmacy.POS.Win.Tests
             using (var form = new BaseForm())
             {
                 var panelShown = new List<bool>();
-                Func<bool> panelOpen = () => Application.OpenForms.OfType<LoadingForm>().Any();
+                // Panels of other tests' forms that were disposed unclosed are not this form's.
+                int others = Application.OpenForms.OfType<LoadingForm>().Count();
+                Func<bool> panelOpen = () => Application.OpenForms.OfType<LoadingForm>().Count() > others;
 
                 form.LoadData(new List<Action> { () => panelShown.Add(panelOpen()), () => panelShown.Add(panelOpen()) });
                 Assert.Equal(new[] { true, true }, panelShown);
