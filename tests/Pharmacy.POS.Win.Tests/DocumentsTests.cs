@@ -352,53 +352,51 @@ namespace Pharmacy.POS.Win.Tests
             return new DMEDManager();
         }
 
-        private static PrescriptionInfo Scan(string code)
-        {
-            var scanner = new DmedQRCodeScanner();
-            var shown = Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, scanner.ShowDialog()), DialogResult.OK, (typeof(DmedQRCodeScanner), f =>
-            {
-                MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
-                foreach (char key in "ЭР-000\r" + code + "\r")
-                    keyPress.Invoke(f, new object[] { new KeyPressEventArgs(key) });
-            }));
-            Assert.Equal(new[] { "QR-код имеет неверный формат" }, shown);
-            return scanner.PrescriptionInfo;
-        }
-
         [Fact]
         public void DmedPrescriptionScannedIsSoldAndIssuedToTheService()
         {
             DMEDManager dmed = DmedConfigured();
-            PrescriptionInfo scanned = Scan("ЭР-30101901234567-7F3K9Q");
-            Assert.Equal("30101901234567", scanned.PatientId);
-
-            var prescriptions = Task.Run(() => dmed.GetPrescriptionsAsync(scanned.PatientId, scanned.SafeCode)).Result;
-            var paracetamol = prescriptions.Single(p => p.Id == 5001);
-            int left = paracetamol.drug_appointment.remaining_count;
-
-            var cheque = new ChequeDetailViewModel(null);
-            cheque.AddNew(false, "", prescriptions, scanned.PatientId);
-            string searched = null;
-            PubSub.SearchFromRest search = text => searched = text;
-            PubSub.SearchFromRestEventHandler += search;
-            try
+            Session.NoUnfinishedDocuments();
+            int left = Task.Run(() => dmed.GetPrescriptionsAsync("30101901234567", "7F3K9Q")).Result.Single(p => p.Id == 5001).drug_appointment.remaining_count;
+            Guid cheque;
+            using (var main = new CasherMainForm())
             {
-                using (var detail = new DMEDDetailView(prescriptions, scanned.PatientId))
-                    Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, detail.ShowDialog()), DialogResult.OK, (typeof(DMEDDetailView), f => Dialogs.Field<SimpleButton>(f, "issueButton").PerformClick()));
-            }
-            finally
-            {
-                PubSub.SearchFromRestEventHandler -= search;
-            }
-            Assert.Equal("Paracetamol", searched);
+                bool issued = false;
+                var shown = Dialogs.Cashier(() =>
+                {
+                    main.Show();
+                    // F12: the prescription's QR code scanned (a wrong one first), its drugs listed, the first issued.
+                    typeof(CasherMainForm).GetMethod("CasherMainForm_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { main, new KeyEventArgs(Keys.F12) });
+                    for (var waited = System.Diagnostics.Stopwatch.StartNew(); !issued && waited.ElapsedMilliseconds < 10000;)
+                        Application.DoEvents();
+                }, DialogResult.OK, (typeof(DmedQRCodeScanner), f =>
+                {
+                    MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+                    foreach (char key in "ЭР-000\rЭР-30101901234567-7F3K9Q\r")
+                        keyPress.Invoke(f, new object[] { new KeyPressEventArgs(key) });
+                }), (typeof(DMEDDetailView), f =>
+                {
+                    Dialogs.Field<SimpleButton>(f, "issueButton").PerformClick();
+                    issued = true;
+                }));
+                Assert.Equal(new[] { "QR-код имеет неверный формат" }, shown);
+                Assert.True(issued);
+                Assert.Equal("Paracetamol", Dialogs.Field<SearchControl>(main, "searchControl1").Text);
+                Assert.Equal("30101901234567", main.PatientId);
 
-            cheque.PrescriptionId = 5001;
-            Guid line = cheque.AddItem(Paracetamol, ParacetamolPack, 1, "");
-            Assert.Equal(5001, Session.Scalar<int>("select PrescriptionId from DMED_Opened_Cheques_Items where LineItemGuid = @line", new { line }));
+                // The drug found in the stock is added to the prescription's cheque under its prescription.
+                var grid = Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(main, "restGridView");
+                grid.FocusedRowHandle = grid.LocateByValue("ProductBatchGuid", Paracetamol);
+                Assert.Empty(Dialogs.Cashier(() => typeof(CasherMainForm).GetMethod("restGridControl_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(main, new object[] { grid.GridControl, new KeyEventArgs(Keys.Return) }), Dialogs.Quantity(1)));
+                cheque = Dialogs.Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).OfType<ChequeDetailView>().Single().viewModel.Model.DocumentCheckGuid;
+                Assert.Equal(5001, Session.Scalar<int>("select PrescriptionId from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque }));
+                Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick(), DialogResult.No);
+            }
 
-            dmed.IssuePrescription(cheque.Model.DocumentCheckGuid);
-            Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque = cheque.Model.DocumentCheckGuid }));
-            var after = Task.Run(() => dmed.GetPrescriptionsAsync(scanned.PatientId, scanned.SafeCode)).Result.Single(p => p.Id == 5001);
+            dmed.IssuePrescription(cheque);
+            Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque }));
+            var after = Task.Run(() => dmed.GetPrescriptionsAsync("30101901234567", "7F3K9Q")).Result.Single(p => p.Id == 5001);
             Assert.Equal(left - 1, after.drug_appointment.remaining_count);
         }
 

@@ -862,6 +862,10 @@ namespace Pharmacy.POS.Win
             if (e.KeyCode == Keys.F2)
                 searchControl1.Focus();
 
+            // F12 sells by e-prescription: the patient's prescriptions from DMED.
+            if (e.KeyCode == Keys.F12)
+                GetPrescriptions();
+
             // F11 pays the current cheque by card and F9 by cash. Both do nothing when no cheque
             // is current.
             if (e.KeyCode == Keys.F11)
