@@ -20,6 +20,11 @@ namespace DevExpress.XtraEditors
     public class XtraForm : Form
     {
         public XtraForm() { KeyPreview = true; }
+
+        // A form keeps the pixel layout it was designed in: its AutoScaleDimensions are the
+        // designer's font, not this machine's, and the layout's items don't scale with it.
+        protected override bool ScaleChildren => false;
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified) { }
     }
 
     public class XtraUserControl : UserControl { }

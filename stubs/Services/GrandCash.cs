@@ -15,7 +15,7 @@ static class GrandCash
     static readonly Dictionary<string, Customer> ByCode = new()
     {
         ["GC0000000001"] = new("6f1c2a3e-0001-4b7e-9a10-000000000001", "Алишер", "Каримов", "998901112233") { Cashback = 15_000 },
-        ["GC0000000002"] = new("6f1c2a3e-0002-4b7e-9a10-000000000002", "Нодира", "Юсупова", "998934445566") { Cashback = 0 },
+        ["GC0000000002"] = new("6f1c2a3e-0002-4b7e-9a10-000000000002", "Нодира", "Юсупова", "998934445566") { Cashback = 15_000 },
     };
     static readonly Dictionary<string, JsonNode> Cheques = new();
     static readonly string[] Types = { "Cash", "CashBack", "Terminal", "Humo" };

@@ -73,6 +73,11 @@ namespace Pharmacy.POS.Win.Tests
         private static string QRCodeURL(Guid cheque) =>
             Session.Scalar<string>("select QRCodeURL from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque });
 
+        // The payment types recorded for the cheque once it is closed; none while it is open.
+        private static string ClosedWith(Guid cheque) =>
+            Session.Scalar<string>("select string_agg(p.PaymentType::text, ',' order by p.PaymentType) from DocumentCheckPayment p join DocumentCheck c on c.DocumentCheckGuid = p.DocumentCheckGuid " +
+                "where c.DocumentCheckGuid = @cheque and c.EndTime is not null", new { cheque });
+
         // Shows a payment form, confirms the payment, scans the code when asked for it and, unless
         // the form closed itself, leaves by its cancel button; gives the messages shown.
         private static List<string> Pay(Form form, string code, Action<Form> fill = null)
@@ -133,6 +138,7 @@ namespace Pharmacy.POS.Win.Tests
                 Assert.True((long)receipt["pay_time"] > 0);
                 Assert.Equal(50, (int)receipt["state"]);
             }
+            Assert.Equal("4010", ClosedWith(cheque));
             Assert.Contains(shown, text => text.StartsWith("Ошибка печати чека") && text.Contains("Оплата отменена, средства возвращены"));
         }
 
@@ -163,6 +169,7 @@ namespace Pharmacy.POS.Win.Tests
             while (link.paymentId != 0 && link.qrCodeURL != qrCodeUrl);
             Assert.Equal(qrCodeUrl, link.qrCodeURL);
             Assert.Equal(-99, click.CheckPaymentStatus(payment).Result.payment_status);
+            Assert.Equal("4000", ClosedWith(cheque));
             Assert.Contains(shown, text => text.StartsWith("Ошибка печати чека") && text.Contains("Платёж отменён"));
         }
 
@@ -194,6 +201,7 @@ namespace Pharmacy.POS.Win.Tests
                     Assert.Equal("CANCELLED", (string)payment["payment_status"]);
                     break;
                 }
+            Assert.Equal("4020", ClosedWith(cheque));
             Assert.Contains(shown, text => text.StartsWith("Ошибка печати чека") && text.Contains("Платёж отменён"));
         }
 
@@ -212,6 +220,7 @@ namespace Pharmacy.POS.Win.Tests
             Assert.Contains(Pay(new UzumBankPaymentForm(uzum, true, false, false), "UZUM00000000000001"), text => text == "Ошибка в оплате чека: Неверная подпись authorization");
 
             Assert.All(new[] { payme, click, uzum }, cheque => Assert.Null(QRCodeURL(cheque)));
+            Assert.All(new[] { payme, click, uzum }, cheque => Assert.Null(ClosedWith(cheque)));
         }
 
         [Fact]
@@ -235,6 +244,7 @@ namespace Pharmacy.POS.Win.Tests
 
             Assert.Equal("Алишер Каримов, 998901112233: " + balance.ToString("0.##") + " сум", customerShown);
             Assert.False(string.IsNullOrEmpty(QRCodeURL(cheque)), string.Join("\n", shown));
+            Assert.Equal("4020,6010", ClosedWith(cheque));
             // GrandCash took the 50 sum and added 1% of the 9 950 paid otherwise.
             Assert.Equal(balance - 50m + 99.50m, new GrandCashManager().CheckUserCode("GC0000000001", cheque).Cashback);
         }

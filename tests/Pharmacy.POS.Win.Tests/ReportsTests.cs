@@ -76,7 +76,7 @@ namespace Pharmacy.POS.Win.Tests
 
         /// <summary>
         /// A sale in the shift as the cashier's payment makes it: a cheque with one line, paid in cash
-        /// or by card, registered with the fiscal module and signed. Gives the amount paid.
+        /// or by card, registered with the fiscal module, signed and paid. Gives the amount paid.
         /// </summary>
         private decimal Sell(Guid shift, Guid batch, decimal quantity, bool byCard)
         {
@@ -86,7 +86,6 @@ namespace Pharmacy.POS.Win.Tests
             List<DocumentCheckLineItem> lines = Rows<DocumentCheckLineItem>("select * from GetCheckLineItems(@cheque)", new { cheque });
             decimal total = lines.Sum(line => line.TotalSales);
             decimal card = byCard ? total : 0, cash = byCard ? 0 : total;
-            Session.Sql("select UpdateDocumentCheckPaymentByGuid(@cheque, @Cashier, @card, @cash, null)", new { cheque, Cashier, card, cash });
             var sign = OFDManager4.SendToOFD(cheque, lines, cash, card);
             using (var connection = SessionManager.GetConnection())
                 connection.Query("UpdateOFDSignByGuid", new
@@ -95,6 +94,7 @@ namespace Pharmacy.POS.Win.Tests
                     ReceiptTimeStamp = DateTime.ParseExact(sign.DateTime, "dd.MM.yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
                     sign.FiscalSign, sign.AppletVersion, OFDReceiptURL = sign.QRCodeURL, OFDReceiptCode = sign.TerminalID + sign.FiscalSign
                 });
+            Session.Sql("select UpdateDocumentCheckPaymentByGuid(@cheque, @Cashier, @card, @cash, null)", new { cheque, Cashier, card, cash });
             return total;
         }
 

@@ -333,27 +333,29 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
-        public void LoyaltyCustomerPaysPartFromCashBackUpToTheBalance()
+        public void LoyaltyCustomerPaysPartFromCashBackUpToTheBalanceAndTheSaleIsReported()
         {
             using (var view = NewCheque())
             {
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                // The customer as the loyalty scan stores it against the cheque, with 15000 to spend.
-                Session.Sql("insert into MarketingUsers (DocumentCheckGuid, UserCode, FirstName, LastName, Cashback) values (@cheque, '6f1c2a3e-0001-4b7e-9a10-000000000001', 'Алишер', 'Каримов', 15000)", new { cheque });
+                // The loyalty scan stores the customer against the cheque with the balance GrandCash holds.
+                decimal balance = new GrandCashManager().CheckUserCode("GC0000000002", cheque).Cashback.Value;
                 var shown = Dialogs.Cashier(() =>
                 {
                     view.AddItem(Ibuprofen);
                     view.PaymentByCash();
-                }, Dialogs.Quantity(2), PayWithCashBack(20000));
+                }, Dialogs.Quantity(2), PayWithCashBack(balance + 20000));
 
-                // 19600: 15000 from the balance, the rest in cash.
+                // 19600: the whole balance, the rest in cash.
                 OnlyThePrintFailed(shown);
-                Assert.Equal(4600m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 1000", new { cheque }));
-                Assert.Equal(15000m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 6010", new { cheque }));
+                Assert.Equal(19600m - balance, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 1000", new { cheque }));
+                Assert.Equal(balance, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 6010", new { cheque }));
                 var receipt = FiscalModule.GetReceiptInfo(0);
                 Assert.Equal(Cheque<string>("FiscalSign", cheque), receipt.FiscalSign);
-                Assert.Equal(460000, receipt.ReceivedCash);
+                Assert.Equal((long)((19600m - balance) * 100), receipt.ReceivedCash);
                 Assert.Equal(0, receipt.ReceivedCard);
+                // GrandCash got the sale: the balance spent, 1% of the cash accrued.
+                Assert.Equal(Math.Round((19600m - balance) / 100, 2), new GrandCashManager().CheckUserCode("GC0000000002", cheque).Cashback);
             }
         }
     }

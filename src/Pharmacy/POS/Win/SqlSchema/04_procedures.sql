@@ -176,7 +176,9 @@ CREATE FUNCTION GetProductBatchInfo(ProductBatchGuid uuid DEFAULT NULL, DbName t
 -- Payment (ChequePaymentViewModel) ---------------------------------------------------------------
 
 -- Records a cheque's payments, one row per payment type (cash 1000, the cashless type, cashback
--- use 6010), each row with the summary ChequePayment reads, and closes the cheque.
+-- use 6010), each row with the summary ChequePayment reads, and closes the cheque once the fiscal
+-- module has signed it: an online payment is recorded before the provider pays and the module signs,
+-- and is recorded again with the provider's type while the cheque is still open.
 CREATE FUNCTION cheque_pay(p_cheque uuid, p_cashier text, p_card numeric, p_cash numeric, p_type int, p_cashback numeric, p_note text)
     RETURNS int LANGUAGE plpgsql AS $$
 DECLARE c record;
@@ -192,7 +194,8 @@ BEGIN
            c.DiscountSales, p_note, p_cashier
     FROM (VALUES (1000, p_cash), (coalesce(p_type, 2000), p_card), (6010, p_cashback)) t(type, amount)
     WHERE coalesce(t.amount, 0) <> 0;
-    UPDATE DocumentCheck SET EndTime = getdate(), IsReady = 1, Note = coalesce(p_note, Note), ModifiedBy = p_cashier, ModifiedOn = getdate()
+    UPDATE DocumentCheck SET EndTime = CASE WHEN c.FiscalSign <> '' THEN getdate() END, IsReady = CASE WHEN c.FiscalSign <> '' THEN 1 ELSE 0 END,
+           Note = coalesce(p_note, Note), ModifiedBy = p_cashier, ModifiedOn = getdate()
      WHERE DocumentCheckGuid = p_cheque;
     RETURN 1;
 END $$;

@@ -14,6 +14,7 @@ namespace Pharmacy.POS.Win.View.Cheque.OflinePayment
         public ChequePaymentCashBackForm(Guid documentCheckGuid, CashBackDBModel cashBackModel, bool atm = false, bool cash = false, bool isReturn = false)
             : base(documentCheckGuid, atm, cash, isReturn)
         {
+            cashBack = cashBackModel;
             Text = $"Оплата: {cashBackModel.FirstName} {cashBackModel.LastName}, кэшбэк {cashBackModel.Cashback:n2} сум";
             cashBackLabelControl.Visible = cashBackCalcEdit.Visible = !isReturn;
             cashBackCalcEdit.EditValueChanged += (s, e) =>
