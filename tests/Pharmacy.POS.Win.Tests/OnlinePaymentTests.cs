@@ -111,7 +111,7 @@ namespace Pharmacy.POS.Win.Tests
             settingsForm.Shown += (s, e) =>
             {
                 foreach (var (editor, value) in values)
-                    ((BaseEdit)settingsForm.GetType().GetField(editor, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(settingsForm)).EditValue = value;
+                    Dialogs.Field<BaseEdit>(settingsForm, editor).EditValue = value;
                 settingsForm.AcceptButton.PerformClick();
             };
             using (settingsForm)

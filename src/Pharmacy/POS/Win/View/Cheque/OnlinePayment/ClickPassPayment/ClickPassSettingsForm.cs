@@ -1,118 +1,28 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraLayout;
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment.ClickPassPayment
 {
     /// <summary>
     /// Edits the Click Pass settings that ClickPassChequePaymentForm reads; opens with the saved ones, if any.
     /// </summary>
-    public class ClickPassSettingsForm : BaseForm
+    public class ClickPassSettingsForm : OnlinePaymentSettingsForm
     {
         private ClickPassSettingsViewModel viewModel;
-        private IContainer components;
-        private BindingSource settingsBindingSource;
-        private LayoutControl layoutControl1;
-        private LayoutControlGroup Root;
-        private CheckEdit isActiveCheckEdit;
-        private TextEdit merchantIdTextEdit;
-        private TextEdit secretKeyTextEdit;
-        private TextEdit merchantUserIdTextEdit;
-        private TextEdit serviceIdTextEdit;
-        private SimpleButton saveSimpleButton;
-        private SimpleButton cancelSimpleButton;
+        private TextEdit merchantIdTextEdit = new TextEdit();
+        private TextEdit secretKeyTextEdit = new TextEdit();
+        private TextEdit merchantUserIdTextEdit = new TextEdit();
+        private TextEdit serviceIdTextEdit = new TextEdit();
 
         public ClickPassSettingsForm()
         {
-            InitializeComponent();
+            InitializeComponent("Настройки Click Pass",
+                ("ID мерчанта:", merchantIdTextEdit, "merchant_id"),
+                ("Ключ:", secretKeyTextEdit, "secret_key"),
+                ("ID пользователя:", merchantUserIdTextEdit, "merchant_user_id"),
+                ("ID сервиса:", serviceIdTextEdit, "service_id"));
+            secretKeyTextEdit.Properties.PasswordChar = '*';
             viewModel = new ClickPassSettingsViewModel(this);
-            // The first time there is no file yet, and the form starts empty.
-            try
-            {
-                viewModel.LoadSettings();
-            }
-            catch (Exception ex)
-            {
-                LoggerManager.Info(ex.Message);
-            }
-            settingsBindingSource.DataSource = viewModel.Settings;
-        }
-
-        private void saveSimpleButton_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                settingsBindingSource.EndEdit();
-                viewModel.SaveSettings();
-                DialogResult = DialogResult.OK;
-            }
-            catch (Exception ex)
-            {
-                LoggerManager.Warning(ex.Message);
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-                components.Dispose();
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            this.components = new Container();
-            this.settingsBindingSource = new BindingSource(this.components);
-            this.layoutControl1 = new LayoutControl();
-            this.Root = new LayoutControlGroup();
-            this.isActiveCheckEdit = new CheckEdit();
-            this.merchantIdTextEdit = new TextEdit();
-            this.secretKeyTextEdit = new TextEdit();
-            this.merchantUserIdTextEdit = new TextEdit();
-            this.serviceIdTextEdit = new TextEdit();
-            this.saveSimpleButton = new SimpleButton();
-            this.cancelSimpleButton = new SimpleButton();
-            this.layoutControl1.BeginInit();
-            this.SuspendLayout();
-            this.isActiveCheckEdit.Text = "Активен";
-            this.isActiveCheckEdit.DataBindings.Add(new Binding("EditValue", this.settingsBindingSource, "IsActive", true, DataSourceUpdateMode.OnPropertyChanged));
-            this.merchantIdTextEdit.DataBindings.Add(new Binding("EditValue", this.settingsBindingSource, "merchant_id", true, DataSourceUpdateMode.OnPropertyChanged));
-            this.secretKeyTextEdit.DataBindings.Add(new Binding("EditValue", this.settingsBindingSource, "secret_key", true, DataSourceUpdateMode.OnPropertyChanged));
-            this.secretKeyTextEdit.Properties.PasswordChar = '*';
-            this.merchantUserIdTextEdit.DataBindings.Add(new Binding("EditValue", this.settingsBindingSource, "merchant_user_id", true, DataSourceUpdateMode.OnPropertyChanged));
-            this.serviceIdTextEdit.DataBindings.Add(new Binding("EditValue", this.settingsBindingSource, "service_id", true, DataSourceUpdateMode.OnPropertyChanged));
-            this.saveSimpleButton.Text = "Сохранить";
-            this.saveSimpleButton.Click += new EventHandler(this.saveSimpleButton_Click);
-            this.cancelSimpleButton.Text = "Отмена";
-            this.cancelSimpleButton.DialogResult = DialogResult.Cancel;
-            this.Root.GroupBordersVisible = false;
-            this.Root.TextVisible = false;
-            this.Root.AddItem("", this.isActiveCheckEdit).Location = new Point(0, 0);
-            this.Root.AddItem("ID мерчанта:", this.merchantIdTextEdit).Location = new Point(0, 30);
-            this.Root.AddItem("Ключ:", this.secretKeyTextEdit).Location = new Point(0, 60);
-            this.Root.AddItem("ID пользователя:", this.merchantUserIdTextEdit).Location = new Point(0, 90);
-            this.Root.AddItem("ID сервиса:", this.serviceIdTextEdit).Location = new Point(0, 120);
-            this.Root.AddItem("", this.saveSimpleButton).Location = new Point(160, 150);
-            this.Root.AddItem("", this.cancelSimpleButton).Location = new Point(280, 150);
-            foreach (LayoutControlItem item in this.Root.Items)
-            {
-                item.Size = new Size(item.Location.X == 0 ? 400 : 120, 30);
-                item.TextSize = new Size(item.Location.X == 0 ? 110 : 0, 20);
-            }
-            this.layoutControl1.Dock = DockStyle.Fill;
-            this.layoutControl1.Root = this.Root;
-            this.AcceptButton = this.saveSimpleButton;
-            this.CancelButton = this.cancelSimpleButton;
-            this.ClientSize = new Size(410, 190);
-            this.Controls.Add(this.layoutControl1);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Настройки Click Pass";
-            this.layoutControl1.EndInit();
-            this.ResumeLayout(false);
+            LoadSettings(viewModel.LoadSettings, () => viewModel.Settings, viewModel.SaveSettings);
         }
     }
 }
