@@ -2,10 +2,10 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Pharmacy.POS.Win;
 using Pharmacy.POS.Win.View;
+using static Pharmacy.POS.Win.View.ReadOnlyGrid;
 
 namespace Pharmacy.POS.View.CashReports
 {
@@ -13,13 +13,9 @@ namespace Pharmacy.POS.View.CashReports
     /// Product movement ("Детализация по товарам", BYN-4251): the products on the left; the movements
     /// of the focused product's batches in the chosen dates on the right, with the running rest.
     /// </summary>
-    internal class BatchOperationReportView : BaseForm
+    internal class BatchOperationReportView : PeriodListForm
     {
         private readonly BatchOperationReportViewModel viewModel;
-        private LabelControl dateFromLabelControl;
-        private DateEdit dateFromDateEdit;
-        private LabelControl dateTillLabelControl;
-        private DateEdit dateTillDateEdit;
         private SimpleButton showSimpleButton;
         private GridControl productsGridControl;
         private GridView productsGridView;
@@ -32,15 +28,13 @@ namespace Pharmacy.POS.View.CashReports
         {
             InitializeComponent();
             viewModel = new BatchOperationReportViewModel(this);
-            dateFromDateEdit.DateTime = viewModel.DateFrom;
-            dateTillDateEdit.DateTime = viewModel.DateTill;
+            SetPeriod(viewModel.DateFrom, viewModel.DateTill);
         }
 
         private void BatchOperationReportView_Shown(object sender, EventArgs e)
         {
             LoadData(viewModel.LoadProducts);
-            productsBindingSource.DataSource = viewModel.Products;
-            productsBindingSource.ResetBindings(false);
+            ReadOnlyGrid.ShowRows(productsBindingSource, viewModel.Products);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -48,19 +42,14 @@ namespace Pharmacy.POS.View.CashReports
         {
             if (!(productsGridView.GetFocusedRow() is Product product))
                 return;
-            viewModel.DateFrom = dateFromDateEdit.DateTime.Date;
-            viewModel.DateTill = dateTillDateEdit.DateTime.Date;
+            viewModel.DateFrom = DateFrom;
+            viewModel.DateTill = DateTill;
             LoadData(() => viewModel.LoadOperations(product.ProductGuid));
-            operationsBindingSource.DataSource = viewModel.Operations;
-            operationsBindingSource.ResetBindings(false);
+            ReadOnlyGrid.ShowRows(operationsBindingSource, viewModel.Operations);
         }
 
         private void InitializeComponent()
         {
-            dateFromLabelControl = new LabelControl();
-            dateFromDateEdit = new DateEdit();
-            dateTillLabelControl = new LabelControl();
-            dateTillDateEdit = new DateEdit();
             showSimpleButton = new SimpleButton();
             productsGridControl = new GridControl();
             productsGridView = new GridView();
@@ -73,44 +62,12 @@ namespace Pharmacy.POS.View.CashReports
             ((System.ComponentModel.ISupportInitialize)operationsGridControl).BeginInit();
             ((System.ComponentModel.ISupportInitialize)operationsGridView).BeginInit();
             SuspendLayout();
-            dateFromLabelControl.Location = new System.Drawing.Point(12, 16);
-            dateFromLabelControl.Text = "Дата с";
-            dateFromDateEdit.Location = new System.Drawing.Point(60, 12);
-            dateFromDateEdit.Size = new System.Drawing.Size(120, 22);
-            dateTillLabelControl.Location = new System.Drawing.Point(192, 16);
-            dateTillLabelControl.Text = "по";
-            dateTillDateEdit.Location = new System.Drawing.Point(220, 12);
-            dateTillDateEdit.Size = new System.Drawing.Size(120, 22);
-            showSimpleButton.Location = new System.Drawing.Point(352, 10);
-            showSimpleButton.Size = new System.Drawing.Size(100, 26);
-            showSimpleButton.Text = "Показать";
-            showSimpleButton.Click += showSimpleButton_Click;
-            productsBindingSource.DataSource = typeof(Product);
-            productsGridControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
-            productsGridControl.DataSource = productsBindingSource;
-            productsGridControl.Location = new System.Drawing.Point(12, 46);
-            productsGridControl.MainView = productsGridView;
-            productsGridControl.Size = new System.Drawing.Size(330, 440);
-            productsGridView.GridControl = productsGridControl;
-            productsGridView.OptionsBehavior.Editable = false;
-            productsGridView.OptionsView.ShowGroupPanel = false;
-            productsGridView.Columns.AddRange(new[]
-            {
+            PlaceButton(showSimpleButton, "Показать", 352, 100, showSimpleButton_Click);
+            ReadOnlyGrid.Setup(productsGridControl, productsGridView, productsBindingSource, typeof(Product), AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left, new System.Drawing.Point(12, 46), new System.Drawing.Size(330, 440),
                 Column("ProductName", "Наименование", 0, 200),
-                Column("FactoryName", "Производитель", 1, 120),
-            });
+                Column("FactoryName", "Производитель", 1, 120));
             productsGridView.DoubleClick += showSimpleButton_Click;
-            operationsBindingSource.DataSource = typeof(BatchOperationReportModel);
-            operationsGridControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            operationsGridControl.DataSource = operationsBindingSource;
-            operationsGridControl.Location = new System.Drawing.Point(352, 46);
-            operationsGridControl.MainView = operationsGridView;
-            operationsGridControl.Size = new System.Drawing.Size(820, 440);
-            operationsGridView.GridControl = operationsGridControl;
-            operationsGridView.OptionsBehavior.Editable = false;
-            operationsGridView.OptionsView.ShowGroupPanel = false;
-            operationsGridView.Columns.AddRange(new[]
-            {
+            ReadOnlyGrid.Setup(operationsGridControl, operationsGridView, operationsBindingSource, typeof(BatchOperationReportModel), ReadOnlyGrid.AllSides, new System.Drawing.Point(352, 46), new System.Drawing.Size(820, 440),
                 Column("AddDateTime", "Добавлен", 0, 120),
                 Column("DocumentType", "Тип документа", 1, 110),
                 Column("DocumentNumber", "Номер документа", 2, 80),
@@ -121,14 +78,10 @@ namespace Pharmacy.POS.View.CashReports
                 Column("QuantityOut", "Изятия", 7, 60),
                 Column("Rest", "Остаток", 8, 60),
                 Column("UnitInfo", "Единица измерение деленных", 9, 70),
-                Column("Price", "Цена", 10, 70),
-            });
+                Column("Price", "Цена", 10, 70));
             AcceptButton = showSimpleButton;
             ClientSize = new System.Drawing.Size(1184, 498);
-            Controls.Add(dateFromLabelControl);
-            Controls.Add(dateFromDateEdit);
-            Controls.Add(dateTillLabelControl);
-            Controls.Add(dateTillDateEdit);
+            AddPeriodControls();
             Controls.Add(showSimpleButton);
             Controls.Add(productsGridControl);
             Controls.Add(operationsGridControl);
@@ -141,8 +94,5 @@ namespace Pharmacy.POS.View.CashReports
             ((System.ComponentModel.ISupportInitialize)productsGridControl).EndInit();
             ResumeLayout(false);
         }
-
-        private static GridColumn Column(string fieldName, string caption, int visibleIndex, int width) =>
-            new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName, VisibleIndex = visibleIndex, Width = width };
     }
 }

@@ -2,8 +2,8 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using static Pharmacy.POS.Win.View.ReadOnlyGrid;
 
 namespace Pharmacy.POS.Win.View.DrugSearch
 {
@@ -62,8 +62,7 @@ namespace Pharmacy.POS.Win.View.DrugSearch
                 LoggerManager.Error(ex);
             }
             CloseLoadingPanel();
-            itemsBindingSource.DataSource = viewModel.Items;
-            itemsBindingSource.ResetBindings(false);
+            ReadOnlyGrid.ShowRows(itemsBindingSource, viewModel.Items);
         }
 
         private void productsGridView_KeyDown(object sender, KeyEventArgs e)
@@ -73,18 +72,6 @@ namespace Pharmacy.POS.Win.View.DrugSearch
         }
 
         private void productsGridView_DoubleClick(object sender, EventArgs e) => SearchInBranches();
-
-        private void DrugSerachForm_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Escape)
-                Close();
-        }
-
-        private void productTextEdit_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Enter)
-                searchSimpleButton_Click(sender, e);
-        }
 
         private void InitializeComponent()
         {
@@ -102,44 +89,13 @@ namespace Pharmacy.POS.Win.View.DrugSearch
             ((System.ComponentModel.ISupportInitialize)itemsGridControl).BeginInit();
             ((System.ComponentModel.ISupportInitialize)itemsGridView).BeginInit();
             SuspendLayout();
-            productLabelControl.AutoSize = true;
-            productLabelControl.Location = new System.Drawing.Point(12, 16);
-            productLabelControl.Text = "Наименование товара:";
-            productTextEdit.Location = new System.Drawing.Point(160, 12);
-            productTextEdit.Size = new System.Drawing.Size(560, 22);
-            productTextEdit.KeyDown += productTextEdit_KeyDown;
-            searchSimpleButton.Location = new System.Drawing.Point(730, 10);
-            searchSimpleButton.Size = new System.Drawing.Size(100, 26);
-            searchSimpleButton.Text = "Найти";
-            searchSimpleButton.Click += searchSimpleButton_Click;
-            productsBindingSource.DataSource = typeof(ProductSearchResul);
-            productsGridControl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            productsGridControl.DataSource = productsBindingSource;
-            productsGridControl.Location = new System.Drawing.Point(12, 46);
-            productsGridControl.MainView = productsGridView;
-            productsGridControl.Size = new System.Drawing.Size(1000, 180);
-            productsGridView.GridControl = productsGridControl;
-            productsGridView.OptionsBehavior.Editable = false;
-            productsGridView.OptionsView.ShowGroupPanel = false;
-            productsGridView.KeyDown += productsGridView_KeyDown;
-            productsGridView.DoubleClick += productsGridView_DoubleClick;
-            productsGridView.Columns.AddRange(new[]
-            {
+            ReadOnlyGrid.Setup(productsGridControl, productsGridView, productsBindingSource, typeof(ProductSearchResul), AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, new System.Drawing.Point(12, 46), new System.Drawing.Size(1000, 180),
                 Column("ProductName", "Наименование товара", 0, 520),
                 Column("FactoryName", "Производитель", 1, 260),
-                Column("SapCode", "SAP код товара", 2, 160),
-            });
-            itemsBindingSource.DataSource = typeof(ProductsInBusinessPartnerNearbyDto);
-            itemsGridControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            itemsGridControl.DataSource = itemsBindingSource;
-            itemsGridControl.Location = new System.Drawing.Point(12, 236);
-            itemsGridControl.MainView = itemsGridView;
-            itemsGridControl.Size = new System.Drawing.Size(1000, 300);
-            itemsGridView.GridControl = itemsGridControl;
-            itemsGridView.OptionsBehavior.Editable = false;
-            itemsGridView.OptionsView.ShowGroupPanel = false;
-            itemsGridView.Columns.AddRange(new[]
-            {
+                Column("SapCode", "SAP код товара", 2, 160));
+            productsGridView.KeyDown += productsGridView_KeyDown;
+            productsGridView.DoubleClick += productsGridView_DoubleClick;
+            ReadOnlyGrid.Setup(itemsGridControl, itemsGridView, itemsBindingSource, typeof(ProductsInBusinessPartnerNearbyDto), ReadOnlyGrid.AllSides, new System.Drawing.Point(12, 236), new System.Drawing.Size(1000, 300),
                 Column("Name", "Название", 0, 150),
                 Column("Phone", "Телефон", 1, 110),
                 Column("WorkTime", "Время работы", 2, 100),
@@ -148,15 +104,11 @@ namespace Pharmacy.POS.Win.View.DrugSearch
                 Column("ProductName", "Наименование товара", 5, 170),
                 Column("Price", "Цена", 6, 70),
                 Column("Quantity", "Количество", 7, 70),
-                Column("DistanceDisplay", "Расстояние (км)", 8, 90),
-            });
+                Column("DistanceDisplay", "Расстояние (км)", 8, 90));
             ClientSize = new System.Drawing.Size(1024, 548);
-            Controls.Add(productLabelControl);
-            Controls.Add(productTextEdit);
-            Controls.Add(searchSimpleButton);
+            SearchLine.Add(this, productLabelControl, "Наименование товара:", productTextEdit, 160, 560, searchSimpleButton, "Найти", 100, searchSimpleButton_Click);
             Controls.Add(productsGridControl);
             Controls.Add(itemsGridControl);
-            KeyDown += DrugSerachForm_KeyDown;
             StartPosition = FormStartPosition.CenterParent;
             Text = "Поиск по остаткам филиалов";
             ((System.ComponentModel.ISupportInitialize)productsGridView).EndInit();
@@ -165,8 +117,5 @@ namespace Pharmacy.POS.Win.View.DrugSearch
             ((System.ComponentModel.ISupportInitialize)itemsGridControl).EndInit();
             ResumeLayout(false);
         }
-
-        private static GridColumn Column(string fieldName, string caption, int visibleIndex, int width) =>
-            new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName, VisibleIndex = visibleIndex, Width = width };
     }
 }
