@@ -75,8 +75,10 @@ namespace DevExpress.XtraEditors
     {
         bool lineVisible;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public LabelControl() { Appearance.Changed += (s, e) => { if (Appearance.HasFont) Font = Appearance.Font; if (!Appearance.ForeColor.IsEmpty) ForeColor = Appearance.ForeColor; if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; }; }
-        public LabelAutoSizeMode AutoSizeMode { get; set; }
+        LabelAutoSizeMode autoSizeMode;
+        public LabelControl() { AutoSize = true; Appearance.Changed += (s, e) => { if (Appearance.HasFont) Font = Appearance.Font; if (!Appearance.ForeColor.IsEmpty) ForeColor = Appearance.ForeColor; if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; }; }
+        // The label fits its text unless its size is fixed (None) or only its height follows the text (Vertical).
+        public LabelAutoSizeMode AutoSizeMode { get => autoSizeMode; set { autoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; } }
         public new BorderStyles BorderStyle { get; set; }
         public bool LineVisible { get => lineVisible; set { lineVisible = value; Invalidate(); } }
         public IStyleController StyleController { get; set; }
