@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Pharmacy.POS.Win;
 using Pharmacy.POS.Win.Manager;
@@ -67,24 +66,13 @@ namespace Pharmacy.POS.View.CashReports
             resendSimpleButton.Size = new System.Drawing.Size(160, 26);
             resendSimpleButton.Text = "Отправить в ОФД";
             resendSimpleButton.Click += resendSimpleButton_Click;
-            checksBindingSource.DataSource = typeof(DocumentCheckOFD);
-            checksGridControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            checksGridControl.DataSource = checksBindingSource;
-            checksGridControl.Location = new System.Drawing.Point(12, 46);
-            checksGridControl.MainView = checksGridView;
-            checksGridControl.Size = new System.Drawing.Size(860, 300);
-            checksGridView.GridControl = checksGridControl;
-            checksGridView.OptionsBehavior.Editable = false;
-            checksGridView.OptionsView.ShowGroupPanel = false;
-            checksGridView.Columns.AddRange(new[]
-            {
-                Column("TerminalID", "ID терминала", 0, 120),
-                Column("ReceiptSeq", "Номер чека", 1, 80),
-                Column("DateTime", "Дата транзакции", 2, 130),
-                Column("FiscalSign", "Фискальный знак", 3, 120),
-                Column("OFDCheckSum", "Cумма", 4, 100),
-                Column("QRCodeURL", "URL QR-кода", 5, 300),
-            });
+            ReadOnlyGrid.Setup(checksGridControl, checksGridView, checksBindingSource, typeof(DocumentCheckOFD), ReadOnlyGrid.AllSides, new System.Drawing.Point(12, 46), new System.Drawing.Size(860, 300),
+                ReadOnlyGrid.Column("TerminalID", "ID терминала", 0, 120),
+                ReadOnlyGrid.Column("ReceiptSeq", "Номер чека", 1, 80),
+                ReadOnlyGrid.Column("DateTime", "Дата транзакции", 2, 130),
+                ReadOnlyGrid.Column("FiscalSign", "Фискальный знак", 3, 120),
+                ReadOnlyGrid.Column("OFDCheckSum", "Cумма", 4, 100),
+                ReadOnlyGrid.Column("QRCodeURL", "URL QR-кода", 5, 300));
             ClientSize = new System.Drawing.Size(884, 358);
             Controls.Add(resendSimpleButton);
             Controls.Add(checksGridControl);
@@ -95,8 +83,5 @@ namespace Pharmacy.POS.View.CashReports
             ((System.ComponentModel.ISupportInitialize)checksGridControl).EndInit();
             ResumeLayout(false);
         }
-
-        private static GridColumn Column(string fieldName, string caption, int visibleIndex, int width) =>
-            new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName, VisibleIndex = visibleIndex, Width = width };
     }
 }

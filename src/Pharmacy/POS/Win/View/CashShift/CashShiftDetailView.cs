@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using OFD.CashApp.Logics.Models.JsonRpc.Shift;
 using Pharmacy.POS.Win.Manager;
@@ -117,23 +116,12 @@ namespace Pharmacy.POS.Win.View.CashShift
             shiftLabelControl.AutoSize = true;
             shiftLabelControl.Location = new System.Drawing.Point(12, 12);
             shiftLabelControl.Text = "Смена";
-            paymentsBindingSource.DataSource = typeof(DocumentShiftPayment);
-            paymentsGridControl.DataSource = paymentsBindingSource;
-            paymentsGridControl.Location = new System.Drawing.Point(12, 72);
-            paymentsGridControl.MainView = paymentsGridView;
-            paymentsGridControl.Size = new System.Drawing.Size(560, 150);
-            paymentsGridView.GridControl = paymentsGridControl;
-            paymentsGridView.OptionsBehavior.Editable = false;
-            paymentsGridView.OptionsView.ShowGroupPanel = false;
-            paymentsGridView.Columns.AddRange(new[]
-            {
-                Column("OrderNumber", "Номер", 0, 60),
-                Column("PaymentType", "Тип оплаты", 1, 200),
-                Column("Amount", "Сумма оплаты", 2, 150),
-                Column("DocumentCheckCount", "Кол-во чеков", 3, 100),
-            });
-            paymentsGridView.Columns["Amount"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            paymentsGridView.Columns["Amount"].DisplayFormat.FormatString = "N2";
+            ReadOnlyGrid.Setup(paymentsGridControl, paymentsGridView, paymentsBindingSource, typeof(DocumentShiftPayment), AnchorStyles.Top | AnchorStyles.Left, new System.Drawing.Point(12, 72), new System.Drawing.Size(560, 150),
+                ReadOnlyGrid.Column("OrderNumber", "Номер", 0, 60),
+                ReadOnlyGrid.Column("PaymentType", "Тип оплаты", 1, 200),
+                ReadOnlyGrid.Column("Amount", "Сумма оплаты", 2, 150),
+                ReadOnlyGrid.Column("DocumentCheckCount", "Кол-во чеков", 3, 100));
+            ReadOnlyGrid.Format(paymentsGridView, DevExpress.Utils.FormatType.Numeric, "N2", "Amount");
             amountLabelControl.AutoSize = true;
             amountLabelControl.Location = new System.Drawing.Point(12, 238);
             amountLabelControl.Text = "Наличные в кассе:";
@@ -177,8 +165,5 @@ namespace Pharmacy.POS.Win.View.CashShift
             ((System.ComponentModel.ISupportInitialize)paymentsGridControl).EndInit();
             ResumeLayout(false);
         }
-
-        private static GridColumn Column(string fieldName, string caption, int visibleIndex, int width) =>
-            new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName, VisibleIndex = visibleIndex, Width = width };
     }
 }

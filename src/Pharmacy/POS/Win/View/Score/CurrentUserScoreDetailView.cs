@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace Pharmacy.POS.Win.View.Score
@@ -55,26 +54,15 @@ namespace Pharmacy.POS.Win.View.Score
             scoreLabelControl.Appearance.Font = new System.Drawing.Font("Tahoma", 14F, System.Drawing.FontStyle.Bold);
             scoreLabelControl.AutoSize = true;
             scoreLabelControl.Location = new System.Drawing.Point(12, 12);
-            scoresBindingSource.DataSource = typeof(ProductScoreSvod);
-            scoresGridControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            scoresGridControl.DataSource = scoresBindingSource;
-            scoresGridControl.Location = new System.Drawing.Point(12, 48);
-            scoresGridControl.MainView = scoresGridView;
-            scoresGridControl.Size = new System.Drawing.Size(836, 340);
-            scoresGridView.GridControl = scoresGridControl;
-            scoresGridView.OptionsBehavior.Editable = false;
-            scoresGridView.OptionsView.ShowGroupPanel = false;
-            scoresGridView.Columns.AddRange(new[]
-            {
-                Column("ProductName", "Наименование товара", 0, 260),
-                Column("ProductBatchCode", "Номер партии", 1, 100),
-                Column("DateFrom", "Дата с", 2, 85),
-                Column("DateTo", "по", 3, 85),
-                Column("ScoreValue", "Балл за упк.", 4, 80),
-                Column("PlanQnt", "План упк.", 5, 70),
-                Column("SaleQnt", "Продажа упк.", 6, 80),
-                Column("CalculatedScore", "Балл", 7, 70),
-            });
+            ReadOnlyGrid.Setup(scoresGridControl, scoresGridView, scoresBindingSource, typeof(ProductScoreSvod), ReadOnlyGrid.AllSides, new System.Drawing.Point(12, 48), new System.Drawing.Size(836, 340),
+                ReadOnlyGrid.Column("ProductName", "Наименование товара", 0, 260),
+                ReadOnlyGrid.Column("ProductBatchCode", "Номер партии", 1, 100),
+                ReadOnlyGrid.Column("DateFrom", "Дата с", 2, 85),
+                ReadOnlyGrid.Column("DateTo", "по", 3, 85),
+                ReadOnlyGrid.Column("ScoreValue", "Балл за упк.", 4, 80),
+                ReadOnlyGrid.Column("PlanQnt", "План упк.", 5, 70),
+                ReadOnlyGrid.Column("SaleQnt", "Продажа упк.", 6, 80),
+                ReadOnlyGrid.Column("CalculatedScore", "Балл", 7, 70));
             ClientSize = new System.Drawing.Size(860, 400);
             Controls.Add(scoreLabelControl);
             Controls.Add(scoresGridControl);
@@ -85,8 +73,5 @@ namespace Pharmacy.POS.Win.View.Score
             ((System.ComponentModel.ISupportInitialize)scoresGridControl).EndInit();
             ResumeLayout(false);
         }
-
-        private static GridColumn Column(string fieldName, string caption, int visibleIndex, int width) =>
-            new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName, VisibleIndex = visibleIndex, Width = width };
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace Pharmacy.POS.Win.View.Score
@@ -48,23 +47,15 @@ namespace Pharmacy.POS.Win.View.Score
             ((System.ComponentModel.ISupportInitialize)scoresGridControl).BeginInit();
             ((System.ComponentModel.ISupportInitialize)scoresGridView).BeginInit();
             SuspendLayout();
-            scoresBindingSource.DataSource = typeof(ProductScoreSvod);
-            scoresGridControl.DataSource = scoresBindingSource;
+            ReadOnlyGrid.Setup(scoresGridControl, scoresGridView, scoresBindingSource, typeof(ProductScoreSvod), AnchorStyles.Top | AnchorStyles.Left, System.Drawing.Point.Empty, System.Drawing.Size.Empty,
+                ReadOnlyGrid.Column("ProductName", "Наименование товара", 0, 260),
+                ReadOnlyGrid.Column("FactoryName", "Производитель", 1, 140),
+                ReadOnlyGrid.Column("ProductBatchCode", "Номер партии", 2, 100),
+                ReadOnlyGrid.Column("DateFrom", "Дата с", 3, 85),
+                ReadOnlyGrid.Column("DateTo", "по", 4, 85),
+                ReadOnlyGrid.Column("ScoreValue", "Балл за упк.", 5, 85),
+                ReadOnlyGrid.Column("PlanQnt", "План упк.", 6, 75));
             scoresGridControl.Dock = DockStyle.Fill;
-            scoresGridControl.MainView = scoresGridView;
-            scoresGridView.GridControl = scoresGridControl;
-            scoresGridView.OptionsBehavior.Editable = false;
-            scoresGridView.OptionsView.ShowGroupPanel = false;
-            scoresGridView.Columns.AddRange(new[]
-            {
-                Column("ProductName", "Наименование товара", 0, 260),
-                Column("FactoryName", "Производитель", 1, 140),
-                Column("ProductBatchCode", "Номер партии", 2, 100),
-                Column("DateFrom", "Дата с", 3, 85),
-                Column("DateTo", "по", 4, 85),
-                Column("ScoreValue", "Балл за упк.", 5, 85),
-                Column("PlanQnt", "План упк.", 6, 75),
-            });
             ClientSize = new System.Drawing.Size(860, 400);
             Controls.Add(scoresGridControl);
             KeyDown += ProductScoreDetailView_KeyDown;
@@ -74,8 +65,5 @@ namespace Pharmacy.POS.Win.View.Score
             ((System.ComponentModel.ISupportInitialize)scoresGridControl).EndInit();
             ResumeLayout(false);
         }
-
-        private static GridColumn Column(string fieldName, string caption, int visibleIndex, int width) =>
-            new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName, VisibleIndex = visibleIndex, Width = width };
     }
 }
