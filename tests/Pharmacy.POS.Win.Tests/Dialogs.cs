@@ -14,30 +14,7 @@ namespace Pharmacy.POS.Win.Tests
     /// </summary>
     internal static class Dialogs
     {
-        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK)
-        {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
-                {
-                    texts.Add(MessageText(box));
-                    box.DialogResult = answer;
-                    box.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            return texts;
-        }
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK) => Cashier(action, answer);
 
         /// <summary>
         /// Runs an action that opens modal windows: each window of a handled type is handled once
@@ -60,7 +37,7 @@ namespace Pharmacy.POS.Win.Tests
                     if (form.GetType().FullName.Contains("MessageBox"))
                     {
                         handled.Add(form);
-                        texts.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as string ?? form.Text);
+                        texts.Add(MessageText(form));
                         form.DialogResult = answer;
                         form.Close();
                         continue;
@@ -125,6 +102,18 @@ namespace Pharmacy.POS.Win.Tests
             Click(form, "saveSimpleButton");
             if (form.DialogResult == DialogResult.None) Click(form, "cancelSimpleButton");
         });
+
+        /// <summary>Calls a handler of the form's own, as the event it handles would.</summary>
+        public static void Call(object owner, string method, params object[] arguments) =>
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, arguments);
+
+        /// <summary>Keys typed into a control (a scanner types the same way).</summary>
+        public static void Type(Control control, string keys)
+        {
+            MethodInfo onKeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (char key in keys)
+                onKeyPress.Invoke(control, new object[] { new KeyPressEventArgs(key) });
+        }
 
         private static string MessageText(Form box)
         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -366,15 +365,10 @@ namespace Pharmacy.POS.Win.Tests
                 {
                     main.Show();
                     // F12: the prescription's QR code scanned (a wrong one first), its drugs listed, the first issued.
-                    typeof(CasherMainForm).GetMethod("CasherMainForm_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { main, new KeyEventArgs(Keys.F12) });
+                    Dialogs.Call(main, "CasherMainForm_KeyDown", main, new KeyEventArgs(Keys.F12));
                     for (var waited = System.Diagnostics.Stopwatch.StartNew(); !issued && waited.ElapsedMilliseconds < 10000;)
                         Application.DoEvents();
-                }, DialogResult.OK, (typeof(DmedQRCodeScanner), f =>
-                {
-                    MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
-                    foreach (char key in "ЭР-000\rЭР-30101901234567-7F3K9Q\r")
-                        keyPress.Invoke(f, new object[] { new KeyPressEventArgs(key) });
-                }), (typeof(DMEDDetailView), f =>
+                }, DialogResult.OK, (typeof(DmedQRCodeScanner), f => Dialogs.Type(f, "ЭР-000\rЭР-30101901234567-7F3K9Q\r")), (typeof(DMEDDetailView), f =>
                 {
                     Dialogs.Field<SimpleButton>(f, "issueButton").PerformClick();
                     issued = true;
@@ -387,8 +381,7 @@ namespace Pharmacy.POS.Win.Tests
                 // The drug found in the stock is added to the prescription's cheque under its prescription.
                 var grid = Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(main, "restGridView");
                 grid.FocusedRowHandle = grid.LocateByValue("ProductBatchGuid", Paracetamol);
-                Assert.Empty(Dialogs.Cashier(() => typeof(CasherMainForm).GetMethod("restGridControl_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(main, new object[] { grid.GridControl, new KeyEventArgs(Keys.Return) }), Dialogs.Quantity(1)));
+                Assert.Empty(Dialogs.Cashier(() => Dialogs.Call(main, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Return)), Dialogs.Quantity(1)));
                 cheque = Dialogs.Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).OfType<ChequeDetailView>().Single().viewModel.Model.DocumentCheckGuid;
                 Assert.Equal(5001, Session.Scalar<int>("select PrescriptionId from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque }));
                 Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick(), DialogResult.No);

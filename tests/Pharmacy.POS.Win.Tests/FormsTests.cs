@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Pharmacy.POS.Win.View;
 using Pharmacy.POS.Win.View.Cheque.OnlinePayment.UzumBankPayment;
@@ -13,13 +12,6 @@ namespace Pharmacy.POS.Win.Tests
 {
     public class FormsTests
     {
-        private static void Type(Control control, string keys)
-        {
-            MethodInfo onKeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
-            foreach (char key in keys)
-                onKeyPress.Invoke(control, new object[] { new KeyPressEventArgs(key) });
-        }
-
         [Fact]
         public void UzumPaymentFormTakesScannedCodeUntilEnter()
         {
@@ -27,9 +19,9 @@ namespace Pharmacy.POS.Win.Tests
             {
                 form.Shown += (s, e) =>
                 {
-                    Type(form, "UZUM0000");
+                    Dialogs.Type(form, "UZUM0000");
                     Assert.True(form.Visible);
-                    Type(form, "0001\r");
+                    Dialogs.Type(form, "0001\r");
                 };
 
                 Assert.Equal(DialogResult.OK, form.ShowDialog());

@@ -41,9 +41,6 @@ namespace Pharmacy.POS.Win.Tests
                 {
                     main.Show();
                     action(main);
-                    Session.NoUnfinishedDocuments();
-                    foreach (var tab in Tabs(main).OfType<ChequeDetailView>())
-                        tab.CloseWithoutConfirm = true;
                     if (main.Visible)
                         Dialogs.Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick();
                 }, handlers);
@@ -51,9 +48,6 @@ namespace Pharmacy.POS.Win.Tests
 
         private static List<Form> Tabs(CasherMainForm main) =>
             Dialogs.Field<TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).ToList();
-
-        private static void Call(object owner, string method, params object[] arguments) =>
-            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, arguments);
 
         private static List<ProductBatchRestModel> Rows(GridView grid) =>
             Enumerable.Range(0, grid.DataRowCount).Select(i => (ProductBatchRestModel)grid.GetRow(i)).ToList();
@@ -71,7 +65,7 @@ namespace Pharmacy.POS.Win.Tests
             foreach (char c in code + "\r")
             {
                 typeof(CasherMainForm).GetField("_inputFromBarcodeDevice", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, true);
-                Call(main, "CasherMainForm_KeyPress", main, new KeyPressEventArgs(c));
+                Dialogs.Call(main, "CasherMainForm_KeyPress", main, new KeyPressEventArgs(c));
             }
         }
 
@@ -100,8 +94,8 @@ namespace Pharmacy.POS.Win.Tests
                 var grid = Dialogs.Field<GridView>(form, "restGridView");
                 quick = Rows(grid);
                 grid.FocusedRowHandle = 0;
-                Call(form, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Return));
-                Call(form, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Escape));
+                Dialogs.Call(form, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Return));
+                Dialogs.Call(form, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Escape));
             }), Dialogs.Quantity(1)));
             Assert.NotEmpty(quick);
             Assert.All(quick, row => Assert.True(row.QuickProduct));
@@ -117,12 +111,12 @@ namespace Pharmacy.POS.Win.Tests
                 var grid = Dialogs.Field<GridView>(main, "restGridView");
                 var search = Dialogs.Field<SearchControl>(main, "searchControl1");
                 all = grid.DataRowCount;
-                Call(main, "CasherMainForm_KeyDown", main, new KeyEventArgs(Keys.F2));
+                Dialogs.Call(main, "CasherMainForm_KeyDown", main, new KeyEventArgs(Keys.F2));
                 Assert.True(search.Focused || search.ContainsFocus);
                 search.EditValue = "charcoal";
                 found = grid.DataRowCount;
                 Assert.All(Rows(grid), row => Assert.Equal(Charcoal, row.ProductBatchGuid));
-                Call(main, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Escape));
+                Dialogs.Call(main, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Escape));
                 restored = grid.DataRowCount;
             }));
             Assert.Equal(1, found);

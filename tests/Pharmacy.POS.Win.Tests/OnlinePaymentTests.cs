@@ -86,8 +86,7 @@ namespace Pharmacy.POS.Win.Tests
             scanner.Tick += (s, e) =>
             {
                 foreach (var reader in Application.OpenForms.OfType<UzumBankPaymentProccessForm>().Where(f => f.Visible && f.otp_date == null).ToList())
-                    foreach (char key in code + "\r")
-                        typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reader, new object[] { new KeyPressEventArgs(key) });
+                    Dialogs.Type(reader, code + "\r");
             };
             EventHandler shown = null;
             shown = (s, e) =>
