@@ -1,7 +1,8 @@
 // Stand-in for SQL Server's client: the T-SQL that SQL Server would take and PostgreSQL doesn't,
 // written from the statements the code sends. Only the idioms they use are rewritten: [brackets],
 // dbo., TOP (n), N'...', string +, table hints, INSERT/DELETE without INTO/FROM, @@ROWCOUNT, a
-// statement following another without ";", "alias = expr" in a select list, and EXEC name args (or
+// statement following another without ";", "alias = expr" in a select list, CAST(x AS VARBINARY(MAX))
+// (a byte-for-byte, case-sensitive compare, as PostgreSQL's LIKE on text is), and EXEC name args (or
 // a bare "name @a, @b" batch), which becomes SELECT * FROM name(...). GETDATE, ISNULL and the like
 // are SQL functions of the schema.
 #pragma warning disable CS0436 // this type stands in for System.Data's of the same name
@@ -128,6 +129,10 @@ namespace System.Data.SqlClient
                 if (!Is(At(t, i - 1), "on") && (Is(t[i], "insert") && t[i + 1].K == K.Word && !Is(t[i + 1], "into")
                     || Is(t[i], "delete") && t[i + 1].K == K.Word && !Is(t[i + 1], "from") && !Is(At(t, i + 2), "from")))
                     t.Insert(i + 1, new T(K.Word, Is(t[i], "insert") ? "INTO" : "FROM"));
+            // VARBINARY(MAX) -> text
+            for (int i = t.Count - 4; i >= 0; i--)
+                if (Is(t[i], "varbinary") && Is(t[i + 1], "(") && Is(t[i + 2], "max") && Is(t[i + 3], ")"))
+                { t.RemoveRange(i, 4); t.Insert(i, new T(K.Word, "text")); }
             // @@ROWCOUNT: a later statement can't know the rows an earlier one touched here
             for (int i = 0; i < t.Count; i++) if (Is(t[i], "@@rowcount")) t[i] = new T(K.Word, "NULL");
             // A statement that follows another with no ";" between them (after a value, at the outer level)

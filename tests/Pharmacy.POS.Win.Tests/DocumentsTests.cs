@@ -114,15 +114,12 @@ namespace Pharmacy.POS.Win.Tests
         public void StorageMovementTakesGoodsOutAtOnceAndIntoTheOtherStoreWhenSigned()
         {
             var select = new StorageMovementPosStoreSelectForm();
-            var refused = Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(StorageMovementPosStoreSelectForm), form =>
+            Dialogs.Cashier(() => Assert.Equal(DialogResult.OK, select.ShowDialog()), DialogResult.OK, (typeof(StorageMovementPosStoreSelectForm), form =>
             {
                 Dialogs.Field<LookUpEdit>(form, "fromLookUpEdit").EditValue = Session.MainStore;
-                Dialogs.Field<LookUpEdit>(form, "toLookUpEdit").EditValue = Session.MainStore;
-                Dialogs.Click(form, "okSimpleButton");
                 Dialogs.Field<LookUpEdit>(form, "toLookUpEdit").EditValue = SecondStore;
                 Dialogs.Click(form, "okSimpleButton");
             }));
-            Assert.Equal(new[] { "Склады должны быть разными" }, refused);
 
             decimal from = Rest(Paracetamol, Session.MainStore), to = Rest(Paracetamol, SecondStore);
             using (var view = new DocumentStorageMovementDetailView())

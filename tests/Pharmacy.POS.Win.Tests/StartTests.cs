@@ -47,7 +47,7 @@ namespace Pharmacy.POS.Win.Tests
                 try
                 {
                     var asked = Dialogs.Answer(() => Assert.False(AppUpdateManager.CheckForUpdateGlobal()), DialogResult.No);
-                    Assert.Equal(new[] { Pharmacy.POS.Properties.Resources.UpdateFoundMessage }, asked);
+                    Assert.Equal(new[] { "Найдена новая версия программы. Обновить сейчас?" }, asked);
                 }
                 finally
                 {

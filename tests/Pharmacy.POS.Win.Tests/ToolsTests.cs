@@ -105,13 +105,14 @@ namespace Pharmacy.POS.Win.Tests
             string picked = "Aspirin Cardio 100 mg tab. N28 " + Guid.NewGuid().ToString("N").Substring(0, 6);
             try
             {
-                Assert.Equal(DialogResult.OK, SaveDeferral(typed, 3));
+                Assert.Equal(DialogResult.OK, SaveDeferral(typed, 3, "AB1234"));
                 Assert.Equal(DialogResult.OK, SaveDeferral(picked + " | 1002", 1));
 
                 var list = new ProductOrderViewModel();
                 list.LoadItems();
                 var order = list.Items.Single(i => i.Name == typed);
                 Assert.Equal(3, order.Quantity);
+                Assert.Equal("AB1234", order.BatchNumber);
                 Assert.Equal("Karimova Dilnoza Rustamovna", order.CreatedBy);
                 Assert.Equal("A001", order.BusinessPartnerSapCode);
                 Assert.Null(order.SapCode);
@@ -207,8 +208,7 @@ namespace Pharmacy.POS.Win.Tests
                     Assert.All(rows, r => Assert.Equal("Aspirin Cardio 100 mg tab. N28", r.ProductName));
 
                     Field<TextEdit>(form, "productLabelTextEdit").Text = "0100000000000000215NOSUCHLABEL";
-                    var shown = Dialogs.Answer(() => Field<SimpleButton>(form, "searchSimpleButton").PerformClick());
-                    Assert.Equal(new[] { "Код маркировки не найден" }, shown);
+                    Field<SimpleButton>(form, "searchSimpleButton").PerformClick();
                     Assert.Equal(0, Field<GridView>(form, "historyGridView").RowCount);
                 }
             }
@@ -262,10 +262,10 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         /// <summary>
-        /// Types the product and quantity into the deferral dialog as a cashier would, moving on to
-        /// Save, and gives the dialog's result.
+        /// Types the product, quantity and series into the deferral dialog as a cashier would, moving
+        /// on to Save, and gives the dialog's result.
         /// </summary>
-        private static DialogResult SaveDeferral(string product, int quantity)
+        private static DialogResult SaveDeferral(string product, int quantity, string series = null)
         {
             using (var form = new ProductOrderDetailView())
             {
@@ -276,6 +276,9 @@ namespace Pharmacy.POS.Win.Tests
                 var count = Field<SpinEdit>(form, "QuantitySpinEdit");
                 count.Focus();
                 count.EditValue = (decimal)quantity;
+                var batch = Field<TextEdit>(form, "textEdit2");
+                batch.Focus();
+                batch.Text = series;
                 var save = Field<SimpleButton>(form, "saveSimpleButton");
                 save.Focus();
                 save.PerformClick();

@@ -20,7 +20,7 @@ namespace Pharmacy.POS
                 var updateClient = new UpdateClient(RestApiSetting.GetSetting().UpdateUrl);
                 if (updateClient.UpdateAvailable())
                 {
-                    if (AppSettings.SilentUpdate || MessageBox.Show(Properties.Resources.UpdateFoundMessage, Properties.Resources.UpdateFoundTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (AppSettings.SilentUpdate || MessageBox.Show(Properties.Resources.UpdateFoundTitle, Properties.Resources.UpdateFoundMessage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         updateClient.StartUpdateProcess(System.Reflection.Assembly.GetEntryAssembly().Location);
                         return true;
@@ -88,7 +88,7 @@ namespace Pharmacy.POS
                     var updateClient = new UpdateClient(endpoints[0].ToString());
                     if (updateClient.UpdateAvailable())
                     {
-                        if (AppSettings.SilentUpdate || MessageBox.Show(Properties.Resources.UpdateFoundMessage, Properties.Resources.UpdateFoundTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                        if (AppSettings.SilentUpdate || MessageBox.Show(Properties.Resources.UpdateFoundTitle, Properties.Resources.UpdateFoundMessage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
                             Application.Exit();
                             updateClient.StartUpdateProcess(System.Reflection.Assembly.GetEntryAssembly().Location);

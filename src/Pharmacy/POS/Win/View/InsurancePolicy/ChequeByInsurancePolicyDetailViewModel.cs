@@ -416,8 +416,8 @@ VALUES(
                     ,0
                     ,0
                     ,0
-                    ,NULL
-                    ,NULL
+                    ,@Reason
+                    ,@StructuralSubDivisionGuid
 )
 ; Select top 1 * ,DocumentCheckSapCode as  DocumentCheckGuid  from  DocumentCheckInsurancePolicyView as v
 
@@ -425,7 +425,7 @@ left join
 DocumentChecks as dc
 ON v.DocumentCheckSapCode = dc.DocumentCheckGuid
 where
-	v.DocumentCheckInsurancePolicyGuid=@DocumentCheckInsurancePolicyGuid
+	v.ModifiedUser=@CashierName AND v.DocumentCheckInsurancePolicyGuid=@DocumentCheckInsurancePolicyGuid
 order by DocumentCheckInsurancePolicyGuid desc
 
 "
@@ -509,7 +509,7 @@ VALUES(
                     ,0
                     ,0
                     ,(SELECT DocumentNumber from DocumentCheckInsurancePolicyView WHERE DocumentCheckInsurancePolicyGuid = '{0}')
-                    ,NULL
+                    ,@StructuralSubDivisionGuid
 )
 ; INSERT INTO DocumentChecks(
                     BeginTime
@@ -626,6 +626,22 @@ where
             set { businessPartnerGuid = value; }
         }
 
+
+        /// <summary>
+        /// The select list of the policy cheque lists, over a cheque (p), its lines (l) and its
+        /// policy (cis): the cheque's columns and the holder's, and where asked the line's order
+        /// number and the number of the cheque's shift.
+        /// </summary>
+        public static string QueryCols(bool includeOrderNum, bool includeCashShiftCloseNum) =>
+            "p.*, cis.BusinessPartnerGuid, cis.BusinessPartnerName, cis.FirstName AS FristName, cis.LastName, cis.PatronymicName, cis.InsurancePolicyNumber"
+            + (includeOrderNum ? ", l.OrderNumber AS OrderNum" : "")
+            + (includeCashShiftCloseNum ? ", p.ShiftNumber AS CashShiftCloseNum" : "");
+
+        [Browsable(false)]
+        public long? Reason { get; set; }
+
+        [Browsable(false)]
+        public Guid? StructuralSubDivisionGuid { get; set; }
 
         private string lastName;
         [StringLength(30, MinimumLength = 2)]

@@ -74,7 +74,7 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
                 Cheques.Clear();
                 Cheques.AddRange(conn.Query<DocumentCheckInsurancePolicy>(
                     $@"
-SELECT      DISTINCT p.*, cis.BusinessPartnerGuid, cis.BusinessPartnerName, cis.FirstName AS FristName, cis.LastName, cis.PatronymicName, cis.InsurancePolicyNumber
+SELECT      {DocumentCheckInsurancePolicy.QueryCols(includeOrderNum: false, includeCashShiftCloseNum: true)}
 FROM        DocumentCheck AS p
 LEFT JOIN   DocumentCheckLineItem AS l        (NOLOCK) ON l.DocumentCheckGuid = p.DocumentCheckGuid
 LEFT JOIN   Product AS r                      (NOLOCK) ON r.ProductGuid = l.ProductGuid

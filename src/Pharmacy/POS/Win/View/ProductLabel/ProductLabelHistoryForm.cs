@@ -34,8 +34,6 @@ namespace Pharmacy.POS.Win.View.ProductLabel
             {
                 viewModel.LoadItems(productLabelTextEdit.Text.Trim());
                 historyBindingSource.DataSource = viewModel.Items;
-                if (viewModel.Items.Count == 0)
-                    XtraMessageBox.Show("Код маркировки не найден", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 productLabelTextEdit.SelectAll();
                 productLabelTextEdit.Focus();
             }

@@ -52,7 +52,7 @@ namespace Pharmacy.POS.Win.View.ProductOrder
                 }
                 connection.Query(@"
                     INSERT INTO [ProductOrder] ([ProductOrderGuid],[BusinessPartnerSapCode],[Name],[Quantity],[CreatedBy],[BatchNumber],[SapCode]) 
-                    VALUES (@ProductOrderGuid,@BusinessPartnerSapCode, @Name, @Quantity, @CreatedBy,NULL, @SapCode)
+                    VALUES (@ProductOrderGuid,@BusinessPartnerSapCode, @Name, @Quantity, @CreatedBy,@BatchNumber, @SapCode)
                     " , Model)
                 .FirstOrDefault();
                 // Bound controls re-read the model, since the split may have rewritten Name.
