@@ -125,6 +125,23 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
+        public void PreChequeOnF8TakesTheStockRowThatEnterAdds()
+        {
+            Guid cheque = Guid.Empty;
+            Assert.Empty(InMainWindow(main =>
+            {
+                Dialogs.Call(main, "OnKeyDown", new KeyEventArgs(Keys.F8));
+                var preCheque = Tabs(main).OfType<PreChequeDetailView>().Single();
+                cheque = preCheque.viewModel.Model.DocumentCheckGuid;
+                Assert.StartsWith("№ ", preCheque.Text);
+                var grid = Dialogs.Field<GridView>(main, "restGridView");
+                grid.FocusedRowHandle = Rows(grid).FindIndex(row => row.ProductBatchGuid == Charcoal);
+                Dialogs.Call(main, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Return));
+            }, Dialogs.Quantity(1)));
+            Assert.Equal(Charcoal, Session.Scalar<Guid>("select ProductBatchGuid from DocumentCheckLineItem where DocumentCheckGuid = @cheque", new { cheque }));
+        }
+
+        [Fact]
         public void ScannedBarcodeAddsItsBatchAndAnUnknownOneIsReported()
         {
             List<Guid> lines = null;

@@ -487,7 +487,7 @@ namespace Pharmacy.POS.Win
 
         /// <summary>
         /// Returns the active tab only when its form is exactly a ChequeDetailView; a subclass or
-        /// any other form gives null. The four properties below follow the same rule for their own
+        /// any other form gives null. The properties below follow the same rule for their own
         /// types.
         /// </summary>
         public ChequeDetailView CurrentChequeDoc
@@ -499,6 +499,17 @@ namespace Pharmacy.POS.Win
                     tabbedView1.ActiveDocument.Form.GetType() != typeof(ChequeDetailView))
                     return null;
                 return tabbedView1.ActiveDocument.Form as ChequeDetailView;
+            }
+        }
+
+        public PreChequeDetailView CurrentPreChequeDoc
+        {
+            get
+            {
+                if (tabbedView1.ActiveDocument == null ||
+                    tabbedView1.ActiveDocument.Form.GetType() != typeof(PreChequeDetailView))
+                    return null;
+                return tabbedView1.ActiveDocument.Form as PreChequeDetailView;
             }
         }
 
@@ -547,7 +558,7 @@ namespace Pharmacy.POS.Win
 
         /// <summary>
         /// Adds one batch to whichever document tab is active, checking cheque, return to supplier,
-        /// storage movement, insurance cheque and receipt in that order. With no argument it uses
+        /// storage movement, insurance cheque, receipt and pre-cheque in that order. With no argument it uses
         /// the focused grid row. With no tabs open it creates a new cheque first.
         /// </summary>
         private void AddItemToDocument(ProductBatchRestModel s = null)
@@ -582,6 +593,16 @@ namespace Pharmacy.POS.Win
                     DocumentCheckInsurancePolicyDetailView.AddItem(s.ProductBatchGuid);
                 else if (CurrentReceiptDoc != null)
                     CurrentReceiptDoc.AddItem(s.ProductBatchGuid);
+                else if (CurrentPreChequeDoc != null)
+                {
+                    if (productLabel == string.Empty)
+                        CurrentPreChequeDoc.AddItem(s.ProductBatchGuid);
+                    else
+                    {
+                        CurrentPreChequeDoc.AddItem(s.ProductBatchGuid, productLabel);
+                        productLabel = string.Empty;
+                    }
+                }
                 restGridView.StopIncrementalSearch();
             }
             catch (Exception ex)
@@ -636,6 +657,8 @@ namespace Pharmacy.POS.Win
                                     // other document types always add the default amount.
                                     CurrentChequeDoc.AddItemAllQuantity(item.ProductBatchGuid, UnitOnly, PieceOnly);
                                 }
+                                else if (CurrentPreChequeDoc != null)
+                                    CurrentPreChequeDoc.AddItemAllQuantity(item.ProductBatchGuid, UnitOnly, PieceOnly);
                                 else if (CurrentReturnToSupplierOrderDetailView != null)
                                     CurrentReturnToSupplierOrderDetailView.AddItem(item.ProductBatchGuid);
                                 else if (CurrentDocumentStorageMovementDetailView != null)
@@ -699,6 +722,8 @@ namespace Pharmacy.POS.Win
                                 {
                                     CurrentChequeDoc.AddItemAllQuantity2(item.ProductBatchGuid);
                                 }
+                                else if (CurrentPreChequeDoc != null)
+                                    CurrentPreChequeDoc.AddItemAllQuantity2(item.ProductBatchGuid);
                                 else if (CurrentReturnToSupplierOrderDetailView != null)
                                     CurrentReturnToSupplierOrderDetailView.AddItem(item.ProductBatchGuid);
                                 else if (CurrentDocumentStorageMovementDetailView != null)

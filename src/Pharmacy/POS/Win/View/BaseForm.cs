@@ -63,6 +63,19 @@ namespace Pharmacy.POS.Win.View
             }
         }
 
+        /// <summary>
+        /// Mono's BindingSource drops a designer's DataMember "Model": the source is pointed at the
+        /// view model's model itself, again whenever the view model reports a change.
+        /// </summary>
+        protected static void BindModel(BindingSource modelBindingSource, BaseViewModel viewModel, Func<object> model)
+        {
+            viewModel.PropertyChanged += (s, e) =>
+            {
+                modelBindingSource.DataSource = model();
+                modelBindingSource.ResetBindings(false);
+            };
+        }
+
         private void OnUiThread(Action action)
         {
             if (InvokeRequired && IsHandleCreated)

@@ -44,13 +44,7 @@ namespace Pharmacy.POS.Win.View.Cheque
 
             viewModel = new ChequeItemDetailViewModel(this);
             this.viewModelBindingSource.DataSource = viewModel;
-            // Mono's BindingSource drops the designer's DataMember "Model": the fields are bound to
-            // the model itself, again whenever it is loaded.
-            viewModel.PropertyChanged += (s, e) =>
-            {
-                modelBindingSource.DataSource = viewModel.Model;
-                modelBindingSource.ResetBindings(false);
-            };
+            BindModel(modelBindingSource, viewModel, () => viewModel.Model);
             this.productBatchGuid = productBatchGuid;
             this.lineItemGuid = lineItemGuid;
             this.dMEDCheckGuid = dMEDCheckGuid;

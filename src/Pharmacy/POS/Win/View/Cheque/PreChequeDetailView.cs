@@ -40,6 +40,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             InitializeComponent();
             this.viewModel = new PreChequeDetailViewModel(this);
             this.viewModelBindingSource.DataSource = viewModel;
+            BindModel(modelBindingSource, viewModel, () => viewModel.Model);
             PubSub.LogOutEventHandler += PubSub_LogOutEventHandler;
 
             // An empty guid creates a new receipt, while any other value loads an existing one.
@@ -86,7 +87,7 @@ namespace Pharmacy.POS.Win.View.Cheque
         {
             try
             {
-                var item = (PreDocumentCheckLineItem)this.chequeGridView.GetFocusedRow();
+                var item = (DocumentCheckLineItem)this.chequeGridView.GetFocusedRow();
                 if (item == null)
                     return;
                 this.viewModel.Delete(item.DocumentCheckLineItemGuid);
@@ -362,7 +363,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             GridView View = sender as GridView;
             // Negative handles are not data rows, so GetRow would not return a line item for them.
             if (e.RowHandle < 0) return;
-            var row = (PreDocumentCheckLineItem)View.GetRow(e.RowHandle);
+            var row = (DocumentCheckLineItem)View.GetRow(e.RowHandle);
             var d = row.ExpirationDate;
             var t = viewModel.Model.BeginTime;
             var tDate = t.Date;

@@ -21,6 +21,7 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
             // grid and Model bindings resolve.
             viewModel = new ChequeByInsurancePolicyDetailViewModel(this);
             viewModelBindingSource.DataSource = viewModel;
+            BindModel(modelBindingSource, viewModel, () => viewModel.Model);
             // After logout the form can close without the cancel prompt.
             PubSub.LogOutEventHandler += PubSub_LogOutEventHandler;
         }
