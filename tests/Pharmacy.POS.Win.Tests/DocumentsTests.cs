@@ -12,6 +12,7 @@ using Pharmacy.POS.View.PosStore;
 using Pharmacy.POS.View.StorageMovement;
 using Pharmacy.POS.Win.Manager;
 using Pharmacy.POS.Win.View.Cheque;
+using Pharmacy.POS.Win.View.Cheque.OflinePayment;
 using Pharmacy.POS.Win.View.DMED;
 using Pharmacy.POS.Win.View.InsurancePolicy;
 using Pharmacy.POS.Win.View.ProductBatchRest;
@@ -343,51 +344,62 @@ namespace Pharmacy.POS.Win.Tests
                 Dialogs.Field<SpinEdit>(f, "pharmacyIdSpinEdit").EditValue = 1001m;
                 Dialogs.Click(f, "saveSimpleButton");
             }));
-            // A till takes one prescription cheque at a time: none is left open from an earlier sale.
-            Session.Sql("delete from DMED_Opened_Cheques");
             return new DMEDManager();
         }
 
         [Fact]
-        public void DmedPrescriptionScannedIsSoldAndIssuedToTheService()
+        public void DmedPrescriptionScannedIsSoldPaidAndIssuedAndTheNextSaleStarts()
         {
             DMEDManager dmed = DmedConfigured();
             Session.NoUnfinishedDocuments();
             int left = Task.Run(() => dmed.GetPrescriptionsAsync("30101901234567", "7F3K9Q")).Result.Single(p => p.Id == 5001).drug_appointment.remaining_count;
-            Guid cheque;
             using (var main = new CasherMainForm())
             {
-                bool issued = false;
+                int scans = 0, issued = 0;
+                ChequeDetailView Tab() => Dialogs.Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).OfType<ChequeDetailView>().Single();
+                // F12: the prescription's QR code scanned (a wrong one first), its drugs listed, the first issued.
+                void Prescribe()
+                {
+                    int before = issued;
+                    Dialogs.Call(main, "CasherMainForm_KeyDown", main, new KeyEventArgs(Keys.F12));
+                    for (var waited = System.Diagnostics.Stopwatch.StartNew(); issued == before && waited.ElapsedMilliseconds < 10000;)
+                        Application.DoEvents();
+                }
+                var scanner = (typeof(DmedQRCodeScanner), (Action<Form>)(f => Dialogs.Type(f, (scans++ == 0 ? "ЭР-000\r" : "") + "ЭР-30101901234567-7F3K9Q\r")));
+                var prescriptions = (typeof(DMEDDetailView), (Action<Form>)(f =>
+                {
+                    Dialogs.Field<SimpleButton>(f, "issueButton").PerformClick();
+                    issued++;
+                }));
+                Guid cheque = Guid.Empty;
                 var shown = Dialogs.Cashier(() =>
                 {
                     main.Show();
-                    // F12: the prescription's QR code scanned (a wrong one first), its drugs listed, the first issued.
-                    Dialogs.Call(main, "CasherMainForm_KeyDown", main, new KeyEventArgs(Keys.F12));
-                    for (var waited = System.Diagnostics.Stopwatch.StartNew(); !issued && waited.ElapsedMilliseconds < 10000;)
-                        Application.DoEvents();
-                }, DialogResult.OK, (typeof(DmedQRCodeScanner), f => Dialogs.Type(f, "ЭР-000\rЭР-30101901234567-7F3K9Q\r")), (typeof(DMEDDetailView), f =>
-                {
-                    Dialogs.Field<SimpleButton>(f, "issueButton").PerformClick();
-                    issued = true;
-                }));
-                Assert.Equal(new[] { "QR-код имеет неверный формат" }, shown);
-                Assert.True(issued);
-                Assert.Equal("Paracetamol", Dialogs.Field<SearchControl>(main, "searchControl1").Text);
-                Assert.Equal("30101901234567", main.PatientId);
+                    Prescribe();
+                    Assert.Equal("Paracetamol", Dialogs.Field<SearchControl>(main, "searchControl1").Text);
+                    Assert.Equal("30101901234567", main.PatientId);
 
-                // The drug found in the stock is added to the prescription's cheque under its prescription.
-                var grid = Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(main, "restGridView");
-                grid.FocusedRowHandle = grid.LocateByValue("ProductBatchGuid", Paracetamol);
-                Assert.Empty(Dialogs.Cashier(() => Dialogs.Call(main, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Return)), Dialogs.Quantity(1)));
-                cheque = Dialogs.Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).OfType<ChequeDetailView>().Single().viewModel.Model.DocumentCheckGuid;
-                Assert.Equal(5001, Session.Scalar<int>("select PrescriptionId from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque }));
+                    // The drug found in the stock is added under its prescription, and F9 pays the cheque in cash.
+                    var grid = Dialogs.Field<DevExpress.XtraGrid.Views.Grid.GridView>(main, "restGridView");
+                    grid.FocusedRowHandle = grid.LocateByValue("ProductBatchGuid", Paracetamol);
+                    Dialogs.Call(main, "restGridControl_KeyDown", grid.GridControl, new KeyEventArgs(Keys.Return));
+                    cheque = Tab().viewModel.Model.DocumentCheckGuid;
+                    Assert.Equal(5001, Session.Scalar<int>("select PrescriptionId from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque }));
+                    Dialogs.Call(main, "CasherMainForm_KeyDown", main, new KeyEventArgs(Keys.F9));
+                }, DialogResult.OK, scanner, prescriptions, Dialogs.Quantity(1), (typeof(ChequePaymentForm), f => Dialogs.Click(f, "paymentSimpleButton")));
+                Assert.Equal("QR-код имеет неверный формат", shown[0]);
+                Assert.Contains("PresentationFramework", Assert.Single(shown.Skip(1)));
+
+                // Paid: issued to the service, and the prescription cheque closed, so the next one starts.
+                Assert.NotNull(Session.Scalar<DateTime?>("select EndTime from DocumentCheck where DocumentCheckGuid = @cheque", new { cheque }));
+                Assert.Equal(left - 1, Task.Run(() => dmed.GetPrescriptionsAsync("30101901234567", "7F3K9Q")).Result.Single(p => p.Id == 5001).drug_appointment.remaining_count);
+                Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques where DocumentCheckGuid = @cheque", new { cheque }));
+                Assert.Empty(Dialogs.Cashier(Prescribe, scanner, prescriptions));
+                Assert.True(Tab().viewModel.Model.IsDMED);
+                Assert.Single(Dialogs.Cashier(Tab().Close, DialogResult.Yes));
+                Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques"));
                 Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(main, "logoutBarButtonItem").PerformClick(), DialogResult.No);
             }
-
-            dmed.IssuePrescription(cheque);
-            Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques_Items where DocumentCheckGuid = @cheque", new { cheque }));
-            var after = Task.Run(() => dmed.GetPrescriptionsAsync("30101901234567", "7F3K9Q")).Result.Single(p => p.Id == 5001);
-            Assert.Equal(left - 1, after.drug_appointment.remaining_count);
         }
 
         [Fact]
@@ -406,6 +418,9 @@ namespace Pharmacy.POS.Win.Tests
 
             cheque.LoadItems();
             Assert.Empty(cheque.Items);
+            // With no line to issue, the prescription cheque may be deleted, and its prescriptions with it.
+            cheque.DeleteCheque();
+            Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques"));
         }
 
         [Fact]

@@ -191,10 +191,10 @@ namespace Pharmacy.POS.Win.Manager
                     DocumentCheckGuid = documentCheckGuid,
                 };
 
-                string query2 = @"SELECT Count(*) FROM [DMED_Opened_Cheques] WHERE DocumentCheckGuid = @DocumentCheckGuid;";
+                string query2 = @"SELECT Count(*) FROM [DMED_Opened_Cheques_Items] WHERE DocumentCheckGuid = @DocumentCheckGuid;";
 
-                // Any open row for this receipt throws here, so the delete and the cache removal
-                // run only when no row exists.
+                // A line of this receipt not yet issued throws here, so the receipt's rows and the
+                // cache are removed only once every line is issued (or none was added).
                 foreach (bool result in conn.Query<bool>(query2, isDMEDCheque).ToList())
                 {
                     if (result)

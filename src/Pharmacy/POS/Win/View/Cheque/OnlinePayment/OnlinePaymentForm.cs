@@ -163,6 +163,12 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment
                         viewModel.DoPaymentATMPaymentType(PaymentType);
                     if (_cashBack != null)
                         viewModel.SendToCashBackSystem(chequeDetailViewModel, fiscalSign, Guid.Parse(_cashBack.UserCode), PaymentType);
+                    if (chequeDetailViewModel.IsThisChequeDMEDCheque())
+                    {
+                        var dmed = new DMEDManager();
+                        dmed.IssuePrescription(chequeDetailViewModel.Model.DocumentCheckGuid);
+                        dmed.DeleteCheque(chequeDetailViewModel.Model.DocumentCheckGuid);
+                    }
                     chequeDetailViewModel.LoadModelWithItems();
                     PrintManager.PrintCheque(chequeDetailViewModel.Model);
                 }
