@@ -81,6 +81,18 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
+        public void ReferencePriceNoticeListsTheBatchPricedAboveItsOwnSalePrice()
+        {
+            List<ProductBatchRestModel> rows = null;
+            Assert.Empty(InMainWindow(main =>
+            {
+                Dialogs.Field<BarButtonItem>(main, "referentPriceProbllemBarButtonItem").PerformClick();
+                rows = Rows(Dialogs.Field<GridView>(main, "restGridView"));
+            }));
+            Assert.Equal(new Guid("d0000000-0000-0000-0000-000000000004"), Assert.Single(rows).ProductBatchGuid);
+        }
+
+        [Fact]
         public void QuickProductPanelListsOnlyQuickProductsAndEnterAddsTheFocusedOne()
         {
             List<ProductBatchRestModel> quick = null;

@@ -161,6 +161,7 @@ CREATE TABLE ProductBatch (
     DocumentDate                timestamp(3) NOT NULL DEFAULT getdate(),
     SignedDate                  timestamp(3) NOT NULL DEFAULT getdate(),
     PriceBuy                    numeric(18,2),
+    PriceSale                   numeric(18,2),     -- the batch's own sale price (the retail ceiling), apart from its store price
     IsBlocked                   smallint NOT NULL DEFAULT 0,
     CreatedOn                   timestamp(3) NOT NULL DEFAULT getdate()
 );

@@ -27,7 +27,7 @@ CREATE VIEW view_ProductBatchInfo AS
            pr.PriceSalesDiscount, pr.PriceSalesExtraCharge, p.IsVatIncludedOnSales, b.ConsignorSapCode,
            b.DocumentDate, b.SignedDate, round(pr.PriceSales / pc.PiecesPerPack, 2) AS PiecePriceSales,
            u.StorageLocation, u.QuickProduct, b.IsBlocked, u.AdditionalBarcode, p.ProductGuid, p.ProductClassCodeOFD,
-           p.ShouldScanProductLabel, pr.PriceSales AS RetailSalePrice,
+           p.ShouldScanProductLabel, b.PriceSale AS RetailSalePrice,
            r.Rest AS UnitQuantity, r.Rest * pc.PiecesPerPack AS PiecesQuantity
     FROM ProductBatchRest r
     JOIN ProductBatch b ON b.ProductBatchGuid = r.ProductBatchGuid
@@ -39,7 +39,7 @@ CREATE VIEW view_ProductBatchInfo AS
 -- Batches under the stock family's names (MainFormViewModel's stock SQL: ProductBatches.RowGuid ...).
 CREATE VIEW ProductBatches AS
     SELECT b.ProductBatchGuid AS RowGuid, b.ProductBatchSapCode AS SAP_CODE, b.BarcodeEan AS BARCODE_EAN,
-           pr.PriceSales AS PRICE_SALE, p.ProductGuid AS PRODUCT_GUID, p.ProductName AS PRODUCT_NAME,
+           b.PriceSale AS PRICE_SALE, p.ProductGuid AS PRODUCT_GUID, p.ProductName AS PRODUCT_NAME,
            p.VatPercent || '%' AS NDS_NAME, p.ProductForm AS RECIPE_FORM, u.ProductUnitInfoName AS UNIT_NAME,
            p.FactoryName AS FACTORY_NAME, p.Country AS COUNTRY_NAME, b.SupplierName AS SUPPLIER_NAME,
            p.ShouldScanProductLabel AS IS_KIZ, p.ShouldScanProductLabel AS IS_KIZ_SALE, p.ShouldScanProductLabel AS IS_MARK,

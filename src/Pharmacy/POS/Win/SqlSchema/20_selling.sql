@@ -19,7 +19,7 @@ CREATE OR REPLACE VIEW view_ProductBatchInfo AS
            pr.PriceSalesDiscount, pr.PriceSalesExtraCharge, p.IsVatIncludedOnSales, b.ConsignorSapCode,
            b.DocumentDate, b.SignedDate, round(pr.PriceSales / pc.PiecesPerPack, 2) AS PiecePriceSales,
            u.StorageLocation, u.QuickProduct, b.IsBlocked, u.AdditionalBarcode, p.ProductGuid, p.ProductClassCodeOFD,
-           p.ShouldScanProductLabel, pr.PriceSales AS RetailSalePrice,
+           p.ShouldScanProductLabel, b.PriceSale AS RetailSalePrice,
            0::numeric AS UnitQuantity, 0::numeric AS PiecesQuantity
     FROM ProductBatchRest r
     JOIN ProductBatch b ON b.ProductBatchGuid = r.ProductBatchGuid

@@ -54,21 +54,22 @@ VALUES ('a0000000-0000-0000-0000-000000000001', 'e0000000-0000-0000-0000-0000000
        ('a0000000-0000-0000-0000-000000000004', 'e0000000-0000-0000-0000-000000000004', '4780000100042'),
        ('a0000000-0000-0000-0000-000000000005', 'e0000000-0000-0000-0000-000000000005', '4810000100059');
 
--- Batches; the vitamin drops expire in 20 days from when the database is made.
+-- Batches; the vitamin drops expire in 20 days from when the database is made, and their store
+-- price (15500, below) is above their own sale price.
 INSERT INTO ProductBatch (ProductBatchGuid, ProductGuid, ProductBatchCode, ProductBatchSapCode, Series, ManufactureDate, ExpirationDate,
-                          BarcodeEan, ConsignorSapCode, SupplierName, PriceBuy)
+                          BarcodeEan, ConsignorSapCode, SupplierName, PriceBuy, PriceSale)
 VALUES ('d0000000-0000-0000-0000-000000000001', 'a0000000-0000-0000-0000-000000000001', 'PB-0001', '0000100001', 'PR2401',
-        date_trunc('day', getdate()) - interval '6 months', date_trunc('day', getdate()) + interval '2 years', '4780000100011', 'A001', 'Farm Distribyutor MChJ', 4000),
+        date_trunc('day', getdate()) - interval '6 months', date_trunc('day', getdate()) + interval '2 years', '4780000100011', 'A001', 'Farm Distribyutor MChJ', 4000, 5000),
        ('d0000000-0000-0000-0000-000000000002', 'a0000000-0000-0000-0000-000000000002', 'PB-0002', '0000100002', 'BTA55K',
-        date_trunc('day', getdate()) - interval '3 months', date_trunc('day', getdate()) + interval '3 years', '4008500100022', 'A001', 'Farm Distribyutor MChJ', 32000),
+        date_trunc('day', getdate()) - interval '3 months', date_trunc('day', getdate()) + interval '3 years', '4008500100022', 'A001', 'Farm Distribyutor MChJ', 32000, 42000),
        ('d0000000-0000-0000-0000-000000000003', 'a0000000-0000-0000-0000-000000000003', 'PB-0003', '0000100003', 'AC0912',
-        date_trunc('day', getdate()) - interval '1 year', date_trunc('day', getdate()) + interval '1 year', '4780000100035', 'A001', 'Farm Distribyutor MChJ', 1500),
+        date_trunc('day', getdate()) - interval '1 year', date_trunc('day', getdate()) + interval '1 year', '4780000100035', 'A001', 'Farm Distribyutor MChJ', 1500, 2000),
        ('d0000000-0000-0000-0000-000000000004', 'a0000000-0000-0000-0000-000000000004', 'PB-0004', '0000100004', 'VC0107',
-        date_trunc('day', getdate()) - interval '2 years', date_trunc('day', getdate()) + interval '20 days', '4780000100042', 'A001', 'Farm Distribyutor MChJ', 12000),
+        date_trunc('day', getdate()) - interval '2 years', date_trunc('day', getdate()) + interval '20 days', '4780000100042', 'A001', 'Farm Distribyutor MChJ', 12000, 15000),
        ('d0000000-0000-0000-0000-000000000005', 'a0000000-0000-0000-0000-000000000005', 'PB-0005', '0000100005', 'IB2311',
-        date_trunc('day', getdate()) - interval '8 months', date_trunc('day', getdate()) + interval '16 months', '4810000100059', 'A001', 'Farm Distribyutor MChJ', 7000),
+        date_trunc('day', getdate()) - interval '8 months', date_trunc('day', getdate()) + interval '16 months', '4810000100059', 'A001', 'Farm Distribyutor MChJ', 7000, 9800),
        ('d0000000-0000-0000-0000-000000000006', 'a0000000-0000-0000-0000-000000000005', 'PB-0006', '0000100006', 'IB2402',
-        date_trunc('day', getdate()) - interval '2 months', date_trunc('day', getdate()) + interval '22 months', '4810000100059', 'A001', 'Farm Distribyutor MChJ', 7500);
+        date_trunc('day', getdate()) - interval '2 months', date_trunc('day', getdate()) + interval '22 months', '4810000100059', 'A001', 'Farm Distribyutor MChJ', 7500, 10500);
 
 -- Retail prices (price type 870F625D-...), per pack.
 INSERT INTO ProductPrice (ProductBatchGuid, PriceSales)
