@@ -1,7 +1,6 @@
 // Stand-in for DevExpress 18.2 Utils, Data, LookAndFeel, UserSkins, Persistent and XtraSplashScreen, written from the callers.
 using System;
 using System.Drawing;
-using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -10,7 +9,6 @@ namespace DevExpress.Utils
     public enum DefaultBoolean { True, False, Default }
     public enum FormatType { None, Numeric, DateTime, Custom }
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
     public enum Locations { Default, Left, Top, Right, Bottom }
 
     public class AppearanceOptions
@@ -24,7 +22,6 @@ namespace DevExpress.Utils
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
     }
 
     public class AppearanceObject
@@ -115,47 +112,12 @@ namespace DevExpress.Persistent.Base.Security
 
 namespace DevExpress.Persistent.Base
 {
-    // Salted hashes: PBKDF2 (Rfc2898, 10000 rounds) when EnableRfc2898 is set, salted SHA-512 otherwise.
-    // Stored text: "$rfc$" or "$sha$" + base64(salt) + "$" + base64(hash); a null or empty store means an empty password.
+    // LoginViewModel names these; nothing calls the two delegates.
     public static class PasswordCryptographer
     {
-        const int SaltSize = 16, HashSize = 32, Rounds = 10000;
         public static bool EnableRfc2898 { get; set; }
-        public static Func<string, string> HashPasswordDelegate = HashPassword;
-        public static Func<string, string, bool> VerifyHashedPasswordDelegate = VerifyHashedPassword;
-
-        public static string HashPassword(string password)
-        {
-            if (string.IsNullOrEmpty(password)) return "";
-            var salt = new byte[SaltSize];
-            using (var rng = RandomNumberGenerator.Create()) rng.GetBytes(salt);
-            return (EnableRfc2898 ? "$rfc$" : "$sha$") + Convert.ToBase64String(salt) + "$" + Convert.ToBase64String(Hash(EnableRfc2898, salt, password));
-        }
-
-        public static bool VerifyHashedPassword(string saltedPassword, string password)
-        {
-            if (string.IsNullOrEmpty(saltedPassword)) return string.IsNullOrEmpty(password);
-            if (password == null) return false;
-            var parts = saltedPassword.Split('$');
-            if (parts.Length != 4 || (parts[1] != "rfc" && parts[1] != "sha")) return false;
-            byte[] salt, expected;
-            try { salt = Convert.FromBase64String(parts[2]); expected = Convert.FromBase64String(parts[3]); }
-            catch (FormatException) { return false; }
-            var actual = Hash(parts[1] == "rfc", salt, password);
-            if (actual.Length != expected.Length) return false;
-            int diff = 0;
-            for (int i = 0; i < actual.Length; i++) diff |= actual[i] ^ expected[i];
-            return diff == 0;
-        }
-
-        static byte[] Hash(bool rfc, byte[] salt, string password)
-        {
-            var pwd = System.Text.Encoding.UTF8.GetBytes(password);
-            if (rfc) using (var kdf = new Rfc2898DeriveBytes(pwd, salt, Rounds)) return kdf.GetBytes(HashSize);
-            var data = new byte[salt.Length + pwd.Length];
-            Buffer.BlockCopy(salt, 0, data, 0, salt.Length); Buffer.BlockCopy(pwd, 0, data, salt.Length, pwd.Length);
-            using (var sha = SHA512.Create()) return sha.ComputeHash(data);
-        }
+        public static Func<string, string> HashPasswordDelegate;
+        public static Func<string, string, bool> VerifyHashedPasswordDelegate;
     }
 }
 
@@ -165,7 +127,6 @@ namespace DevExpress.XtraSplashScreen
     public static class SplashScreenManager
     {
         static Form form; static Thread thread; static readonly object sync = new object();
-        public static bool IsSplashFormVisible { get { lock (sync) return form != null; } }
 
         public static void ShowForm(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, bool throwExceptionIfAlreadyOpened)
         {
@@ -194,8 +155,6 @@ namespace DevExpress.XtraSplashScreen
             }
         }
 
-        public static void CloseForm() => CloseForm(true);
-
         public static void CloseForm(bool throwExceptionIfAlreadyClosed)
         {
             Form f; Thread t;
@@ -212,8 +171,5 @@ namespace DevExpress.XtraWaitForm
     public class WaitForm : DevExpress.XtraEditors.XtraForm
     {
         public WaitForm() { FormBorderStyle = FormBorderStyle.None; StartPosition = FormStartPosition.CenterScreen; ShowInTaskbar = false; }
-        public virtual void SetCaption(string caption) { }
-        public virtual void SetDescription(string description) { }
-        public virtual void ProcessCommand(Enum cmd, object arg) { }
     }
 }

@@ -18,10 +18,8 @@ namespace DevExpress.XtraBars.Docking
     {
         public bool AllowDockAsTabbedDocument { get; set; } = true;
         public bool AllowDockFill { get; set; } = true;
-        public bool AllowDockLeft { get; set; } = true;
         public bool AllowDockRight { get; set; } = true;
         public bool AllowDockTop { get; set; } = true;
-        public bool AllowDockBottom { get; set; } = true;
         public bool AllowFloating { get; set; } = true;
         public bool FloatOnDblClick { get; set; } = true;
         public bool ShowAutoHideButton { get; set; } = true;
@@ -149,12 +147,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
         internal ToolStripButton Tab;
     }
 
-    public class BaseDocumentEventArgs : EventArgs
-    {
-        public BaseDocumentEventArgs(BaseDocument document) { Document = document; }
-        public BaseDocument Document { get; }
-    }
-    public delegate void DocumentEventHandler(object sender, BaseDocumentEventArgs e);
+    public class BaseDocumentEventArgs : EventArgs { }
 
     public class BaseDocumentCollection : IEnumerable<BaseDocument>
     {
@@ -176,10 +169,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public BaseDocumentCollection Documents { get; } = new BaseDocumentCollection();
         public BaseDocument ActiveDocument { get; private set; }
         public DefaultBoolean AllowResetLayout { get; set; }
-        public event DocumentEventHandler DocumentActivated, DocumentAdded, DocumentClosed;
         public void BeginInit() { }
         public void EndInit() { }
-        public void ActivateDocument(Control control) { var d = Documents.List.FirstOrDefault(x => x.Form == control); d?.Form.Activate(); }
         protected virtual bool ShowsTabs => false;
 
         internal void AttachTo(Form parent, MdiClient client)
@@ -213,7 +204,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
             }
             f.Disposed += (s, e) => RemoveDocument(f);
             f.FormClosed += (s, e) => RemoveDocument(f);
-            DocumentAdded?.Invoke(this, new BaseDocumentEventArgs(doc));
             OnActivated(f);
         }
 
@@ -224,7 +214,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
             Documents.List.Remove(doc);
             if (doc.Tab != null) { tabs.Items.Remove(doc.Tab); doc.Tab.Dispose(); doc.Tab = null; tabs.Visible = Documents.Count > 0; }
             if (ActiveDocument == doc) { Form next = null; try { next = parent != null && !parent.IsDisposed ? parent.ActiveMdiChild : null; } catch (NullReferenceException) { } OnActivated(next != null && next != f ? next : Documents.List.LastOrDefault()?.Form); }
-            DocumentClosed?.Invoke(this, new BaseDocumentEventArgs(doc));
         }
 
         internal void OnActivated(Form f)
@@ -233,7 +222,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
             if (doc == ActiveDocument) return;
             ActiveDocument = doc;
             foreach (var d in Documents.List) if (d.Tab != null) { d.Tab.Checked = d == doc; d.Tab.Font = new Font(tabs.Font, d == doc ? FontStyle.Bold : FontStyle.Regular); }
-            if (doc != null) DocumentActivated?.Invoke(this, new BaseDocumentEventArgs(doc));
         }
     }
 }

@@ -30,9 +30,8 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, object link) { Item = item; Link = link; }
+        public ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; }
-        public object Link { get; }
     }
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
@@ -41,9 +40,6 @@ namespace DevExpress.XtraBars
     public class BarItemAppearance
     {
         public AppearanceObject Normal { get; } = new AppearanceObject();
-        public AppearanceObject Hovered { get; } = new AppearanceObject();
-        public AppearanceObject Pressed { get; } = new AppearanceObject();
-        public AppearanceObject Disabled { get; } = new AppearanceObject();
     }
 
     public class LinkPersistInfo
@@ -74,7 +70,6 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
         public int Id { get; set; }
         public object Tag { get; set; }
-        public string Hint { get; set; }
         public string Caption { get => caption; set { caption = value ?? ""; UpdateViews(); } }
         public bool Enabled { get => enabled; set { enabled = value; UpdateViews(); } }
         public BarItemVisibility Visibility { get => visibility; set { visibility = value; UpdateViews(); } }
@@ -89,7 +84,7 @@ namespace DevExpress.XtraBars
         public event ItemClickEventHandler ItemPress;
         public void PerformClick() { if (enabled) OnClick(); }
         internal bool IsShown => visibility == BarItemVisibility.Always || visibility == BarItemVisibility.OnlyInRuntime;
-        internal virtual void OnClick() { var e = new ItemClickEventArgs(this, null); ItemPress?.Invoke(this, e); ItemClick?.Invoke(this, e); }
+        internal virtual void OnClick() { var e = new ItemClickEventArgs(this); ItemPress?.Invoke(this, e); ItemClick?.Invoke(this, e); }
 
         internal ToolStripItem CreateView(bool inMenu, bool menuBar, bool statusBar)
         {
@@ -119,11 +114,7 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarButtonItem : BarItem
-    {
-        public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
-    }
+    public class BarButtonItem : BarItem { }
 
     public class BarStaticItem : BarItem
     {
@@ -146,7 +137,6 @@ namespace DevExpress.XtraBars
         object editValue; RepositoryItem edit;
         public RepositoryItem Edit { get => edit; set { edit = value; } }
         public Size Size { get; set; }
-        public int EditWidth { get; set; }
         public event EventHandler EditValueChanged;
         public object EditValue
         {
@@ -155,7 +145,7 @@ namespace DevExpress.XtraBars
         }
         internal override ToolStripItem CreateItemView(bool inMenu, bool menuBar, bool statusBar)
         {
-            int width = EditWidth > 0 ? EditWidth : Size.Width > 0 ? Size.Width : 120;
+            int width = Size.Width > 0 ? Size.Width : 120;
             if (edit is RepositoryItemTrackBar tb)
             {
                 var bar = new TrackBar { Minimum = tb.Minimum, Maximum = Math.Max(tb.Minimum, tb.Maximum), TickStyle = TickStyle.None, AutoSize = false, Width = width, Height = 22 };
@@ -235,16 +225,12 @@ namespace DevExpress.XtraBars
         public bool DrawSizeGrip { get; set; }
         public bool MultiLine { get; set; }
         public bool UseWholeRow { get; set; }
-        public bool AllowRename { get; set; }
-        public bool RotateWhenVertical { get; set; }
     }
 
     public class Bar : Component
     {
         bool visible = true;
         internal ToolStrip Strip;
-        public Bar() { }
-        public Bar(BarManager manager, string name) { BarName = name; manager?.Bars.Add(this); }
         public BarManager Manager { get; internal set; }
         public string BarName { get; set; }
         public string Text { get; set; }
@@ -281,9 +267,7 @@ namespace DevExpress.XtraBars
         public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
         public int MaxItemId { get; set; }
-        public bool AllowCustomization { get; set; }
         public bool AllowQuickCustomization { get; set; }
-        public bool AllowShowToolbarsPopup { get; set; }
         public Control Form
         {
             get => form;

@@ -27,17 +27,10 @@ namespace DevExpress.XtraEditors
         protected override void ScaleControl(SizeF factor, BoundsSpecified specified) { }
     }
 
-    public class XtraUserControl : UserControl { }
-
     public static class XtraMessageBox
     {
         public static DialogResult Show(string text) => MessageBox.Show(text);
-        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(text, caption, buttons);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text, caption, buttons, icon);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) => MessageBox.Show(text, caption, buttons, icon, defaultButton);
-        public static DialogResult Show(IWin32Window owner, string text) => MessageBox.Show(owner, text);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(owner, text, caption, buttons, icon);
     }
 
     // A control that hosts one WinForms control and passes its keyboard and mouse events on as its own.
@@ -118,22 +111,17 @@ namespace DevExpress.XtraEditors
         protected virtual RepositoryItem CreateRepositoryItem() => new RepositoryItem();
         public RepositoryItem Properties => properties;
         public event EventHandler EditValueChanged;
-        public event ChangingEventHandler EditValueChanging;
         [Bindable(true)]
         public virtual object EditValue { get => editValue; set => SetEditValue(value, true); }
         public bool ReadOnly { get => properties.ReadOnly; set => properties.ReadOnly = value; }
         public bool EnterMoveNextControl { get; set; }
-        public bool IsModified { get; set; }
-        public virtual string EditText => Convert.ToString(editValue);
-        protected bool SetEditValue(object value, bool refresh)
+        protected void SetEditValue(object value, bool refresh)
         {
             if (value == DBNull.Value) value = null;
-            if (Equals(editValue, value)) return false;
-            if (EditValueChanging != null) { var a = new ChangingEventArgs(editValue, value); EditValueChanging(this, a); if (a.Cancel) { if (!refresh) RefreshEditor(); return false; } }
+            if (Equals(editValue, value)) return;
             editValue = value;
-            if (refresh) RefreshEditor(); else IsModified = true;
+            if (refresh) RefreshEditor();
             OnEditValueChanged(EventArgs.Empty);
-            return true;
         }
         protected virtual void OnEditValueChanged(EventArgs e) => EditValueChanged?.Invoke(this, e);
         protected virtual void RefreshEditor() { }
@@ -167,7 +155,6 @@ namespace DevExpress.XtraEditors
         public TextBox MaskBox => box;
         public override string Text { get => box.Text; set { if (IsNumeric) EditValue = ParseText(value); else EditValue = value; } }
         public virtual void SelectAll() => box.SelectAll();
-        public int SelectionStart { get => box.SelectionStart; set => box.SelectionStart = value; }
         protected virtual bool IsNumeric => Properties.Mask.MaskType == MaskType.Numeric;
         protected virtual object ParseText(string text)
         {
@@ -178,7 +165,6 @@ namespace DevExpress.XtraEditors
             return EditValue;
         }
         void OnTextChangedByUser() => SetEditValue(ParseText(box.Text), false);
-        public override string EditText => FormatValue(EditValue, false);
         protected string FormatValue(object v, bool display)
         {
             if (v == null) return "";
@@ -261,11 +247,10 @@ namespace DevExpress.XtraEditors
     public class CheckEdit : BaseEdit
     {
         readonly CheckBox box = new CheckBox();
-        public CheckEdit() { Host(box); Size = new Size(75, 19); EditValue = false; box.CheckedChanged += (s, e) => { if (!updating) { SetEditValue(box.Checked, false); CheckedChanged?.Invoke(this, e); } }; }
+        public CheckEdit() { Host(box); Size = new Size(75, 19); EditValue = false; box.CheckedChanged += (s, e) => { if (!updating) SetEditValue(box.Checked, false); }; }
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemCheckEdit();
         public new RepositoryItemCheckEdit Properties => (RepositoryItemCheckEdit)base.Properties;
-        public event EventHandler CheckedChanged;
-        public bool Checked { get => EditValue is bool b && b; set { if (SetEditValue(value, true)) CheckedChanged?.Invoke(this, EventArgs.Empty); } }
+        public bool Checked { get => EditValue is bool b && b; set => SetEditValue(value, true); }
         public override string Text { get => Properties.Caption; set => Properties.Caption = value; }
         protected override void RefreshEditor()
         {
@@ -282,8 +267,7 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemLookUpEdit();
         public new RepositoryItemLookUpEdit Properties => (RepositoryItemLookUpEdit)base.Properties;
         public override string Text { get => combo.Text; set { } }
-        public object GetSelectedDataRow() => (combo.SelectedItem as Entry)?.Row;
-        class Entry { public object Row, Value; public string Text; public override string ToString() => Text; }
+        class Entry { public object Value; public string Text; public override string ToString() => Text; }
         protected override void RefreshEditor()
         {
             updating = true;
@@ -296,7 +280,7 @@ namespace DevExpress.XtraEditors
                 {
                     listVersion = p.ListVersion; combo.Items.Clear();
                     var list = p.DataSource is IListSource ls ? ls.GetList() : p.DataSource as IEnumerable;
-                    if (list != null) foreach (var row in list) combo.Items.Add(new Entry { Row = row, Value = Member(row, p.ValueMember), Text = Convert.ToString(Member(row, p.DisplayMember)) });
+                    if (list != null) foreach (var row in list) combo.Items.Add(new Entry { Value = Member(row, p.ValueMember), Text = Convert.ToString(Member(row, p.DisplayMember)) });
                 }
                 int index = -1;
                 for (int i = 0; i < combo.Items.Count; i++) if (Equals(((Entry)combo.Items[i]).Value, EditValue)) { index = i; break; }
@@ -339,13 +323,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
     public enum EditValueChangedFiringMode { Default, Buffered }
     public enum ShowDropDown { Never, SingleClick, DoubleClick }
-    public class ChangingEventArgs : CancelEventArgs
-    {
-        public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
-        public object OldValue { get; }
-        public object NewValue { get; set; }
-    }
-    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
     public class EditorButton
     {
         public EditorButton() : this(ButtonPredefines.Ellipsis) { }
@@ -390,7 +367,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool AutoHeight { get => autoHeight; set => autoHeight = value; }
         public bool ReadOnly { get => readOnly; set { readOnly = value; OnChanged(); } }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
         public void BeginInit() => initCount++;
         public void EndInit() { if (initCount > 0) initCount--; OnChanged(); }
     }
@@ -401,12 +377,10 @@ namespace DevExpress.XtraEditors.Repository
     {
         int maxLength; string nullText = "";
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public FormatInfo EditFormat { get; } = new FormatInfo();
         public MaskProperties Mask { get; } = new MaskProperties();
         public int MaxLength { get => maxLength; set { maxLength = value; OnChanged(); } }
         char passwordChar; public char PasswordChar { get => passwordChar; set { passwordChar = value; OnChanged(); } }
         public string NullText { get => nullText; set { nullText = value; OnChanged(); } }
-        public string NullValuePrompt { get; set; }
         public bool NullValuePromptShowForEmptyValue { get; set; }
         public DefaultBoolean AllowNullInput { get; set; }
     }
@@ -414,9 +388,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-        public TextEditStyles TextEditStyle { get; set; }
     }
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
     public class RepositoryItemCalcEdit : RepositoryItemButtonEdit { public int Precision { get; set; } = 2; }
 

@@ -82,15 +82,12 @@ namespace DevExpress.XtraGrid
         }
         public string DataMember { get; set; }
         public BaseView MainView { get => mainView; set { mainView = value; if (value != null) value.GridControl = this; } }
-        public BaseView FocusedView => mainView;
         public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
         public Control EmbeddedNavigator { get; } = new Control();
-        public bool UseEmbeddedNavigator { get; set; }
         public Utils.Menu.IDXMenuManager MenuManager { get; set; }
         internal bool IsInit => initCount > 0;
         public void BeginInit() => initCount++;
         public void EndInit() { if (initCount > 0 && --initCount == 0) (mainView as GridView)?.BindData(); }
-        public void RefreshDataSource() => (mainView as GridView)?.RefreshData();
         void IFilterClient.ApplyFindFilter(string text) => (mainView as GridView)?.ApplyFindFilter(text);
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Grid.Focus(); }
         internal void RaiseKeyDown(KeyEventArgs e) { (mainView as GridView)?.RaiseKeyDown(e); if (!e.Handled) OnKeyDown(e); }
@@ -162,8 +159,6 @@ namespace DevExpress.XtraGrid.Columns
     public class OptionsColumn
     {
         public bool AllowShowHide { get; set; } = true;
-        public bool AllowEdit { get; set; } = true;
-        public bool AllowFocus { get; set; } = true;
         public bool AllowSort { get; set; } = true;
         public bool ReadOnly { get; set; }
     }
@@ -176,17 +171,14 @@ namespace DevExpress.XtraGrid.Columns
         public string FieldName { get => fieldName; set { fieldName = value; View?.OnColumnsChanged(); } }
         public string GetCaption() => !string.IsNullOrEmpty(caption) ? caption : SplitName(fieldName ?? "");
         public GridView View { get; internal set; }
-        public int AbsoluteIndex => View == null ? -1 : View.Columns.IndexOf(this);
         public bool Visible { get => View != null ? View.VisibleOrder.Contains(this) : visible; set { visible = value; View?.SetVisible(this, value); } }
         public int VisibleIndex { get => View != null && !View.Initializing ? View.VisibleOrder.IndexOf(this) : (visible ? visibleIndex : -1); set { visibleIndex = value; visible = value >= 0; View?.SetVisibleIndex(this, value); } }
         internal int RawVisibleIndex => visible ? visibleIndex : -1;
         public int Width { get => width; set { width = value; View?.OnColumnWidth(this); } }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
-        public GridSummaryItem SummaryItem => Summary.Count > 0 ? Summary[0] : null;
         public override string ToString() => GetCaption();
         static string SplitName(string s)
         {
@@ -203,12 +195,9 @@ namespace DevExpress.XtraGrid.Columns
         public int Count => list.Count;
         public GridColumn this[int index] => list[index];
         public GridColumn this[string fieldName] => list.FirstOrDefault(c => c.FieldName == fieldName) ?? list.FirstOrDefault(c => c.Name == fieldName);
-        public GridColumn ColumnByFieldName(string fieldName) => list.FirstOrDefault(c => c.FieldName == fieldName);
         public GridColumn ColumnByName(string name) => list.FirstOrDefault(c => c.Name == name);
         public int IndexOf(GridColumn c) => list.IndexOf(c);
         public GridColumn Add(GridColumn c) { if (c.View == view) return c; c.View?.Columns.Remove(c); list.Add(c); c.View = view; view.OnColumnAdded(c); return c; }
-        public GridColumn AddField(string fieldName) => Add(new GridColumn { FieldName = fieldName, Name = "col" + fieldName });
-        public GridColumn AddVisible(string fieldName, string caption) { var c = Add(new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName }); c.Visible = true; return c; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
         public void Remove(GridColumn c) { if (!list.Remove(c)) return; view.OnColumnRemoved(c); c.View = null; }
         public void Clear() { foreach (var c in list.ToArray()) Remove(c); }
@@ -255,7 +244,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableAppearanceOddRow { get; set; }
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
-        public bool ShowAutoFilterRow { get; set; }
     }
 
     public class GridOptionsBehavior
@@ -272,7 +260,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal Action Changed;
         bool multiSelect;
         public bool MultiSelect { get => multiSelect; set { multiSelect = value; Changed?.Invoke(); } }
-        public bool EnableAppearanceFocusedCell { get; set; } = true;
     }
 
     public class GridViewAppearances
@@ -280,10 +267,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject EvenRow { get; } = new AppearanceObject();
-        public AppearanceObject OddRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
     }
 
     public class RowStyleEventArgs : EventArgs
@@ -301,17 +284,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int RowHandle { get; }
         public GridColumn Column { get; }
         public AppearanceObject Appearance { get; }
-        public object CellValue { get; internal set; }
     }
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
-
-    public class FocusedRowChangedEventArgs : EventArgs
-    {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get; }
-        public int FocusedRowHandle { get; }
-    }
-    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
     // Rows: the bound list, filtered by the find text and sorted by the clicked column. A row handle is the row's index in that list,
     // which is also its row index in the DataGridView (virtual mode), so GetRow reads the list and works from any thread.
@@ -348,21 +322,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler DoubleClick, Click, Layout;
         public event KeyEventHandler KeyDown, KeyUp;
         public event KeyPressEventHandler KeyPress;
-        public event FocusedRowChangedEventHandler FocusedRowChanged;
-        public event EventHandler SelectionChanged;
 
         DxDataGridView Dgv => GridControl?.Grid;
         public override int RowCount => rows.Length;
         public int DataRowCount => rows.Length;
-        public string FindFilterText => findText;
 
         public object GetRow(int rowHandle) { var r = rows; return rowHandle >= 0 && rowHandle < r.Length ? r[rowHandle] : null; }
         public object GetFocusedRow() => GetRow(focusedHandle);
         public int[] GetSelectedRows() { var s = selected; if (s.Length == 0 && IsValidRowHandle(focusedHandle)) return new[] { focusedHandle }; return (int[])s.Clone(); }
-        public int GetRowHandle(int listSourceRowIndex) { if (list == null || listSourceRowIndex < 0 || listSourceRowIndex >= list.Count) return GridControl.InvalidRowHandle; var i = Array.IndexOf(rows, list[listSourceRowIndex]); return i < 0 ? GridControl.InvalidRowHandle : i; }
-        public object GetRowCellValue(int rowHandle, string fieldName) => Value(GetRow(rowHandle), fieldName);
-        public object GetRowCellValue(int rowHandle, GridColumn column) => Value(GetRow(rowHandle), column?.FieldName);
-        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(focusedHandle, fieldName);
         public int FocusedRowHandle { get => focusedHandle; set => FocusRow(value); }
         public GridColumn FocusedColumn { get { var d = Dgv; return d?.CurrentCell == null ? null : d.Columns[d.CurrentCell.ColumnIndex].Tag as GridColumn; } }
 
@@ -377,21 +344,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             return GridControl.InvalidRowHandle;
         }
 
-        public void SelectRow(int rowHandle) { var d = Dgv; if (d != null && IsValidRowHandle(rowHandle)) d.Rows[rowHandle].Selected = true; }
-        public void UnselectRow(int rowHandle) { var d = Dgv; if (d != null && IsValidRowHandle(rowHandle)) d.Rows[rowHandle].Selected = false; }
-        public void ClearSelection() => Dgv?.ClearSelection();
         public void SelectAll() { if (OptionsSelection.MultiSelect) Dgv?.SelectAll(); }
-        public void MoveFirst() => FocusRow(0);
-        public void MoveLast() => FocusRow(rows.Length - 1);
-        public void MoveNext() => FocusRow(focusedHandle + 1);
-        public void MovePrev() => FocusRow(focusedHandle - 1);
         public void StopIncrementalSearch() => incremental = "";
         public void RefreshData() => RefreshRows();
-        public void RefreshRow(int rowHandle) => Dgv?.InvalidateRow(rowHandle);
-        public void ExpandAllGroups() { }
-        public void BestFitColumns() => Dgv?.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
-        public void BeginUpdate() { }
-        public void EndUpdate() => RefreshRows();
         public void ApplyFindFilter(string text) { findText = text ?? ""; RefreshRows(); }
 
         public void SaveLayoutToXml(string xmlFile) => SaveLayoutToXml(xmlFile, OptionsLayoutBase.FullLayout);
@@ -451,7 +406,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             d.CellValueNeeded += (s, e) => { var c = d.Columns[e.ColumnIndex].Tag as GridColumn; e.Value = Value(GetRow(e.RowIndex), c?.FieldName); };
             d.CellFormatting += OnCellFormatting;
             d.CurrentCellChanged += (s, e) => { if (!binding) SetFocused(d.CurrentCell == null ? GridControl.InvalidRowHandle : d.CurrentCell.RowIndex); };
-            d.SelectionChanged += (s, e) => { if (binding) return; selected = d.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray(); SelectionChanged?.Invoke(this, EventArgs.Empty); };
+            d.SelectionChanged += (s, e) => { if (!binding) selected = d.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray(); };
             d.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) DoubleClick?.Invoke(this, EventArgs.Empty); };
             d.CellClick += (s, e) => { if (e.RowIndex >= 0) Click?.Invoke(this, EventArgs.Empty); };
             d.ColumnHeaderMouseClick += (s, e) => { if (e.Button == MouseButtons.Left) SortBy(d.Columns[e.ColumnIndex].Tag as GridColumn); };
@@ -510,11 +465,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             return pd?.GetValue(row);
         }
 
-        void SetFocused(int handle)
-        {
-            int prev = focusedHandle; focusedHandle = handle; focusedRow = GetRow(handle);
-            if (prev != handle) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, handle));
-        }
+        void SetFocused(int handle) { focusedHandle = handle; focusedRow = GetRow(handle); }
         object focusedRow;
 
         void FocusRow(int handle)
@@ -694,7 +645,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var a = new AppearanceObject();
             var rs = new RowStyleEventArgs(e.RowIndex, a);
             RowStyle?.Invoke(this, rs);
-            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, c, a) { CellValue = Value(GetRow(e.RowIndex), c.FieldName) });
+            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, c, a));
             if (!a.BackColor.IsEmpty) { e.CellStyle.BackColor = a.BackColor; if (rs.HighPriority) e.CellStyle.SelectionBackColor = a.BackColor; }
             if (!a.ForeColor.IsEmpty) { e.CellStyle.ForeColor = a.ForeColor; if (rs.HighPriority) e.CellStyle.SelectionForeColor = a.ForeColor; }
             if (a.HasFont) e.CellStyle.Font = a.Font;

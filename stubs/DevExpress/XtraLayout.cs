@@ -21,7 +21,6 @@ namespace DevExpress.XtraLayout.Utils
         public int Right { get; set; }
         public int Top { get; set; }
         public int Bottom { get; set; }
-        public static Padding Empty => new Padding(0);
     }
 }
 
@@ -30,7 +29,6 @@ namespace DevExpress.XtraLayout.Customization { internal static class NamespaceM
 namespace DevExpress.XtraLayout
 {
     public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize }
-    public enum TextAlignModeGroup { UseParentOptions, AlignLocal, AlignWithChildren, AutoSize }
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
 
     public class OptionsCustomizationForm { public Rectangle? DesignTimeCustomizationFormPositionAndSize { get; set; } }
@@ -54,12 +52,10 @@ namespace DevExpress.XtraLayout
         public Locations TextLocation { get; set; }
         public int TextToControlDistance { get; set; } = 5;
         public Utils.Padding Padding { get; set; } = new Utils.Padding(2);
-        public Utils.Padding Spacing { get; set; }
         public bool AllowHotTrack { get; set; }
         public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
         public LayoutVisibility Visibility { get => visibility; set { visibility = value; Owner?.Relayout(); } }
         public bool IsHidden => visibility == LayoutVisibility.Never || visibility == LayoutVisibility.OnlyInCustomization;
-        public LayoutGroup Parent => ParentGroup;
         public void BeginInit() { }
         public void EndInit() { }
         public ControlBindingsCollection DataBindings => bindings ?? (bindings = new ControlBindingsCollection(this));
@@ -79,8 +75,6 @@ namespace DevExpress.XtraLayout
     public class LayoutControlItem : BaseLayoutItem
     {
         Control control; bool contentVisible = true;
-        public LayoutControlItem() { }
-        public LayoutControlItem(LayoutControl layout, Control control) { Control = control; }
         public Control Control { get => control; set { control = value; Owner?.Relayout(); } }
         public bool ContentVisible { get => contentVisible; set { contentVisible = value; Owner?.Relayout(); } }
         public ContentAlignment ControlAlignment { get; set; }
@@ -110,7 +104,6 @@ namespace DevExpress.XtraLayout
         public bool GroupBordersVisible { get; set; } = true;
         public bool AllowDrawBackground { get; set; } = true;
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
-        public TextAlignModeGroup TextAlignMode { get; set; }
         public LayoutControlItem AddItem(string text, Control control) { var i = new LayoutControlItem { Text = text, Control = control, Size = control.Size }; Items.Add(i); return i; }
         internal override IEnumerable<BaseLayoutItem> Children => Items;
     }
@@ -129,9 +122,7 @@ namespace DevExpress.XtraLayout
         LayoutGroup selected;
         public TabbedGroup() { TabPages = new LayoutGroupCollection(this); }
         public LayoutGroupCollection TabPages { get; }
-        public LayoutGroup SelectedTabPage { get => selected ?? TabPages.FirstOrDefault(); set { selected = value; SelectedPageChanged?.Invoke(this, EventArgs.Empty); Owner?.Relayout(); } }
-        public int SelectedTabPageIndex { get => TabPages.IndexOf(SelectedTabPage); set => SelectedTabPage = value >= 0 && value < TabPages.Count ? TabPages[value] : null; }
-        public event EventHandler SelectedPageChanged;
+        public LayoutGroup SelectedTabPage { get => selected ?? TabPages.FirstOrDefault(); set { selected = value; Owner?.Relayout(); } }
         internal override IEnumerable<BaseLayoutItem> Children => TabPages;
         internal readonly List<KeyValuePair<Rectangle, LayoutGroup>> Headers = new List<KeyValuePair<Rectangle, LayoutGroup>>();
     }
@@ -149,8 +140,6 @@ namespace DevExpress.XtraLayout
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public void BeginInit() => initCount++;
         public void EndInit() { if (initCount > 0 && --initCount == 0) Relayout(); }
-        public void BeginUpdate() => BeginInit();
-        public void EndUpdate() => EndInit();
         public IEnumerable<BaseLayoutItem> Items => Walk(root);
         static IEnumerable<BaseLayoutItem> Walk(BaseLayoutItem i) { if (i == null) yield break; yield return i; foreach (var c in i.Children) foreach (var d in Walk(c)) yield return d; }
         public LayoutControlItem GetItemByControl(Control control) => Items.OfType<LayoutControlItem>().FirstOrDefault(i => i.Control == control);
@@ -318,6 +307,5 @@ namespace DevExpress.XtraDataLayout
     {
         public object DataSource { get; set; }
         public string DataMember { get; set; }
-        public bool AutoRetrieveFields { get; set; }
     }
 }
