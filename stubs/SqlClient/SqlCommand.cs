@@ -1,7 +1,8 @@
 // Stand-in for SQL Server's client (System.Data.SqlClient.SqlCommand), written from its callers:
 // the code never names it, Dapper makes it through SqlConnection.CreateCommand. It runs on Npgsql:
-// text is rewritten from T-SQL (TSql.Rewrite), stored-procedure calls become calls of PostgreSQL
-// functions with named arguments, and parameters are typed as SQL Server would coerce them.
+// text is rewritten from T-SQL (TSql.Rewrite), stored-procedure calls (Dapper takes a bare name such
+// as "GetDocumentCheck" for one) become calls of PostgreSQL functions with named arguments, and
+// parameters are typed as SQL Server would coerce them.
 #pragma warning disable CS0436 // this type stands in for System.Data's of the same name
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -19,9 +20,7 @@ namespace System.Data.SqlClient
         SqlConnection connection;
         SqlTransaction transaction;
 
-        public SqlCommand() { }
-        public SqlCommand(string cmdText, SqlConnection connection = null, SqlTransaction transaction = null)
-        { CommandText = cmdText; this.connection = connection; this.transaction = transaction; }
+        internal SqlCommand(SqlConnection connection) { this.connection = connection; }
 
         public override string CommandText { get; set; }
         public override CommandType CommandType { get; set; } = CommandType.Text;
