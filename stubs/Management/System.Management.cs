@@ -17,35 +17,28 @@ namespace System.Management
 
     public class ManagementScope
     {
-        public bool IsConnected { get; private set; }
-
-        public void Connect() => IsConnected = true;
+        public void Connect() { }
     }
 
     public class PropertyData
     {
-        internal PropertyData(string name, object value) { Name = name; Value = value; }
+        internal PropertyData(object value) { Value = value; }
 
-        public string Name { get; }
-        public object Value { get; set; }
+        public object Value { get; }
     }
 
-    public class PropertyDataCollection : IEnumerable
+    public class PropertyDataCollection
     {
         private readonly Dictionary<string, PropertyData> properties = new Dictionary<string, PropertyData>(StringComparer.OrdinalIgnoreCase);
 
         internal PropertyDataCollection(IDictionary<string, object> values)
         {
             foreach (var value in values)
-                properties[value.Key] = new PropertyData(value.Key, value.Value);
+                properties[value.Key] = new PropertyData(value.Value);
         }
 
         public PropertyData this[string propertyName] =>
             properties.TryGetValue(propertyName, out var property) ? property : throw new ManagementException("Not found");
-
-        public int Count => properties.Count;
-
-        public IEnumerator GetEnumerator() => properties.Values.GetEnumerator();
     }
 
     public class ManagementBaseObject
@@ -62,17 +55,13 @@ namespace System.Management
         internal ManagementObject(IDictionary<string, object> values) : base(values) { }
     }
 
-    public class ManagementObjectCollection : IEnumerable, IDisposable
+    public class ManagementObjectCollection : IEnumerable
     {
         private readonly List<ManagementObject> objects;
 
         internal ManagementObjectCollection(IEnumerable<ManagementObject> objects) { this.objects = objects.ToList(); }
 
-        public int Count => objects.Count;
-
         public IEnumerator GetEnumerator() => objects.GetEnumerator();
-
-        public void Dispose() { }
     }
 
     public class ManagementObjectSearcher
@@ -89,7 +78,7 @@ namespace System.Management
             return new ManagementObjectCollection(Instances(from.Groups[1].Value));
         }
 
-        internal static IEnumerable<ManagementObject> Instances(string className)
+        static IEnumerable<ManagementObject> Instances(string className)
         {
             if (!string.Equals(className, "Win32_Printer", StringComparison.OrdinalIgnoreCase))
                 throw new ManagementException("Invalid class");
@@ -106,14 +95,5 @@ namespace System.Management
                 ["USBPID"] = (ushort)0,
             });
         }
-    }
-
-    public class ManagementClass : ManagementObject
-    {
-        private readonly string path;
-
-        public ManagementClass(string path) : base(new Dictionary<string, object>()) { this.path = path; }
-
-        public ManagementObjectCollection GetInstances() => new ManagementObjectCollection(ManagementObjectSearcher.Instances(path));
     }
 }
