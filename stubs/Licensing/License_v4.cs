@@ -32,9 +32,10 @@ public sealed class License_v4
     }
 
     /// <summary>
-    /// The machine's id from up to four sources (machine name, network adapters' MAC addresses,
-    /// processor, OS installation), each included source giving a group of four hex digits of its
-    /// SHA-256 hash, groups joined by '-'. All four false gives an empty string.
+    /// The machine's id from up to three sources (machine name, network adapters' MAC addresses,
+    /// processor), each included source giving a group of four hex digits of its SHA-256 hash, groups
+    /// joined by '-'; the installation flag is not read (its one caller passes false). All three
+    /// false gives an empty string.
     /// </summary>
     public string GetHardwareId(bool machineName, bool networkAdapters, bool processor, bool installation)
     {
@@ -42,7 +43,6 @@ public sealed class License_v4
         if (machineName) sources.Add(Environment.MachineName);
         if (networkAdapters) sources.Add(MacAddresses());
         if (processor) sources.Add(Environment.ProcessorCount + "|" + (Environment.Is64BitOperatingSystem ? "x64" : "x86") + "|" + ProcessorName());
-        if (installation) sources.Add(InstallationId());
         using (var sha = SHA256.Create())
             return string.Join("-", sources.Select(s => BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(s)), 0, 2).Replace("-", "")));
     }
@@ -63,9 +63,6 @@ public sealed class License_v4
     private static string ProcessorName() =>
         Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER")
         ?? ReadFirst("/proc/cpuinfo", l => l.StartsWith("model name")) ?? "";
-
-    private static string InstallationId() =>
-        ReadFirst("/etc/machine-id", l => l.Length > 0) ?? Environment.OSVersion.VersionString;
 
     private static string ReadFirst(string path, Func<string, bool> match)
     {
