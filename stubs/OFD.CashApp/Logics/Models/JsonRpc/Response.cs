@@ -35,12 +35,10 @@ namespace OFD.CashApp.Logics.Models.JsonRpc.Response
     public class FMStatsResult
     {
         public string TerminalID { get; set; }
-        public string AppletVersion { get; set; }
         public int ZReportsCount { get; set; }
         public int ReceiptsCount { get; set; }
         public int ZReportsCapacity { get; set; }
         public int ReceiptsCapacity { get; set; }
-        public int UnsentCount { get; set; }
     }
 
     public class FMStatsResponseModel

@@ -22,7 +22,7 @@ namespace OFD.CashApp.Logics.Models.JsonRpc.Shift
 
     public class ShiftResponseResult
     {
-        private static readonly string[] TimeFormats = { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-ddHH:mm:ss", "dd.MM.yyyy HH:mm:ss", "yyyy-MM-ddTHH:mm:ss" };
+        private const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
 
         public string TerminalID { get; set; }
         public int Number { get; set; }
@@ -51,6 +51,6 @@ namespace OFD.CashApp.Logics.Models.JsonRpc.Shift
         public DateTime? CloseTimeDateTime => Parse(CloseTimeString);
 
         private static DateTime? Parse(string s)
-            => DateTime.TryParseExact(s, TimeFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out var t) ? t : (DateTime?)null;
+            => DateTime.TryParseExact(s, TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var t) ? t : (DateTime?)null;
     }
 }
