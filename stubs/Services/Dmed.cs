@@ -2,11 +2,11 @@
 // {prefix}/). Calls carry "Authorization: Bearer <pharmacy token>" (else 401 {message}).
 // GET {prefix}/prescriptions?safe=..&person_id=.. gives {data: [prescription...]}, the person's
 // prescriptions when the safe code is theirs (else 404 {message}). POST {prefix}/prescriptions/{id}/drug-batches
-// checks a batch to be issued against the prescription ({gtin, serial_number, drug_amount, price,
-// marking_code, issued_by_full_name, pharmacy_id (else the token's pharmacy)}): 422 {message, errors: {field: [texts]}} when the
+// checks a batch to be issued against the prescription ({gtin, serial_number, drug_amount,
+// issued_by_full_name, pharmacy_id (else the token's pharmacy)}): 422 {message, errors: {field: [texts]}} when the
 // prescription isn't active or has expired, the drug isn't the prescribed one, the amount is more than
-// is left, or a field is missing; PUT issues it: the amount left goes down, and the prescription is
-// completed when nothing is left. State in memory.
+// is left, a field is missing or the pharmacy isn't the token's; PUT issues it: the amount left goes
+// down, and the prescription is completed when nothing is left. State in memory.
 using System.Text.Json.Nodes;
 
 static class Dmed
@@ -14,14 +14,17 @@ static class Dmed
     static readonly Dictionary<string, int> PharmacyByToken = new() { ["DMED-TEST-TOKEN"] = 1001 };
     class Prescription
     {
-        public int Id, Total, Left; public string Number, Person, Safe, Status = "active", Drug, Gtin, Dose;
-        public DateTime Expires; public List<JsonNode> Issued = new();
+        public int Id, Total, Left, Frequency, Days; public string Number, Person, Safe, Status = "active", Drug, Gtin, Dose;
+        public string Type, Distribution, FrequencyMeasure, Form, Route; public DateTime Expires, Created;
     }
     static readonly List<Prescription> Prescriptions = new()
     {
-        new() { Id = 5001, Number = "ЭР-2024-5001", Person = "30101901234567", Safe = "7F3K9Q", Drug = "Paracetamol", Gtin = "4780000100011", Dose = "500 mg", Total = 60, Left = 60, Expires = DateTime.Today.AddDays(30) },
-        new() { Id = 5002, Number = "ЭР-2024-5002", Person = "30101901234567", Safe = "7F3K9Q", Drug = "Ibuprofen", Gtin = "4810000100059", Dose = "200 mg", Total = 1, Left = 1, Expires = DateTime.Today.AddDays(30) },
-        new() { Id = 5003, Number = "ЭР-2024-5003", Person = "41203851112233", Safe = "Q2W8E4", Drug = "Aspirin Cardio", Gtin = "4008500100022", Dose = "100 mg", Total = 1, Left = 1, Expires = DateTime.Today.AddDays(-1) },
+        new() { Id = 5001, Number = "ЭР-2024-5001", Person = "30101901234567", Safe = "7F3K9Q", Drug = "Paracetamol", Gtin = "4780000100011", Dose = "500 mg", Total = 60, Left = 60, Expires = DateTime.Today.AddDays(30),
+            Type = "Льготный", Distribution = "free", Frequency = 2, FrequencyMeasure = "в день", Days = 10, Form = "таблетки", Route = "внутрь", Created = DateTime.Today.AddDays(-30) },
+        new() { Id = 5002, Number = "ЭР-2024-5002", Person = "30101901234567", Safe = "7F3K9Q", Drug = "Ibuprofen", Gtin = "4810000100059", Dose = "200 mg", Total = 1, Left = 1, Expires = DateTime.Today.AddDays(30),
+            Type = "Льготный", Distribution = "free", Frequency = 2, FrequencyMeasure = "в день", Days = 10, Form = "таблетки", Route = "внутрь", Created = DateTime.Today.AddDays(-30) },
+        new() { Id = 5003, Number = "ЭР-2024-5003", Person = "41203851112233", Safe = "Q2W8E4", Drug = "Aspirin Cardio", Gtin = "4008500100022", Dose = "100 mg", Total = 1, Left = 1, Expires = DateTime.Today.AddDays(-1),
+            Type = "Льготный", Distribution = "free", Frequency = 2, FrequencyMeasure = "в день", Days = 10, Form = "таблетки", Route = "внутрь", Created = DateTime.Today.AddDays(-61) },
     };
 
     static IResult Fail(int http, string message, Dictionary<string, string[]> errors = null) =>
@@ -31,21 +34,21 @@ static class Dmed
 
     static JsonObject Resource(Prescription p) => new()
     {
-        ["id"] = p.Id, ["number"] = p.Number, ["safe_code"] = p.Safe, ["status"] = p.Status, ["type"] = "Льготный",
-        ["distribution_type"] = "free", ["price"] = null, ["expiration_date"] = p.Expires.ToString("yyyy-MM-dd"),
-        ["created_at"] = p.Expires.AddDays(-60).ToString("yyyy-MM-dd HH:mm:ss"), ["patient_id"] = p.Person,
+        ["id"] = p.Id, ["number"] = p.Number, ["safe_code"] = p.Safe, ["status"] = p.Status, ["type"] = p.Type,
+        ["distribution_type"] = p.Distribution, ["price"] = null, ["expiration_date"] = p.Expires.ToString("yyyy-MM-dd"),
+        ["created_at"] = p.Created.ToString("yyyy-MM-dd HH:mm:ss"), ["patient_id"] = p.Person,
         ["drug_appointment"] = new JsonObject
         {
-            ["id"] = p.Id * 10, ["single_dose"] = p.Dose, ["administration_frequency"] = 2, ["administration_frequency_measure"] = "в день",
-            ["count_days"] = 10, ["total_amount"] = p.Total, ["remaining_count"] = p.Left, ["created_at"] = p.Expires.AddDays(-60).ToString("s"),
+            ["id"] = p.Id * 10, ["single_dose"] = p.Dose, ["administration_frequency"] = p.Frequency, ["administration_frequency_measure"] = p.FrequencyMeasure,
+            ["count_days"] = p.Days, ["total_amount"] = p.Total, ["remaining_count"] = p.Left, ["created_at"] = p.Created.ToString("s"),
             ["medication"] = new JsonObject
             {
                 ["id"] = p.Id * 100, ["title"] = p.Drug, ["title_en"] = p.Drug, ["number"] = p.Gtin,
                 ["substance_dosage"] = new JsonObject { ["id"] = 1, ["dosage"] = decimal.Parse(p.Dose.Split(' ')[0]), ["measurement_unit"] = new JsonObject { ["id"] = 1, ["title"] = p.Dose.Split(' ')[1] } }
             },
             ["atcs"] = new JsonArray(),
-            ["dosage_form"] = new JsonObject { ["id"] = 1, ["title"] = "таблетки" },
-            ["drug_administration_route"] = new JsonObject { ["id"] = 1, ["title"] = "внутрь" },
+            ["dosage_form"] = new JsonObject { ["id"] = 1, ["title"] = p.Form },
+            ["drug_administration_route"] = new JsonObject { ["id"] = 1, ["title"] = p.Route },
             ["drug_administration_times"] = new JsonArray()
         }
     };
@@ -95,7 +98,6 @@ static class Dmed
                 if (refusal != null || !issue) return refusal ?? Results.Json(new JsonObject { ["message"] = "OK" });
                 p.Left -= b["drug_amount"].GetValue<int>();
                 if (p.Left == 0) p.Status = "completed";
-                p.Issued.Add(b.DeepClone());
                 return Results.Json(new JsonObject { ["data"] = Resource(p) });
             }
             catch (Exception e) when (e is InvalidOperationException or FormatException) { return Fail(400, "Неверные параметры"); }

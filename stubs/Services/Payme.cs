@@ -20,7 +20,7 @@ static class Payme
     };
     class Receipt
     {
-        public string Id, Merchant, Description, Token, OrderId; public long Amount, Created, Paid, Cancelled;
+        public string Id, Merchant, Description, OrderId; public long Amount, Created, Paid, Cancelled;
         public int State, ProcessingId; public JsonNode Items, Fiscal, Error; public Wallet Payer;
     }
     static readonly Dictionary<string, Receipt> Receipts = new();
@@ -55,14 +55,14 @@ static class Payme
                         Amount = amount, Created = now, Description = p["description"]?.ToString(), OrderId = p["account"]?["order_id"]?.ToString() ?? "", Items = p["detail"]?["items"]?.DeepClone()
                     };
                     Receipts[r.Id] = r;
-                    return Result(id, new JsonObject { ["receipt"] = Json(r, false) });
+                    return Result(id, new JsonObject { ["receipt"] = Json(r) });
                 }
                 if (method == "receipts.get_all")
                 {
                     long from = p["from"]?.GetValue<long>() ?? 0, to = p["to"]?.GetValue<long>() ?? long.MaxValue;
                     int offset = p["offset"]?.GetValue<int>() ?? 0, count = p["count"]?.GetValue<int>() ?? 50;
                     var list = Receipts.Values.Where(x => x.Merchant == merchant && x.Created >= from && x.Created <= to)
-                        .OrderBy(x => x.Created).Skip(offset).Take(count).Select(x => (JsonNode)Json(x, true));
+                        .OrderBy(x => x.Created).Skip(offset).Take(count).Select(x => (JsonNode)Json(x));
                     return Result(id, new JsonArray(list.ToArray()));
                 }
                 if (!Receipts.TryGetValue(p["id"]?.ToString() ?? "", out var rc) || rc.Merchant != merchant)
@@ -73,15 +73,15 @@ static class Payme
                     case "receipts.check":
                         return Result(id, new JsonObject { ["state"] = rc.State });
                     case "receipts.get":
-                        return Result(id, new JsonObject { ["receipt"] = Json(rc, false) });
+                        return Result(id, new JsonObject { ["receipt"] = Json(rc) });
                     case "receipts.pay":
                         if (rc.State != 0) return Error(-31603, "Чек уже оплачен или отменён");
                         var token = p["token"]?.ToString() ?? "";
                         if (!Wallets.TryGetValue(token, out var w)) return Error(-31630, "Токен недействителен или просрочен");
                         if (w.Balance < rc.Amount) return Error(-31631, "Недостаточно средств");
                         w.Balance -= rc.Amount;
-                        (rc.State, rc.Paid, rc.Payer, rc.Token, rc.ProcessingId) = (4, now, w, token, ++processing);
-                        return Result(id, new JsonObject { ["receipt"] = Json(rc, false) });
+                        (rc.State, rc.Paid, rc.Payer, rc.ProcessingId) = (4, now, w, ++processing);
+                        return Result(id, new JsonObject { ["receipt"] = Json(rc) });
                     case "receipts.set_fiscal_data":
                         var fd = p["fiscal_data"];
                         if (rc.State != 4) return Error(-31603, "Фискальные данные принимаются только для оплаченного чека");
@@ -94,7 +94,7 @@ static class Payme
                         if (rc.State == 4) rc.Payer.Balance += rc.Amount;
                         (rc.State, rc.Cancelled) = (50, now);
                         rc.Error = new JsonObject { ["code"] = 0, ["message"] = rc.Paid > 0 ? "Оплата отменена, средства возвращены" : "Чек отменён" };
-                        return Result(id, new JsonObject { ["receipt"] = Json(rc, false) });
+                        return Result(id, new JsonObject { ["receipt"] = Json(rc) });
                 }
                 return Error(-32601, "Метод не найден");
             }
@@ -104,29 +104,15 @@ static class Payme
     static IResult Result(JsonNode id, JsonNode result) =>
         Results.Text(new JsonObject { ["jsonrpc"] = "2.0", ["id"] = id, ["result"] = result }.ToJsonString(Plain), "application/json");
 
-    // The receipt as the client reads it; get_all's model wants titles and the merchant type per language.
-    static JsonObject Json(Receipt r, bool all) => new()
+    // The receipt as the client's receipt models read it, from the request and the receipt's state.
+    static JsonObject Json(Receipt r) => new()
     {
         ["_id"] = r.Id, ["create_time"] = r.Created, ["pay_time"] = r.Paid, ["cancel_time"] = r.Cancelled,
-        ["state"] = r.State, ["type"] = 2, ["external"] = false, ["operation"] = -1, ["category"] = null,
-        ["error"] = r.Error?.DeepClone(), ["description"] = r.Description ?? "",
-        ["detail"] = new JsonObject { ["receipt_type"] = 0, ["discount"] = null, ["shipping"] = null, ["items"] = r.Items?.DeepClone() },
-        ["amount"] = r.Amount, ["currency"] = 860, ["commission"] = 0,
-        ["account"] = new JsonArray(new JsonObject
-        {
-            ["name"] = "order_id", ["value"] = r.OrderId, ["main"] = true,
-            ["title"] = all ? new JsonObject { ["ru"] = "Номер заказа", ["uz"] = "Buyurtma raqami", ["en"] = "Order number" } : (JsonNode)"Номер заказа"
-        }),
-        ["card"] = r.Payer == null ? null : new JsonObject { ["number"] = r.Payer.Card, ["expire"] = "2912" },
-        ["merchant"] = new JsonObject
-        {
-            ["_id"] = r.Merchant, ["name"] = "Аптека (тест)", ["organization"] = "ООО «Тестовая аптека»", ["address"] = "Ташкент",
-            ["business_id"] = r.Merchant, ["epos"] = new JsonObject { ["merchantId"] = "90000001", ["terminalId"] = "91000001" },
-            ["date"] = 1577836800, ["logo"] = null, ["terms"] = null,
-            ["type"] = all ? new JsonObject { ["ru"] = "Аптека", ["uz"] = "Dorixona" } : (JsonNode)"Аптека"
-        },
+        ["state"] = r.State, ["error"] = r.Error?.DeepClone(), ["description"] = r.Description ?? "",
+        ["detail"] = new JsonObject { ["items"] = r.Items?.DeepClone() }, ["amount"] = r.Amount,
+        ["account"] = new JsonArray(new JsonObject { ["name"] = "order_id", ["value"] = r.OrderId }),
+        ["card"] = r.Payer == null ? null : new JsonObject { ["number"] = r.Payer.Card },
         ["payer"] = r.Payer == null ? null : new JsonObject { ["phone"] = r.Payer.Phone },
-        ["meta"] = new JsonObject { ["source"] = "subscribe", ["owner"] = r.Merchant },
         ["processing_id"] = r.ProcessingId, ["fiscal_data"] = r.Fiscal?.DeepClone(),
     };
 }

@@ -21,7 +21,7 @@ static class Uzum
         ["UZUM00000000000001"] = new("998931234567") { Balance = 1_000_000_000 },
         ["UZUM00000000000002"] = new("998937654321") { Balance = 100_000 },
     };
-    class Payment { public long Id, ServiceId, Amount, Left; public Wallet Payer; public string Cashbox, Transaction, FiscalUrl; }
+    class Payment { public long Id, ServiceId, Amount, Left; public Wallet Payer; public string FiscalUrl; }
     static readonly Dictionary<long, Payment> Payments = new();
     static long lastId = 5_000_000_000;
     static readonly System.Text.Json.JsonSerializerOptions Plain = new() { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -69,8 +69,7 @@ static class Uzum
             if (!Wallets.TryGetValue(b["otp_data"]?.ToString() ?? "", out var w)) return Answer(-31, "QR-код недействителен или просрочен");
             if (w.Balance < amount) return Answer(-17, "Недостаточно средств");
             w.Balance -= amount;
-            var p = new Payment { Id = ++lastId, ServiceId = m.ServiceId, Amount = amount, Left = amount, Payer = w,
-                Cashbox = b["cashbox_code"]?.ToString(), Transaction = b["transaction_id"]?.ToString() };
+            var p = new Payment { Id = ++lastId, ServiceId = m.ServiceId, Amount = amount, Left = amount, Payer = w };
             Payments[p.Id] = p;
             return Answer(0, "Успешно", p);
         });
