@@ -2,11 +2,16 @@
 // "https://apimobile.egais.uz/get_message" → {prefix}/get_message). GET get_message?size=&terminal_id=
 // gives the notices addressed to that terminal as {success, recordsTotal, data:[{terminalId,
 // messageUz}], code, message}; size 0 means all of them. POST messages {terminalId, messageUz} files a
-// notice for a terminal, as the tax office would.
+// notice for a terminal, as the tax office would. It starts with the notices below, addressed to the
+// fiscal module stand-in's terminal.
 static class Soliq
 {
     record Notice(string terminalId, string messageUz);
-    static readonly List<Notice> Notices = new();
+    static readonly List<Notice> Notices = new()
+    {
+        new("UZ191211502003", "Hurmatli tadbirkor! Onlayn NKM orqali berilgan cheklar 24 soat ichida fiskal ma'lumotlar operatoriga yuborilishi shart."),
+        new("UZ191211502003", "Fiskal modul xotirasidagi yuborilmagan cheklarni tekshiring."),
+    };
 
     public static void Map(WebApplication app)
     {

@@ -93,6 +93,26 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
+        public void TaxOfficeNoticeFollowsTheTillsMessageInTheMarquee()
+        {
+            string first = null, next = null;
+            Assert.Empty(InMainWindow(main =>
+            {
+                var label = Dialogs.Field<Label>(main, "NotificationShowMarqueeLabel");
+                Dialogs.Call(main, "notificationTimerTimer_Tick", main, EventArgs.Empty);
+                first = label.Text;
+                // The notices are fetched off the UI thread and join the list; the next one shows when the first has scrolled by.
+                var notices = Dialogs.Field<List<string>>(main, "_notifications");
+                for (var waited = System.Diagnostics.Stopwatch.StartNew(); notices.Count < 2 && waited.ElapsedMilliseconds < 10000;)
+                    Application.DoEvents();
+                Dialogs.Call(main, "NotificationShowMarqueeLabel_ShowEndedHandler");
+                next = label.Text;
+            }));
+            Assert.Contains("№562", first);
+            Assert.StartsWith("Hurmatli tadbirkor!", next);
+        }
+
+        [Fact]
         public void QuickProductPanelListsOnlyQuickProductsAndEnterAddsTheFocusedOne()
         {
             List<ProductBatchRestModel> quick = null;

@@ -110,3 +110,7 @@ INSERT INTO ProductScore (ProductGuid, ProductBatchGuid, DateFrom, DateTo, Score
 VALUES ('a0000000-0000-0000-0000-000000000001', NULL, date_trunc('month', getdate()), date_trunc('month', getdate()) + interval '1 month - 1 day', 300, 0, 0),
        ('a0000000-0000-0000-0000-000000000005', 'd0000000-0000-0000-0000-000000000006', date_trunc('month', getdate()),
         date_trunc('month', getdate()) + interval '1 month - 1 day', 1000, 5, 2);
+
+-- A message for the tills, scrolling in the main window (the window lists those with 562 in them);
+-- the tax office's notices follow it.
+INSERT INTO MobileMessages (Title) VALUES ('Приказ №562: проверьте сроки годности препаратов на витрине');
