@@ -169,7 +169,14 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get; set; }
         public string Caption { get => caption; set { caption = value; View?.OnColumnsChanged(); } }
         public string FieldName { get => fieldName; set { fieldName = value; View?.OnColumnsChanged(); } }
-        public string GetCaption() => !string.IsNullOrEmpty(caption) ? caption : SplitName(fieldName ?? "");
+        /// <summary>The caption, else the bound property's display name ([Display(Name)], [DisplayName]), else the field name split into words.</summary>
+        public string GetCaption(PropertyDescriptor property = null)
+        {
+            if (!string.IsNullOrEmpty(caption)) return caption;
+            string display = property?.Attributes.OfType<System.ComponentModel.DataAnnotations.DisplayAttribute>().FirstOrDefault()?.GetName();
+            if (!string.IsNullOrEmpty(display)) return display;
+            return property != null && property.DisplayName != property.Name ? property.DisplayName : SplitName(fieldName ?? "");
+        }
         public GridView View { get; internal set; }
         public bool Visible { get => View != null ? View.VisibleOrder.Contains(this) : visible; set { visible = value; View?.SetVisible(this, value); } }
         public int VisibleIndex { get => View != null && !View.Initializing ? View.VisibleOrder.IndexOf(this) : (visible ? visibleIndex : -1); set { visibleIndex = value; visible = value >= 0; View?.SetVisibleIndex(this, value); } }
@@ -525,7 +532,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     var pd = itemProps?.Find(c.FieldName ?? "", false);
                     var t = pd?.PropertyType;
                     DataGridViewColumn dc = t == typeof(bool) || t == typeof(bool?) ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
-                    dc.Name = c.Name ?? c.FieldName; dc.HeaderText = c.GetCaption(); dc.Tag = c; dc.SortMode = DataGridViewColumnSortMode.Programmatic;
+                    dc.Name = c.Name ?? c.FieldName; dc.HeaderText = c.GetCaption(pd); dc.Tag = c; dc.SortMode = DataGridViewColumnSortMode.Programmatic;
                     dc.Width = Math.Max(dc.MinimumWidth, c.Width); dc.FillWeight = Math.Max(1, c.Width);
                     var a = c.AppearanceCell;
                     if (a.HasFont) dc.DefaultCellStyle.Font = a.Font;

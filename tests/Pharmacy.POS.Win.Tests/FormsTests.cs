@@ -30,6 +30,22 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
+        public void PanelOfAModalFormThatLoadsWhenShownCloses()
+        {
+            int others = Application.OpenForms.OfType<LoadingForm>().Count();
+            using (var dialog = new BaseForm())
+            {
+                dialog.Shown += (s, e) =>
+                {
+                    dialog.LoadData(() => { });
+                    dialog.Close();
+                };
+                dialog.ShowDialog();
+            }
+            Assert.Equal(others, Application.OpenForms.OfType<LoadingForm>().Count());
+        }
+
+        [Fact]
         public void LoadDataRunsActionsWithPanelShownAndReportsError()
         {
             using (var form = new BaseForm())

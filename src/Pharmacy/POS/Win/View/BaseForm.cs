@@ -38,9 +38,11 @@ namespace Pharmacy.POS.Win.View
 
         public void CloseLoadingPanel()
         {
+            // Disposed rather than closed: Mono ignores Close on a form outside the modal form that
+            // is active, so a panel shown while a dialog runs would stay open.
             OnUiThread(() =>
             {
-                loadingForm?.Close();
+                loadingForm?.Dispose();
                 loadingForm = null;
             });
         }
