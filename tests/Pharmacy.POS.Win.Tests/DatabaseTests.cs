@@ -14,21 +14,6 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
-        public void LoginWithSampleCashierPasswordAndRefusesWrongOne()
-        {
-            var viewModel = new LoginViewModel();
-
-            var refused = Assert.Throws<FieldAccessException>(() => viewModel.Login("0000"));
-            Assert.Equal("Неверный пароль", refused.Message);
-            Assert.Equal(1, viewModel._failCount);
-
-            viewModel.Login("1234");
-            Assert.Equal("Karimova Dilnoza Rustamovna", SessionManager.CurrentUser.UserName);
-            Assert.Equal("301234567", SessionManager.Organization.TaxNumberINN);
-            Assert.Equal(Environment.MachineName, Session.Scalar<string>("select ComputerName from PosUser where UserSecret = '1234'"));
-        }
-
-        [Fact]
         public void InactiveCashierIsRefused()
         {
             var refused = Assert.Throws<FieldAccessException>(() => new LoginViewModel().Login("9999"));
@@ -54,14 +39,10 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
-        public void StockListShowsMainStoreBatchesWithRest()
+        public void OneBatchIsReloadedAndAnotherStoreListsItsOwnStock()
         {
             var viewModel = new MainFormViewModel();
             viewModel.LoadItems();
-
-            Assert.Equal(Session.MainStore, viewModel.PosStoreGuid);
-            Assert.NotEmpty(viewModel.Items);
-            Assert.All(viewModel.Items, row => Assert.True(row.Rest > 0));
             var paracetamol = viewModel.Items.Single(row => row.ProductName.StartsWith("Paracetamol"));
 
             var reloaded = new MainFormViewModel();

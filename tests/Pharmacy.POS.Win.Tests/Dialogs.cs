@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
 using Pharmacy.POS.Win.View.Cheque;
 
 namespace Pharmacy.POS.Win.Tests
@@ -84,6 +85,10 @@ namespace Pharmacy.POS.Win.Tests
                     return (T)field.GetValue(owner);
             }
         }
+
+        /// <summary>The rows a grid shows, in its order.</summary>
+        public static List<T> Rows<T>(GridView view) =>
+            Enumerable.Range(0, view.RowCount).Select(i => (T)view.GetRow(i)).ToList();
 
         /// <summary>A click on a button: the focus moves to it, so the field left takes its value, and it is pressed.</summary>
         public static void Click(Form form, string name)

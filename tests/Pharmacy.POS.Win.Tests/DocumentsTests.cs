@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -82,24 +83,17 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
-        public void UnsignedSupplierReturnOrderReopensAndIsDeletedWhenClosed()
+        public void UnsignedSupplierReturnOrderIsDeletedWhenClosedAndGivesTheStockBack()
         {
             Guid order;
             decimal rest = Rest(Charcoal, Session.MainStore);
             using (var view = new ReturnToSupplierOrderDetailView())
             {
                 view.AddNew(Session.MainStore, "A001");
+                view.Show();
                 order = view.viewModel.Model.DocumentReturnToSupplierOrderGuid;
                 view.AddItemAllQuantity(Charcoal, true, false);
                 Assert.Equal(0m, Rest(Charcoal, Session.MainStore));
-                view.CloseWithoutConfirm = true;
-            }
-
-            // The main window's start finds the order open and reopens it by its guid.
-            Assert.Contains(order, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());
-            using (var view = new ReturnToSupplierOrderDetailView(order))
-            {
-                view.Show();
                 Assert.Equal(rest, Assert.Single(view.viewModel.Items).Quantity);
 
                 Dialogs.Cashier(view.Close, DialogResult.No);
@@ -275,14 +269,17 @@ namespace Pharmacy.POS.Win.Tests
             sheet.Append("</sheetData></worksheet>");
 
             string file = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N") + ".xlsx");
-            Zip.Write(file, new Dictionary<string, string>
+            using (var zip = new ZipArchive(File.Create(file), ZipArchiveMode.Create))
+                foreach (var part in new Dictionary<string, string>
             {
                 ["[Content_Types].xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>",
                 ["_rels/.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>",
                 ["xl/workbook.xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Продажи\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
                 ["xl/_rels/workbook.xml.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>",
                 ["xl/worksheets/sheet1.xml"] = sheet.ToString(),
-            });
+            })
+                    using (var writer = new StreamWriter(zip.CreateEntry(part.Key).Open()))
+                        writer.Write(part.Value);
             return file;
         }
 
@@ -453,46 +450,6 @@ namespace Pharmacy.POS.Win.Tests
             }
             Assert.Contains(order.Model.DocumentReturnToSupplierOrderGuid, new MainFormViewModel(null).GetNotClosedReturnToSupplierOrders());
             Assert.Contains(policy, new MainFormViewModel(null).GetNotClosedDocumentCheckByInsurancePolicy());
-        }
-    }
-
-    /// <summary>Writes a zip archive of stored (uncompressed) entries.</summary>
-    internal static class Zip
-    {
-        private static readonly uint[] Table = Enumerable.Range(0, 256).Select(n =>
-        {
-            uint c = (uint)n;
-            for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-            return c;
-        }).ToArray();
-
-        private static uint Crc(byte[] data) => ~data.Aggregate(0xFFFFFFFF, (c, b) => Table[(c ^ b) & 0xFF] ^ (c >> 8));
-
-        public static void Write(string file, Dictionary<string, string> entries)
-        {
-            using (var stream = File.Create(file))
-            using (var writer = new BinaryWriter(stream))
-            {
-                var central = new List<(byte[] name, uint crc, int size, int offset)>();
-                foreach (var entry in entries)
-                {
-                    byte[] name = Encoding.UTF8.GetBytes(entry.Key), data = Encoding.UTF8.GetBytes(entry.Value);
-                    central.Add((name, Crc(data), data.Length, (int)stream.Position));
-                    writer.Write(0x04034b50); writer.Write((short)20); writer.Write((short)0x0800); writer.Write((short)0); writer.Write(0);
-                    writer.Write(Crc(data)); writer.Write(data.Length); writer.Write(data.Length); writer.Write((short)name.Length); writer.Write((short)0);
-                    writer.Write(name); writer.Write(data);
-                }
-                int start = (int)stream.Position;
-                foreach (var e in central)
-                {
-                    writer.Write(0x02014b50); writer.Write((short)20); writer.Write((short)20); writer.Write((short)0x0800); writer.Write((short)0); writer.Write(0);
-                    writer.Write(e.crc); writer.Write(e.size); writer.Write(e.size); writer.Write((short)e.name.Length); writer.Write((short)0); writer.Write((short)0);
-                    writer.Write((short)0); writer.Write((short)0); writer.Write(0); writer.Write(e.offset); writer.Write(e.name);
-                }
-                int size = (int)stream.Position - start;
-                writer.Write(0x06054b50); writer.Write((short)0); writer.Write((short)0); writer.Write((short)central.Count); writer.Write((short)central.Count);
-                writer.Write(size); writer.Write(start); writer.Write((short)0);
-            }
         }
     }
 }

@@ -49,8 +49,7 @@ namespace Pharmacy.POS.Win.Tests
         private static List<Form> Tabs(CasherMainForm main) =>
             Dialogs.Field<TabbedView>(main, "tabbedView1").Documents.Select(d => d.Form).ToList();
 
-        private static List<ProductBatchRestModel> Rows(GridView grid) =>
-            Enumerable.Range(0, grid.DataRowCount).Select(i => (ProductBatchRestModel)grid.GetRow(i)).ToList();
+        private static List<ProductBatchRestModel> Rows(GridView grid) => Dialogs.Rows<ProductBatchRestModel>(grid);
 
         private static List<Guid> ChequeBatches(CasherMainForm main)
         {

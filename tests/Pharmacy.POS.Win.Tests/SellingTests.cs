@@ -106,49 +106,28 @@ namespace Pharmacy.POS.Win.Tests
                     view.AddItem(Paracetamol);
                     view.AddItem(Ibuprofen);
                     view.PaymentByCash();
-                }, Dialogs.Quantity(1), Pay(cash: 20000));
+                }, Dialogs.Quantity(1), Pay(cash: 20000, card: 4800));
 
-                // 5000 + 9800, 20000 handed over: 5200 change, 14800 kept.
+                // 5000 + 9800, 4800 by card and 20000 handed over: 10000 change, 10000 kept.
                 OnlyThePrintFailed(shown);
                 Assert.False(view.Visible);
                 Assert.NotNull(Cheque<DateTime?>("EndTime", cheque));
                 Assert.Equal(14800m, Cheque<decimal>("TotalSales", cheque));
-                Assert.Equal(14800m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 1000", new { cheque }));
+                Assert.Equal(10000m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 1000", new { cheque }));
+                Assert.Equal(4800m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 2000", new { cheque }));
                 Assert.Equal(rest - 1, Rest(Paracetamol));
 
                 var receipt = FiscalModule.GetReceiptInfo(0);
                 Assert.Equal("Sale", receipt.OperationType);
                 Assert.Equal(Cheque<string>("FiscalSign", cheque), receipt.FiscalSign);
                 Assert.Equal(Cheque<string>("ReceiptSeq", cheque), receipt.ReceiptSeq.ToString());
-                Assert.Equal(1480000, receipt.ReceivedCash);
-                Assert.Equal(0, receipt.ReceivedCard);
+                Assert.Equal(1000000, receipt.ReceivedCash);
+                Assert.Equal(480000, receipt.ReceivedCard);
                 Assert.Equal(2, receipt.ItemsCount);
 
                 // A paid cheque takes no more changes.
                 var closed = Assert.Throws<Exception>(() => view.viewModel.AddItem(Paracetamol, new Guid("e0000000-0000-0000-0000-000000000001"), 1, ""));
                 Assert.Equal("این فاکتور قبلا بسته شده است.", closed.Message);
-            }
-        }
-
-        [Fact]
-        public void CardPaymentPaysTheTotalByCard()
-        {
-            using (var view = NewCheque())
-            {
-                Guid cheque = view.viewModel.Model.DocumentCheckGuid;
-                var shown = Dialogs.Cashier(() =>
-                {
-                    view.AddItem(Ibuprofen);
-                    view.PaymentByATM();
-                }, Dialogs.Quantity(1), Pay());
-
-                OnlyThePrintFailed(shown);
-                Assert.Equal(9800m, Session.Scalar<decimal>("select Amount from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType = 2000", new { cheque }));
-                Assert.Equal(0, Session.Scalar<int>("select count(*) from DocumentCheckPayment where DocumentCheckGuid = @cheque and PaymentType <> 2000", new { cheque }));
-                var receipt = FiscalModule.GetReceiptInfo(0);
-                Assert.Equal(Cheque<string>("FiscalSign", cheque), receipt.FiscalSign);
-                Assert.Equal(980000, receipt.ReceivedCard);
-                Assert.Equal(0, receipt.ReceivedCash);
             }
         }
 

@@ -52,7 +52,15 @@ namespace Pharmacy.POS.Win.Tests
     /// </summary>
     internal static class StandIns
     {
-        public static void Stop() => Run("pkill", "-f Services.dll");
+        /// <summary>Stops the outside servers' stand-in that stubs/services.sh started.</summary>
+        public static void Stop()
+        {
+            using (var process = System.Diagnostics.Process.GetProcessById(int.Parse(System.IO.File.ReadAllText("/var/tmp/pharmacy-services.pid").Trim())))
+            {
+                process.Kill();
+                process.WaitForExit();
+            }
+        }
 
         public static void Start()
         {

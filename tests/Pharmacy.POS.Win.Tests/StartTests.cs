@@ -76,6 +76,7 @@ namespace Pharmacy.POS.Win.Tests
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
                 Assert.Equal(new[] { "Неверный пароль" }, shown);
                 Assert.Equal("Karimova Dilnoza Rustamovna", SessionManager.CurrentUser.UserName);
+                Assert.Equal("301234567", SessionManager.Organization.TaxNumberINN);
             }
         }
     }

@@ -18,6 +18,8 @@ using Pharmacy.POS.Win.View.Score;
 using Pharmacy.POS.Win.View.UserManagement;
 using Xunit;
 
+using static Pharmacy.POS.Win.Tests.Dialogs;
+
 namespace Pharmacy.POS.Win.Tests
 {
     /// <summary>
@@ -65,7 +67,7 @@ namespace Pharmacy.POS.Win.Tests
                 Assert.Equal("000000000010001001", product.SapCode);
                 Assert.Equal("Paracetamol 500 mg tab. N10[Nika Pharm]", product.ProductNameDisplay);
 
-                PressEnter(form, "productsGridView");
+                Call(form, "productsGridView_KeyDown", Field<GridView>(form, "productsGridView"), new KeyEventArgs(Keys.Return));
                 WaitFor(() => Field<BindingSource>(form, "itemsBindingSource").DataSource is System.Collections.IList);
                 var items = Field<GridView>(form, "itemsGridView");
 
@@ -89,7 +91,7 @@ namespace Pharmacy.POS.Win.Tests
                 Field<SimpleButton>(form, "searchSimpleButton").PerformClick();
                 var shown = Dialogs.Answer(() =>
                 {
-                    PressEnter(form, "productsGridView");
+                    Call(form, "productsGridView_KeyDown", Field<GridView>(form, "productsGridView"), new KeyEventArgs(Keys.Return));
                     WaitFor(() => Field<BindingSource>(form, "itemsBindingSource").DataSource is System.Collections.IList);
                 });
 
@@ -297,16 +299,6 @@ namespace Pharmacy.POS.Win.Tests
                     new { cheque, line.Product, line.Batch, line.Unit, line.Quantity, line.Label });
             return cheque;
         }
-
-        private static T Field<T>(object form, string name) =>
-            (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-
-        private static List<T> Rows<T>(GridView view) =>
-            Enumerable.Range(0, view.RowCount).Select(i => (T)view.GetRow(i)).ToList();
-
-        private static void PressEnter(Form form, string gridView) =>
-            form.GetType().GetMethod(gridView + "_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form, new object[] { Field<GridView>(form, gridView), new KeyEventArgs(Keys.Return) });
 
         private static void WaitFor(Func<bool> done, int milliseconds = 10000)
         {

@@ -139,7 +139,9 @@ CREATE TABLE ProductUnitInfo (
     IsPrimary                   smallint NOT NULL DEFAULT 0,
     StorageLocation             varchar(100),
     QuickProduct                smallint NOT NULL DEFAULT 0,
-    AdditionalBarcode           varchar(50)
+    AdditionalBarcode           varchar(50),
+    UID                         uuid GENERATED ALWAYS AS (ProductUnitInfoGuid) STORED,   -- the marking-code family's names
+    ProductUid                  uuid GENERATED ALWAYS AS (ProductGuid) STORED
 );
 CREATE VIEW ProductUnitInfos AS SELECT ProductUnitInfoGuid AS RowGuid, * FROM ProductUnitInfo;
 
@@ -163,7 +165,10 @@ CREATE TABLE ProductBatch (
     PriceBuy                    numeric(18,2),
     PriceSale                   numeric(18,2),     -- the batch's own sale price (the retail ceiling), apart from its store price
     IsBlocked                   smallint NOT NULL DEFAULT 0,
-    CreatedOn                   timestamp(3) NOT NULL DEFAULT getdate()
+    CreatedOn                   timestamp(3) NOT NULL DEFAULT getdate(),
+    UID                         uuid GENERATED ALWAYS AS (ProductBatchGuid) STORED,      -- the marking-code family's names
+    ProductUID                  uuid GENERATED ALWAYS AS (ProductGuid) STORED,
+    LocationUID                 uuid
 );
 -- Prices of a batch by price type; the retail type is 870F625D-F469-4D10-ADEA-B8C3B4FE20FE (DMEDManager).
 CREATE TABLE ProductPrice (
@@ -396,10 +401,11 @@ CREATE TABLE DocumentCheckLineItems (
     OrderedAmount               numeric(18,2),
     ProductCode                 varchar(50),
     VatPercent                  numeric(18,2),
-    TotalSalesExVat             numeric(18,2)
+    TotalSalesExVat             numeric(18,2),
+    CreatedOn                   timestamp(6) NOT NULL DEFAULT clock_timestamp()   -- orders the lines
 );
 CREATE TABLE DocumentCheckInsurancePolicy (
-    DocumentCheckInsurancePolicyGuid uuid PRIMARY KEY DEFAULT newid(),
+    DocumentCheckInsurancePolicyGuid uuid PRIMARY KEY,   -- its cheque's guid when none is given (40_documents.sql)
     DocumentCheckGuid           uuid,
     BeginTime                   timestamp(3),
     EndTime                     timestamp(3),
@@ -453,14 +459,6 @@ CREATE TABLE CheckLineItem (
     MarketerINN                 varchar(100),
     MarketName                  varchar(100),
     PaymentTypeName             varchar(100)
-);
-
--- Open documents the main form looks for at start (family C: RowGuid, CREATE_BY, Closed).
-CREATE TABLE DocumentCheckByInsurancePolicy (
-    RowGuid                     uuid PRIMARY KEY DEFAULT newid(),
-    DocumentCheckGuid           uuid,
-    CREATE_BY                   varchar(150),
-    Closed                      smallint NOT NULL DEFAULT 0
 );
 
 -- Insurance receipts' policy holders per line, and the partners' addresses and contacts

@@ -1,5 +1,5 @@
--- Views over the core tables: stock rests, the stock list's rows, the stock family's batch names,
--- cheque lines and headers with what their classes show.
+-- Views over the core tables: stock rests, the stock list's rows, cheque lines and headers with what
+-- their classes show.
 
 -- Rest of a batch in a store: the sum of its signed stock movements, in primary units.
 CREATE VIEW ProductBatchRest AS
@@ -14,7 +14,11 @@ CREATE VIEW ProductPieceUnit AS
     FROM ProductUnitInfo WHERE IsPrimary = 0
     ORDER BY ProductGuid, UnitDenominator / UnitNumerator DESC;
 
--- One row per batch and store, in the shape of ProductBatchRestModel / ProductBatchInfo.
+-- One row per batch and store, in the shape of ProductBatchRestModel / ProductBatchInfo (the stock
+-- list and the quantity dialog). The batch's rest as the quantity dialog and the add-all-quantity modes read it: UnitRest the whole
+-- packs, PieceUnitRest the pieces of an opened pack (ProductBatchRestModel), which together are the
+-- rest, not the rest counted twice. UnitQuantity and PiecesQuantity are what the cashier enters in
+-- the dialog: they start at nothing, not at the rest.
 CREATE VIEW view_ProductBatchInfo AS
     SELECT r.PosStoreGuid AS POSStoreGuid, r.PosStoreGuid AS StoreGuid,
            b.ProductBatchGuid, b.ProductBatchCode, b.ProductBatchSapCode,
@@ -22,34 +26,18 @@ CREATE VIEW view_ProductBatchInfo AS
            pr.PriceSales, coalesce(b.BarcodeEan, (SELECT min(Barcode) FROM ProductBarcode x WHERE x.ProductGuid = p.ProductGuid)) AS BarcodeEan,
            u.ProductUnitInfoName AS UnitName, p.GroupName, p.ProductForm, p.Country, p.Category, p.InternationalName,
            p.Brand, p.PharmachologicEffect, p.ReceiptType, b.SupplierName, p.SavingTemperature, p.UsingType,
-           r.Rest AS UnitRest, r.Rest * pc.PiecesPerPack AS PieceUnitRest,
+           trunc(r.Rest) AS UnitRest, (r.Rest - trunc(r.Rest)) * pc.PiecesPerPack AS PieceUnitRest,
            u.ProductUnitInfoGuid, pc.ProductUnitInfoGuid AS PieceProductUnitInfoGuid, pc.ProductUnitInfoName AS PieceUnitName,
            pr.PriceSalesDiscount, pr.PriceSalesExtraCharge, p.IsVatIncludedOnSales, b.ConsignorSapCode,
            b.DocumentDate, b.SignedDate, round(pr.PriceSales / pc.PiecesPerPack, 2) AS PiecePriceSales,
            u.StorageLocation, u.QuickProduct, b.IsBlocked, u.AdditionalBarcode, p.ProductGuid, p.ProductClassCodeOFD,
            p.ShouldScanProductLabel, b.PriceSale AS RetailSalePrice,
-           r.Rest AS UnitQuantity, r.Rest * pc.PiecesPerPack AS PiecesQuantity
+           0::numeric AS UnitQuantity, 0::numeric AS PiecesQuantity
     FROM ProductBatchRest r
     JOIN ProductBatch b ON b.ProductBatchGuid = r.ProductBatchGuid
     JOIN Product p ON p.ProductGuid = b.ProductGuid
     JOIN ProductUnitInfo u ON u.ProductGuid = p.ProductGuid AND u.IsPrimary = 1
     LEFT JOIN ProductPieceUnit pc ON pc.ProductGuid = p.ProductGuid
-    LEFT JOIN ProductPrice pr ON pr.ProductBatchGuid = b.ProductBatchGuid AND pr.PriceTypeGuid = '870F625D-F469-4D10-ADEA-B8C3B4FE20FE';
-
--- Batches under the stock family's names (MainFormViewModel's stock SQL: ProductBatches.RowGuid ...).
-CREATE VIEW ProductBatches AS
-    SELECT b.ProductBatchGuid AS RowGuid, b.ProductBatchSapCode AS SAP_CODE, b.BarcodeEan AS BARCODE_EAN,
-           b.PriceSale AS PRICE_SALE, p.ProductGuid AS PRODUCT_GUID, p.ProductName AS PRODUCT_NAME,
-           p.VatPercent || '%' AS NDS_NAME, p.ProductForm AS RECIPE_FORM, u.ProductUnitInfoName AS UNIT_NAME,
-           p.FactoryName AS FACTORY_NAME, p.Country AS COUNTRY_NAME, b.SupplierName AS SUPPLIER_NAME,
-           p.ShouldScanProductLabel AS IS_KIZ, p.ShouldScanProductLabel AS IS_KIZ_SALE, p.ShouldScanProductLabel AS IS_MARK,
-           u.UnitSapCode AS MEASURE_CODE, b.ExpirationDate AS EXPIRE_DATE, pr.PriceSales AS ReferentPrice,
-           u.QuickProduct AS QUICK_PRODUCT, u.AdditionalBarcode AS ADDITIONAL_BARCODE,
-           u.StorageLocation AS STORAGE_NAME, u.StorageLocation, u.ProductUnitInfoGuid,
-           b.ConsignorSapCode AS OWNER_SAP_CODE, b.ExpirationDate, b.Series, b.PriceBuy
-    FROM ProductBatch b
-    JOIN Product p ON p.ProductGuid = b.ProductGuid
-    JOIN ProductUnitInfo u ON u.ProductGuid = p.ProductGuid AND u.IsPrimary = 1
     LEFT JOIN ProductPrice pr ON pr.ProductBatchGuid = b.ProductBatchGuid AND pr.PriceTypeGuid = '870F625D-F469-4D10-ADEA-B8C3B4FE20FE';
 
 -- Cheque lines with what DocumentCheckLineItem shows (product, factory, unit, series, barcodes).

@@ -1,32 +1,5 @@
--- Selling: the quantity dialog's batch view, an open cheque's payment summary, and the retail promotion "2001"
+-- Selling: an open cheque's payment summary, and the retail promotion "2001"
 -- (RetailIncentive2001Manager) with its usp_* procedures and a sample promotion.
-
--- The quantity dialog (ChequeItemDetailView) --------------------------------------------------------
-
--- The batch's rest as the quantity dialog and the add-all-quantity modes read it: UnitRest the whole
--- packs, PieceUnitRest the pieces of an opened pack (ProductBatchRestModel), which together are the
--- rest, not the rest counted twice. UnitQuantity and PiecesQuantity are what the cashier enters in
--- the dialog: they start at nothing, not at the rest.
-CREATE OR REPLACE VIEW view_ProductBatchInfo AS
-    SELECT r.PosStoreGuid AS POSStoreGuid, r.PosStoreGuid AS StoreGuid,
-           b.ProductBatchGuid, b.ProductBatchCode, b.ProductBatchSapCode,
-           p.ProductName, p.FactoryName, r.Rest AS QuantityActual, r.Rest, b.Series, b.ExpirationDate, b.PriceBuy,
-           pr.PriceSales, coalesce(b.BarcodeEan, (SELECT min(Barcode) FROM ProductBarcode x WHERE x.ProductGuid = p.ProductGuid)) AS BarcodeEan,
-           u.ProductUnitInfoName AS UnitName, p.GroupName, p.ProductForm, p.Country, p.Category, p.InternationalName,
-           p.Brand, p.PharmachologicEffect, p.ReceiptType, b.SupplierName, p.SavingTemperature, p.UsingType,
-           trunc(r.Rest) AS UnitRest, (r.Rest - trunc(r.Rest)) * pc.PiecesPerPack AS PieceUnitRest,
-           u.ProductUnitInfoGuid, pc.ProductUnitInfoGuid AS PieceProductUnitInfoGuid, pc.ProductUnitInfoName AS PieceUnitName,
-           pr.PriceSalesDiscount, pr.PriceSalesExtraCharge, p.IsVatIncludedOnSales, b.ConsignorSapCode,
-           b.DocumentDate, b.SignedDate, round(pr.PriceSales / pc.PiecesPerPack, 2) AS PiecePriceSales,
-           u.StorageLocation, u.QuickProduct, b.IsBlocked, u.AdditionalBarcode, p.ProductGuid, p.ProductClassCodeOFD,
-           p.ShouldScanProductLabel, b.PriceSale AS RetailSalePrice,
-           0::numeric AS UnitQuantity, 0::numeric AS PiecesQuantity
-    FROM ProductBatchRest r
-    JOIN ProductBatch b ON b.ProductBatchGuid = r.ProductBatchGuid
-    JOIN Product p ON p.ProductGuid = b.ProductGuid
-    JOIN ProductUnitInfo u ON u.ProductGuid = p.ProductGuid AND u.IsPrimary = 1
-    LEFT JOIN ProductPieceUnit pc ON pc.ProductGuid = p.ProductGuid
-    LEFT JOIN ProductPrice pr ON pr.ProductBatchGuid = b.ProductBatchGuid AND pr.PriceTypeGuid = '870F625D-F469-4D10-ADEA-B8C3B4FE20FE';
 
 -- Payment summary of an open cheque ---------------------------------------------------------------
 

@@ -319,7 +319,6 @@ END $$;
 
 -- A family-B line in the shape of DocumentCheckLineItem, priced from its batch and unit, numbered in
 -- the order the lines were added.
-ALTER TABLE DocumentCheckLineItems ADD COLUMN CreatedOn timestamp(6) NOT NULL DEFAULT clock_timestamp();
 CREATE VIEW DocumentCheckLineItemsView AS
     SELECT l.DocumentCheckLineItemGuid, l.DocumentCheckSapCode AS DocumentCheckGuid, l.IsDeleted,
            (row_number() OVER (PARTITION BY l.DocumentCheckSapCode ORDER BY l.CreatedOn))::int AS OrderNumber,
@@ -387,14 +386,12 @@ BEGIN
 END $$;
 
 -- A policy and its cheque share one guid: a policy written without its own takes its cheque's.
-ALTER TABLE DocumentCheckInsurancePolicy ALTER COLUMN DocumentCheckInsurancePolicyGuid DROP DEFAULT;
 CREATE FUNCTION insurance_policy_guid() RETURNS trigger LANGUAGE plpgsql AS
     $$BEGIN NEW.DocumentCheckInsurancePolicyGuid := coalesce(NEW.DocumentCheckInsurancePolicyGuid, NEW.DocumentCheckGuid, newid()); RETURN NEW; END$$;
 CREATE TRIGGER insurance_policy_guid BEFORE INSERT ON DocumentCheckInsurancePolicy FOR EACH ROW EXECUTE FUNCTION insurance_policy_guid();
 
 -- The main window's name for the policies' cheques (family C): those neither signed nor cancelled
 -- (a cancelled cheque leaves its policy row without its DocumentChecks row) are reopened at start.
-DROP TABLE DocumentCheckByInsurancePolicy;
 CREATE VIEW DocumentCheckByInsurancePolicy AS
     SELECT p.DocumentCheckInsurancePolicyGuid AS RowGuid, p.DocumentCheckGuid, p.CashierName AS CREATE_BY,
            (p.EndTime IS NOT NULL OR NOT EXISTS (SELECT 1 FROM DocumentChecks d WHERE d.DocumentCheckGuid = p.DocumentCheckGuid))::int::smallint AS Closed
@@ -454,15 +451,10 @@ CREATE VIEW ProductCount AS
     FROM ProductBatch b JOIN ProductUnitInfo u ON u.ProductGuid = b.ProductGuid AND u.IsPrimary = 1;
 
 -- The marking-code family's names (ReceiptDetailViewModel: family D) --------------------------------
--- Batches and units under their UID names; a product's pack is where it is sold by marking code
+-- Batches and units carry their UID names (02_tables.sql); a product's pack is where it is sold by marking code
 -- (its location, with the market price of the product's first batch), the product card with the
 -- names the receipt reads in their exact case, and the payment type and unit names.
 
-ALTER TABLE ProductBatch ADD COLUMN UID uuid GENERATED ALWAYS AS (ProductBatchGuid) STORED,
-                         ADD COLUMN ProductUID uuid GENERATED ALWAYS AS (ProductGuid) STORED,
-                         ADD COLUMN LocationUID uuid;
-ALTER TABLE ProductUnitInfo ADD COLUMN UID uuid GENERATED ALWAYS AS (ProductUnitInfoGuid) STORED,
-                            ADD COLUMN ProductUid uuid GENERATED ALWAYS AS (ProductGuid) STORED;
 CREATE FUNCTION product_batch_location() RETURNS trigger LANGUAGE plpgsql AS $$
 BEGIN
     NEW.LocationUID := coalesce(NEW.LocationUID,
