@@ -165,9 +165,8 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment
                         viewModel.SendToCashBackSystem(chequeDetailViewModel, fiscalSign, Guid.Parse(_cashBack.UserCode), PaymentType);
                     if (chequeDetailViewModel.IsThisChequeDMEDCheque())
                     {
-                        var dmed = new DMEDManager();
-                        dmed.IssuePrescription(chequeDetailViewModel.Model.DocumentCheckGuid);
-                        dmed.DeleteCheque(chequeDetailViewModel.Model.DocumentCheckGuid);
+                        chequeDetailViewModel.dMEDManager.IssuePrescription(chequeDetailViewModel.Model.DocumentCheckGuid);
+                        chequeDetailViewModel.dMEDManager.DeleteCheque(chequeDetailViewModel.Model.DocumentCheckGuid);
                     }
                     chequeDetailViewModel.LoadModelWithItems();
                     PrintManager.PrintCheque(chequeDetailViewModel.Model);
