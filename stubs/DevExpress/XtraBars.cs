@@ -285,7 +285,7 @@ namespace DevExpress.XtraBars
         void OnFormKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Handled || e.KeyData == Keys.None) return;
-            var item = Items.FirstOrDefault(i => i.ItemShortcut.IsExist && i.ItemShortcut.Key == e.KeyData && i.IsShown && i.Enabled);
+            var item = Items.FirstOrDefault(i => i.ItemShortcut.IsExist && i.ItemShortcut.Key == e.KeyData && i.Enabled);
             if (item == null) return;
             e.Handled = true; e.SuppressKeyPress = true;
             item.PerformClick();

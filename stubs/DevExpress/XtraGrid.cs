@@ -509,7 +509,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var rowFont = Appearance.Row.HasFont ? Appearance.Row.Font : null;
             d.DefaultCellStyle.Font = rowFont ?? d.Font;
             d.ColumnHeadersDefaultCellStyle.Font = Appearance.HeaderPanel.HasFont ? Appearance.HeaderPanel.Font : d.Font;
-            d.RowTemplate.Height = (rowFont ?? d.Font).Height + 8;
+            d.RowTemplate.Height = VisibleOrder.Where(c => c.AppearanceCell.HasFont).Select(c => c.AppearanceCell.Font.Height).Aggregate((rowFont ?? d.Font).Height, Math.Max) + 8;
             foreach (DataGridViewRow r in d.Rows) r.Height = d.RowTemplate.Height;
             d.ColumnHeadersHeight = d.ColumnHeadersDefaultCellStyle.Font.Height + 10;
             GridControl.FooterPanel.Visible = OptionsView.ShowFooter && Columns.Any(c => c.Summary.Count > 0);

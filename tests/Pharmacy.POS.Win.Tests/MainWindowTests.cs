@@ -7,6 +7,8 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
+using Pharmacy.POS.Win.Manager;
+using Pharmacy.POS.Win.View.CashBack;
 using Pharmacy.POS.Win.View.Cheque;
 using Pharmacy.POS.Win.View.ProductBatchRest;
 using Pharmacy.POS.Win.View.QuickProduct;
@@ -92,7 +94,7 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
-        public void TaxOfficeNoticeFollowsTheTillsMessageInTheMarquee()
+        public void TaxOfficeNoticeFollowsTheTillsMessageInTheMarqueeAndScrollsOnAtTheNextTick()
         {
             string first = null, next = null;
             Assert.Empty(InMainWindow(main =>
@@ -106,6 +108,9 @@ namespace Pharmacy.POS.Win.Tests
                     Application.DoEvents();
                 Dialogs.Call(main, "NotificationShowMarqueeLabel_ShowEndedHandler");
                 next = label.Text;
+                // The next tick fetches the till's messages again; the notice on screen scrolls on.
+                Dialogs.Call(main, "notificationTimerTimer_Tick", main, EventArgs.Empty);
+                Assert.Equal(next, label.Text);
             }));
             Assert.Contains("№562", first);
             Assert.StartsWith("Hurmatli tadbirkor!", next);
@@ -184,6 +189,30 @@ namespace Pharmacy.POS.Win.Tests
             }, Dialogs.Quantity(1));
             Assert.Equal(new[] { Charcoal }, lines);
             Assert.Equal(new[] { "Штрих-код найден не был [4780000999999]" }, shown);
+        }
+
+        [Fact]
+        public void F12InAChequeShowsTheLoyaltyCustomerItsQRCodeNames()
+        {
+            Guid cheque = Guid.Empty;
+            object shownCashback = null;
+            Assert.Empty(InMainWindow(main =>
+            {
+                Scan(main, "4780000100035");
+                var tab = Tabs(main).OfType<ChequeDetailView>().Single();
+                cheque = tab.viewModel.Model.DocumentCheckGuid;
+                // F12 pressed in the cheque's grid: the key goes up through the cheque's form to the main window's.
+                var lines = Dialogs.Field<DevExpress.XtraGrid.GridControl>(tab, "gridControl1").Controls[0];
+                var key = Message.Create(lines.Handle, 0x100, (IntPtr)Keys.F12, IntPtr.Zero);
+                if (!lines.PreProcessMessage(ref key))
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lines, new object[] { key });
+            }, Dialogs.Quantity(1), (typeof(GrandChashQRCodeScanningForm), form => Dialogs.Type(form, "GC0000000001\r")),
+               (typeof(CashBackUserDetailsForm), form =>
+               {
+                   shownCashback = ((CashBackUserDetailsForm)form).cashbackCalcEdit.EditValue;
+                   form.Close();
+               })));
+            Assert.Equal(new GrandCashManager().CheckUserCode("GC0000000001", cheque).Cashback, shownCashback);
         }
 
         [Fact]

@@ -11,7 +11,6 @@ using ClickLibrary;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json.Linq;
 using Pharmacy.POS.Win.Manager;
-using Pharmacy.POS.Win.View.CashBack;
 using Pharmacy.POS.Win.View.Cheque;
 using Pharmacy.POS.Win.View.Cheque.OnlinePayment;
 using Pharmacy.POS.Win.View.Cheque.OnlinePayment.ClickPassPayment;
@@ -223,13 +222,11 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
-        public void LoyaltyCustomersBalanceReachesCashbackFormAndTheSaleIsReported()
+        public void LoyaltyCustomersCashbackPaysPartAndTheSaleIsReported()
         {
             Guid cheque = SampleCheque();
             var customer = new GrandCashManager().CheckUserCode("GC0000000001", cheque);
             decimal balance = customer.Cashback.Value;
-            using (var details = new CashBackUserDetailsForm(customer))
-                Assert.Equal(balance, details.cashbackCalcEdit.EditValue);
 
             var form = new UzumBankPaymentCashBackForm(cheque, new ChequePaymentViewModel(cheque).GetCashBack(cheque), true, false, false);
             string customerShown = null;

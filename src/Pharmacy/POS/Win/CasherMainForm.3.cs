@@ -584,9 +584,10 @@ namespace Pharmacy.POS.Win
                 if (_notifications.Count > 0)
                 {
                     NotificationShowMarqueeLabel.Visible = true;
-                    // The index is kept from earlier runs, so a reload can resume in the middle;
-                    // if the new list is shorter than the saved index, this throws and is logged.
-                    NotificationShowMarqueeLabel.Text = _notifications[_currentNotification];
+                    // The index is kept from earlier runs, so a reload resumes in the middle; a notice
+                    // past the reloaded list (fetched notices join it later) scrolls on as it is.
+                    if (_currentNotification < _notifications.Count)
+                        NotificationShowMarqueeLabel.Text = _notifications[_currentNotification];
                 }
                 else
                 {
