@@ -205,7 +205,7 @@ namespace Pharmacy.POS.Win.Tests
                 var lines = Dialogs.Field<DevExpress.XtraGrid.GridControl>(tab, "gridControl1").Controls[0];
                 var key = Message.Create(lines.Handle, 0x100, (IntPtr)Keys.F12, IntPtr.Zero);
                 if (!lines.PreProcessMessage(ref key))
-                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lines, new object[] { key });
+                    Dialogs.Call(lines, "WndProc", key);
             }, Dialogs.Quantity(1), (typeof(GrandChashQRCodeScanningForm), form => Dialogs.Type(form, "GC0000000001\r")),
                (typeof(CashBackUserDetailsForm), form =>
                {
