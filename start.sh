@@ -10,7 +10,7 @@ stubs/printer.sh
 dotnet build src/Pharmacy.POS.Win.csproj -v q -clp:NoSummary >/dev/null
 export MONO_IOMAP=all
 cd src/bin/Debug/net48
-# Mono maps the settings files' C:\PPOSMobile paths to this folder but not the folders it makes for them.
+# Mono's path mapping looks for the settings files' folders as C:/PPOSMobile/... here; those the program makes keep their backslashes.
 mkdir -p C:/PPOSMobile/{PaymeGoPayment,ClickPassPayment,UzumBankPayment}-Settings
 if [ -n "${DISPLAY:-}" ]; then
     mono Pharmacy.POS.Win.exe
