@@ -17,16 +17,20 @@ namespace PaymeLibrary
         private readonly JsonSerializer serializer;
         private HttpClient client;
         private Random rnd;
+        private readonly string merchantId;
+        private readonly string secretKey;
 
         /// <summary>
-        /// Stores the credentials globally before anything else, since every request reads them
-        /// back through GetXAuthValue.
+        /// Stores the credentials globally and on this instance; every request reads this
+        /// instance's copy through GetXAuthValue.
         /// </summary>
         public PaymeManager(string merchanId, string secretKey, string INN)
         {
             DataService.INN = INN;
             DataService.MerchantId = merchanId;
             DataService.SecretKey = secretKey;
+            this.merchantId = merchanId;
+            this.secretKey = secretKey;
 
             serializer = new JsonSerializer();
             client = new HttpClient();
@@ -90,12 +94,11 @@ namespace PaymeLibrary
         }
 
         /// <summary>
-        /// Credentials come from DataService at call time, not from this instance, so changing them
-        /// there affects the next request.
+        /// Credentials come from this instance, as given to its constructor.
         /// </summary>
         private string GetXAuthValue()
         {
-            return DataService.MerchantId + ":" + DataService.SecretKey;
+            return merchantId + ":" + secretKey;
         }
 
         /// <summary>
