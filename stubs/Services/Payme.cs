@@ -3,8 +3,7 @@
 // receipt (state 0) of an amount in tiyin; receipts.check gives its state; receipts.pay charges a
 // customer's wallet token (state 4, payer phone and card); receipts.set_fiscal_data keeps the fiscal
 // data of a paid receipt; receipts.cancel cancels it (state 50, a paid one is refunded to the wallet);
-// receipts.get and receipts.get_all {from,to,offset,count} read receipts back. Times are Unix seconds,
-// so the client's int fields (pay_time, cancel_time) hold them.
+// receipts.get and receipts.get_all {from,to,offset,count} read receipts back. Times are Unix milliseconds.
 using System.Security.Cryptography;
 using System.Text.Json.Nodes;
 
@@ -41,7 +40,7 @@ static class Payme
                 return Error(-32504, "Недостаточно привилегий для выполнения метода");
             var p = body["params"] as JsonObject ?? new JsonObject();
             var merchant = auth[0];
-            var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             lock (Receipts) try
             {
                 var method = body["method"].ToString();

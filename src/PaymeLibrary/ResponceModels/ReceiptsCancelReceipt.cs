@@ -14,10 +14,10 @@ namespace PaymeLibrary.ResponceModels
         public Int64 create_time { get; set; }
         public Int64 pay_time { get; set; }
         /// <summary>
-        /// Unlike create_time and pay_time this is a 32-bit int, so a value above int range fails
-        /// to deserialize.
+        /// Like create_time and pay_time this is a 64-bit integer, so millisecond timestamps
+        /// deserialize.
         /// </summary>
-        public int cancel_time { get; set; }
+        public Int64 cancel_time { get; set; }
         public int state { get; set; }
         public int type { get; set; }
         public bool external { get; set; }
