@@ -523,10 +523,10 @@ namespace Pharmacy.POS
             }
             else
             {
-                // The in-memory value and the value saved to the file differ for a missing key:
-                // this run uses true, while "False" is written, so the next run reads false.
+                // A missing key means labels are required, and that default is written to the
+                // file so the next run reads the same value.
                 ProductLabelIsRequired = true;
-                SaveCustomSettings(nameof(productLabelIsRequired), false.ToString());
+                SaveCustomSettings(nameof(productLabelIsRequired), true.ToString());
             }
         }
     }
