@@ -90,8 +90,12 @@ namespace Pharmacy.POS
                     {
                         if (AppSettings.SilentUpdate || MessageBox.Show(Properties.Resources.UpdateFoundTitle, Properties.Resources.UpdateFoundMessage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            Application.Exit();
                             updateClient.StartUpdateProcess(System.Reflection.Assembly.GetEntryAssembly().Location);
+                            var mainForm = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+                            if (mainForm != null && mainForm.InvokeRequired)
+                                mainForm.BeginInvoke(new Action(Application.Exit));
+                            else
+                                Application.Exit();
                         }
                     }
                 }
