@@ -63,7 +63,7 @@ namespace Pharmacy.POS.View.ProductAnalog
             using (SqlConnection sqlCon = GetConnection())
             {
                 List<string> productNames = sqlCon.Query<string>(@"select distinct Name from ProductCatalog 
-									where (Name != '' and CAST(Name AS VARBINARY(MAX)) NOT LIKE '%' + @productName + '%' and CAST(Name AS VARBINARY(MAX)) LIKE '%' + @productName + '%') or (Name != @productName and Code != 0 and Code = @productName)", new { productName }).ToList();
+									where (Name != '' and Name != @productName and CAST(Name AS VARBINARY(MAX)) LIKE '%' + @productName + '%') or (Name != @productName and Code != 0 and Code = @productName)", new { productName }).ToList();
 
                 // Matching on ProductName is exact and case-sensitive, and an empty name list
                 // leaves Analogs empty.
