@@ -427,11 +427,18 @@ namespace Pharmacy.POS.Win
             {
                 Thread thread = new Thread(() =>
                 {
-                    ProcessStartInfo start = new ProcessStartInfo();
-                    start.Arguments = AppSettings.ReceiptCpCommand;
-                    start.FileName = AppSettings.CpPath;
+                    try
+                    {
+                        ProcessStartInfo start = new ProcessStartInfo();
+                        start.Arguments = AppSettings.ReceiptCpCommand;
+                        start.FileName = AppSettings.CpPath;
 
-                    Process.Start(start);
+                        Process.Start(start);
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggerManager.Error(ex);
+                    }
                 });
 
                 thread.Start();
