@@ -74,12 +74,21 @@ namespace Pharmacy.POS.Win
             checkCanUserContinueWork = true;
 
 
-            // The check runs off the UI thread, so the Enabled change and Logout inside it also
-            // run there.
-            await Task.Factory.StartNew(CheckCanUserContinueWork);
-
-            // Reset after the await, so the next call can start a new check.
-            checkCanUserContinueWork = false;
+            // The check runs off the UI thread; the Enabled change and Logout inside it are
+            // passed back to the UI thread.
+            try
+            {
+                await Task.Factory.StartNew(CheckCanUserContinueWork);
+            }
+            catch (Exception exc)
+            {
+                LoggerManager.Warning(exc.Message);
+            }
+            finally
+            {
+                // Reset after the await, so the next call can start a new check.
+                checkCanUserContinueWork = false;
+            }
         }
 
         private void CheckCanUserContinueWork()
@@ -89,8 +98,14 @@ namespace Pharmacy.POS.Win
             if (!SessionManager.CanUserContinuWork())
             {
 
-                this.Enabled = false;
-                Logout();
+                Invoke(new MethodInvoker(
+                    () =>
+                    {
+                        this.Enabled = false;
+                        Logout();
+                    }
+                    )
+                );
             }
         }
 
@@ -102,7 +117,16 @@ namespace Pharmacy.POS.Win
         {
             // Runs off the UI thread; found notices are appended to the shared notification list,
             // and an empty result adds nothing.
-            await Task.Factory.StartNew(CheckInfoMessages);
+            try
+            {
+                await Task.Factory.StartNew(CheckInfoMessages);
+            }
+            catch (Exception exc)
+            {
+                // Only logged: this runs on a pool thread at every reload, and its caller ignores
+                // a failure.
+                LoggerManager.Info(exc.Message);
+            }
         }
 
         private void CheckInfoMessages()
