@@ -18,6 +18,7 @@ namespace Pharmacy.POS.Win.Common
                 IPEndPoint ipEndPoint = new IPEndPoint(Dns.GetHostEntry(System.Configuration.ConfigurationManager.AppSettings["NtpHost"]).AddressList[0], 123);
                 Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 socket.Connect(ipEndPoint);
+                socket.ReceiveTimeout = 3000;
 
                 // Send the request to get the network time
                 socket.Send(ntpData);
