@@ -459,9 +459,8 @@ namespace Pharmacy.POS.Win.Manager
                     Guid documentCheckLineItemGuid = chequeViewModel.AddItem(a.ProductBatchGuid,a.ProductUnitInfoGuid,quantity, productLabel    );
                     if (a.ShouldScanProductLabel && documentInboundDeliveryLineItemProductLabel != null)
                     {
-                        // Sale is reset to 0 along with the link, so the label stays selectable by
-                        // the query above.
-                        connection.Execute("UPDATE DocumentCheckLineItemProductLabel SET DocumentCheckLineItemGuid = @DocumentCheckLineItemGuid ,  Scan = 1, Sale = 0   WHERE DocumentInboundDeliveryLineItemProductLabelGuid = @DocumentInboundDeliveryLineItemProductLabelGuid   ",
+                        // Sale is set to 1 along with the link, as for any label sold with a line.
+                        connection.Execute("UPDATE DocumentCheckLineItemProductLabel SET DocumentCheckLineItemGuid = @DocumentCheckLineItemGuid ,  Scan = 1, Sale = 1   WHERE DocumentInboundDeliveryLineItemProductLabelGuid = @DocumentInboundDeliveryLineItemProductLabelGuid   ",
                                 new
                                 {
                                     DocumentInboundDeliveryLineItemProductLabelGuid = documentInboundDeliveryLineItemProductLabel.DocumentInboundDeliveryLineItemProductLabelGuid,
