@@ -556,6 +556,7 @@ namespace Pharmacy.POS.Win.Manager
                 {
                     var IssuePrescriptionRequest = new IssuePrescriptionRequest()
                     {
+                        Pharmacy_Id = this.LoadSettings().Pharmacy_Id,
                         Marking_Code = string.IsNullOrEmpty(model.ProductLabel) ? null : model.ProductLabel,
                     };
 
