@@ -20,9 +20,9 @@ namespace Pharmacy.POS.Win.Manager
 
         /// <summary>
         /// The module takes amounts in hundredths as integers, so all money is scaled by 100 first.
-        /// The caller's line items are changed in place. TotalSales and AmountDiscount are scaled
-        /// back only on success, but AmountSalesVat never is, so the caller's lines stay scaled
-        /// after a call.
+        /// The caller's line items are changed in place. TotalSales, AmountDiscount and
+        /// AmountSalesVat are scaled back only on success, so the caller's lines stay scaled
+        /// after a failed call.
         /// </summary>
         public static ResponseResult SendToOFD(Guid DocumentCheckGuid, List<DocumentCheckLineItem> Items, decimal receivedCash, decimal receivedCard, string customerPhoneNumber = "", string QRPaymentID = "", QRPaymentProviderType QRPaymentProvider = QRPaymentProviderType.None, bool IsCorparateCard = false, decimal receivedCashBack = 0m)
         {
@@ -70,6 +70,7 @@ namespace Pharmacy.POS.Win.Manager
                 {
                     item.TotalSales = item.TotalSales / 100;
                     item.AmountDiscount = item.AmountDiscount / 100;
+                    item.AmountSalesVat = item.AmountSalesVat / 100;
                 }
                 return response;
             }
@@ -89,6 +90,7 @@ namespace Pharmacy.POS.Win.Manager
                     {
                         item.TotalSales = item.TotalSales / 100;
                         item.AmountDiscount = item.AmountDiscount / 100;
+                        item.AmountSalesVat = item.AmountSalesVat / 100;
                     }
                     return response;
                 }
