@@ -106,10 +106,7 @@ public static class FiscalModule
     {
         var name = (endpoint ?? "").Trim('/');
         var body = await new StreamReader(ctx.Request.Body).ReadToEndAsync();
-        // Queries as the client writes them: "?fiscalKey=K?zReportIndex=0&tagNumbers=...", split on both.
-        var q = (ctx.Request.QueryString.Value ?? "").Split('?', '&').Select(p => p.Split('=', 2))
-            .Where(p => p[0] != "").GroupBy(p => p[0])
-            .ToDictionary(g => g.Key, g => Uri.UnescapeDataString(g.Last().ElementAtOrDefault(1) ?? ""));
+        var q = ctx.Request.Query.ToDictionary(p => p.Key, p => p.Value.ToString());
         lock (Gate)
         {
             try

@@ -153,9 +153,9 @@ namespace Pharmacy.POS.Win.Manager
             if (queryParams != null && queryParams.Count > 0)
             {
                 // Keys and values are joined without URL-encoding. Several endpoints already carry
-                // "?fiscalKey=..." in the endpoint string, so adding a second "?" here gives a URL
-                // like "/GetZReportInfo?fiscalKey=K?zReportIndex=0&tagNumbers=...".
-                queryString = "?" + string.Join("&",
+                // "?fiscalKey=..." in the endpoint string, so the parameters then follow an "&",
+                // giving a URL like "/GetZReportInfo?fiscalKey=K&zReportIndex=0&tagNumbers=...".
+                queryString = (endpoint.Contains("?") ? "&" : "?") + string.Join("&",
                                   queryParams.Select(kvp => $"{kvp.Key}={kvp.Value}"));
             }
 
@@ -472,7 +472,7 @@ namespace Pharmacy.POS.Win.Manager
 
 
             // limit and offset are built into the endpoint, which already contains "?". The status
-            // filter, when present, is appended by Post with another "?".
+            // filter, when present, is appended by Post after an "&".
             return Post<IEnumerable<DatabaseFileInfo>>(
                 $"/GetDatabaseFiles?fiscalKey={AppSettings.FiscalModulNumber}&limit={limit}&offset={offset}",
                 null, query, "GetDatabaseFiles");
