@@ -22,23 +22,27 @@ namespace System.Management
 
     public class PropertyData
     {
-        internal PropertyData(object value) { Value = value; }
+        internal PropertyData(string name, object value) { Name = name; Value = value; }
+
+        public string Name { get; }
 
         public object Value { get; }
     }
 
-    public class PropertyDataCollection
+    public class PropertyDataCollection : IEnumerable
     {
         private readonly Dictionary<string, PropertyData> properties = new Dictionary<string, PropertyData>(StringComparer.OrdinalIgnoreCase);
 
         internal PropertyDataCollection(IDictionary<string, object> values)
         {
             foreach (var value in values)
-                properties[value.Key] = new PropertyData(value.Value);
+                properties[value.Key] = new PropertyData(value.Key, value.Value);
         }
 
         public PropertyData this[string propertyName] =>
             properties.TryGetValue(propertyName, out var property) ? property : throw new ManagementException("Not found");
+
+        public IEnumerator GetEnumerator() => properties.Values.GetEnumerator();
     }
 
     public class ManagementBaseObject
@@ -91,8 +95,6 @@ namespace System.Management
                 ["DeviceID"] = settings.PrinterName,
                 ["Default"] = true,
                 ["PortName"] = "USB001",
-                ["USBVID"] = 0u,
-                ["USBPID"] = (ushort)0,
             });
         }
     }

@@ -57,8 +57,8 @@ namespace Pharmacy.POS.Win.Manager
                     {
                         foundPrinter = printer["DeviceID"].ToString().ToLower();
 
-                        var vid = (uint)printer.Properties["USBVID"].Value;
-                        var pid = (ushort)printer.Properties["USBPID"].Value;
+                        var vid = printer.Properties.Cast<PropertyData>().FirstOrDefault(p => p.Name == "USBVID")?.Value as uint?;
+                        var pid = printer.Properties.Cast<PropertyData>().FirstOrDefault(p => p.Name == "USBPID")?.Value as ushort?;
                     }
                 }
             }
