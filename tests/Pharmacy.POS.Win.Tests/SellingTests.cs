@@ -278,19 +278,21 @@ namespace Pharmacy.POS.Win.Tests
                 Guid cheque = view.viewModel.Model.DocumentCheckGuid;
                 var shown = Dialogs.Cashier(() =>
                 {
+                    view.AddItem(Paracetamol);
                     view.AddItem(Charcoal);
                     view.PaymentByCash();
                 }, Dialogs.Quantity(3), Pay());
 
-                // The sample promotion: three packs of charcoal bought, a fourth for 0.01.
+                // The sample promotion: three packs of charcoal bought, a fourth for 0.01; the
+                // paracetamol before them is in no offer.
                 Assert.Equal(2, shown.Count);
                 Assert.Contains("3+1: активированный уголь", shown[0]);
                 Assert.Contains("For Free", shown[0]);
                 Assert.Contains("PresentationFramework", shown[1]);
-                Assert.Equal(new[] { 3m, 1m }, Quantities(cheque));
-                Assert.Equal(6000.01m, Cheque<decimal>("TotalSales", cheque));
+                Assert.Equal(new[] { 3m, 3m, 1m }, Quantities(cheque));
+                Assert.Equal(21000.01m, Cheque<decimal>("TotalSales", cheque));
                 Assert.NotNull(Cheque<DateTime?>("EndTime", cheque));
-                Assert.Equal(600001, FiscalModule.GetReceiptInfo(0).ReceivedCash);
+                Assert.Equal(2100001, FiscalModule.GetReceiptInfo(0).ReceivedCash);
             }
         }
 

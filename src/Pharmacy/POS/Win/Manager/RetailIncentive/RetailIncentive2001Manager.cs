@@ -169,9 +169,9 @@ namespace Pharmacy.POS.Win.Manager.RetailIncentive
             }
             if (result.Count == 0) return null;
             var groups = new List<Guid>();
-            // Only the first line item of the receipt decides the offer. If it matches no buy row
-            // with enough quantity, the method returns null at once; if it matches, the offer of
-            // that first matching row is kept and the loop ends.
+            // The first line item of the receipt that matches a buy row decides the offer. Line
+            // items that match no buy row with enough quantity are skipped; on a match, the offer
+            // of that first matching row is kept and the loop ends.
             foreach (var buyProduct in buyProducts)
             {
                 var r = result
@@ -188,7 +188,7 @@ namespace Pharmacy.POS.Win.Manager.RetailIncentive
                 }
                 else
                 {
-                    return null;
+                    continue;
                 }
             }
             // Each buy row is given the receipt quantity of its product; rows whose product is not
