@@ -494,13 +494,13 @@ namespace Pharmacy.POS.Win.View.Cheque
         {
             try
             {
-                // Guards and the cashback lookup run before the retail incentive, so a promotion
-                // applied below is not reflected in cashBackModel for the first dialog.
+                // Guards run before the retail incentive and the cashback lookup after it, so a
+                // promotion applied below is reflected in cashBackModel.
                 SessionManager.CanAppContiniuWorking();
-                CashBackDBModel cashBackModel = viewModel.GetCashBack((Guid)viewModel.Model.DocumentCheckGuid);
                 CheckForItemsChanged();
 
                 ApplayRetailInsetive();
+                CashBackDBModel cashBackModel = viewModel.GetCashBack((Guid)viewModel.Model.DocumentCheckGuid);
 
                 if (cashBackModel != null)
                 {
@@ -739,15 +739,13 @@ namespace Pharmacy.POS.Win.View.Cheque
                 CheckForItemsChanged();
                 SessionManager.CanAppContiniuWorking();
 
+                // The promotion is applied before the cashback lookup, as on the ClickPass path.
+                ApplayRetailInsetive();
                 CashBackDBModel cashBackModel = viewModel.GetCashBack((Guid)viewModel.Model.DocumentCheckGuid);
 
                 if (cashBackModel == null)
                 {
                     var paymentWindow = new PaymeGoPaymentForm((Guid)viewModel.Model.DocumentCheckGuid, true, false, viewModel.Model.IsReturn);
-                    // Here the promotion is applied after the payment form is built but before it
-                    // is shown, unlike the ClickPass path, which applies it before the cashback
-                    // lookup.
-                    ApplayRetailInsetive();
                     var paymentWindowResult = paymentWindow.ShowDialog();
 
                     if (paymentWindowResult == DialogResult.OK)
@@ -774,7 +772,6 @@ namespace Pharmacy.POS.Win.View.Cheque
                 else
                 {
                     var PaymentCashBakFormWindow = new PaymeGoPaymentCashBackForm((Guid)viewModel.Model.DocumentCheckGuid, cashBackModel, true, false, viewModel.Model.IsReturn);
-                    ApplayRetailInsetive();
                     if (PaymentCashBakFormWindow.ShowDialog() == DialogResult.OK)
                     {
                         CloseWithoutConfirm = true;
@@ -795,12 +792,12 @@ namespace Pharmacy.POS.Win.View.Cheque
                 CheckForItemsChanged();
                 SessionManager.CanAppContiniuWorking();
 
+                ApplayRetailInsetive();
                 CashBackDBModel cashBackModel = viewModel.GetCashBack((Guid)viewModel.Model.DocumentCheckGuid);
 
                 if (cashBackModel == null)
                 {
                     var paymentWindow = new UzumBankPaymentForm((Guid)viewModel.Model.DocumentCheckGuid, true, false, viewModel.Model.IsReturn);
-                    ApplayRetailInsetive();
                     var paymentWindowResult = paymentWindow.ShowDialog();
 
                     if (paymentWindowResult == DialogResult.OK)
@@ -827,7 +824,6 @@ namespace Pharmacy.POS.Win.View.Cheque
                 else
                 {
                     var PaymentCashBakFormWindow = new UzumBankPaymentCashBackForm((Guid)viewModel.Model.DocumentCheckGuid, cashBackModel, true, false, viewModel.Model.IsReturn);
-                    ApplayRetailInsetive();
                     if (PaymentCashBakFormWindow.ShowDialog() == DialogResult.OK)
                     {
                         CloseWithoutConfirm = true;
