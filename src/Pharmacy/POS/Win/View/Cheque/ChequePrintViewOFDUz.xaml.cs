@@ -53,12 +53,11 @@ namespace Pharmacy.POS.Win.View.Cheque
             TxtShopPhoneNumber.Text = "Tel: " + SessionManager.Organization.Phone;
             ShiftNumber.Text = SessionManager.GetOfdShift().Number.ToString();
 
-            // TxtSum is shown only when there is a discount. The discount line below then
-            // overwrites the sales amount written here.
+            // TxtSum is shown only when there is a discount, and then shows the sales amount.
             if (model.DiscountSales > 0)
             {
                 TxtSum.Visibility = Visibility.Visible;
-                TxtDiscount.Text = $"{model.AmountSales}";
+                TxtSum.Text = $"{model.AmountSales}";
             }
             else
             {
