@@ -239,7 +239,7 @@ namespace Pharmacy.POS.Win.View.Cheque
             {
                 return false;
             }
-            var view = new ChequePrintView(model);
+            var view = new ChequePrintViewOFDUzDublicate(model);
             try
             {
                 var printControl = view.MainPanel;
