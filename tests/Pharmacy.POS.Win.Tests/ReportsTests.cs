@@ -342,7 +342,7 @@ namespace Pharmacy.POS.Win.Tests
         }
 
         [Fact]
-        public void StockComparedWithImportedDataTakesOnlyMatchingRest()
+        public void StockComparedWithImportedDataTakesEachBatchsImportedValues()
         {
             var viewModel = new CompareRestWithImportDataDetailViewModel { Items = new List<CompareRestWithImportData>() };
             viewModel.LoadItems();
@@ -357,8 +357,8 @@ namespace Pharmacy.POS.Win.Tests
 
             Assert.Equal(paracetamol.Rest, paracetamol.Confirmed);
             Assert.Equal(240000, paracetamol.AmountGrossDelivery);
-            Assert.Null(charcoal.Confirmed);
-            Assert.Null(charcoal.AmountGrossDelivery);
+            Assert.Equal(charcoal.Rest + 1, charcoal.Confirmed);
+            Assert.Equal(150000, charcoal.AmountGrossDelivery);
         }
     }
 }

@@ -41,11 +41,9 @@ namespace Pharmacy.POS.Win.View.Cheque
         {
             foreach (var importData in importDataItems)
             {
-                // Only the first row with the same batch code and a Rest equal to the imported
-                // confirmed quantity is updated. Duplicate import rows land on that same row
-                // again, and the later one wins.
-                var compareRestWithImportDataDetail = Items.FirstOrDefault(f => f.ProductBatchSapCode == importData.ProductBatchSapCode
-                && f.Rest == importData.Confirmed);
+                // Only the first row with the same batch code is updated. Duplicate import rows
+                // land on that same row again, and the later one wins.
+                var compareRestWithImportDataDetail = Items.FirstOrDefault(f => f.ProductBatchSapCode == importData.ProductBatchSapCode);
 
                 if (compareRestWithImportDataDetail != null)
                 {
