@@ -63,11 +63,18 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment.UzumBankPayment
 			}
 			using (StreamWriter streamWriter = new StreamWriter(RootDirectory + "\\\\UzumBankSettingsStorage.txt", false))
 			{
-				// Settings.MerchantSecretKey is replaced in place by its encrypted form, so after
-				// saving the in-memory object holds ciphertext until LoadSettings decrypts it
-				// again.
-				Settings.MerchantSecretKey = StringCipher.EncryptString(Settings.MerchantSecretKey);
-				streamWriter.Write(JsonConvert.SerializeObject(Settings, Formatting.Indented));
+				// Settings.MerchantSecretKey is replaced by its encrypted form only while
+				// serializing; the in-memory object keeps the plain key after saving.
+				string plainSecretKey = Settings.MerchantSecretKey;
+				try
+				{
+					Settings.MerchantSecretKey = StringCipher.EncryptString(plainSecretKey);
+					streamWriter.Write(JsonConvert.SerializeObject(Settings, Formatting.Indented));
+				}
+				finally
+				{
+					Settings.MerchantSecretKey = plainSecretKey;
+				}
 			}
 			RaisePropertyChanged("Settings");
 		}
