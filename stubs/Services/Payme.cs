@@ -51,7 +51,7 @@ static class Payme
                     var r = new Receipt
                     {
                         Id = Convert.ToHexString(RandomNumberGenerator.GetBytes(12)).ToLowerInvariant(), Merchant = merchant,
-                        Amount = amount, Created = now, Description = p["description"]?.ToString(), OrderId = p["account"]?["order_id"]?.ToString() ?? "", Items = p["detail"]?["items"]?.DeepClone()
+                        Amount = amount, Created = now, Description = p["description"]?.ToString(), OrderId = p["account"]?["order_id"]?.ToString() ?? "", Items = Numbers(p["detail"]?["items"])
                     };
                     Receipts[r.Id] = r;
                     return Result(id, new JsonObject { ["receipt"] = Json(r) });
@@ -102,6 +102,15 @@ static class Payme
 
     static IResult Result(JsonNode id, JsonNode result) =>
         Results.Text(new JsonObject { ["jsonrpc"] = "2.0", ["id"] = id, ["result"] = result }.ToJsonString(Plain), "application/json");
+
+    // The receipt's lines as the service keeps them: numbers as doubles, so a count sent as 2.000 comes back as 2.
+    static JsonNode Numbers(JsonNode n) => n switch
+    {
+        JsonObject o => new JsonObject(o.Select(p => KeyValuePair.Create(p.Key, Numbers(p.Value)))),
+        JsonArray a => new JsonArray(a.Select(Numbers).ToArray()),
+        JsonValue v when v.GetValueKind() == System.Text.Json.JsonValueKind.Number => JsonValue.Create(v.GetValue<double>()),
+        _ => n?.DeepClone(),
+    };
 
     // The receipt as the client's receipt models read it, from the request and the receipt's state.
     static JsonObject Json(Receipt r) => new()

@@ -132,6 +132,7 @@ namespace Pharmacy.POS.Win.Tests
                 JObject receipt = JObject.Parse(answer.Content.ReadAsStringAsync().Result)["result"].Children<JObject>()
                     .Single(r => (string)r.SelectToken("fiscal_data.qr_code_url") == qrCodeUrl);
                 Assert.Equal(1000000, (long)receipt["amount"]);
+                Assert.Equal(2, (int)receipt.SelectToken("detail.items[0].count"));
                 Assert.Equal("998901234567", (string)receipt["payer"]["phone"]);
                 Assert.True((long)receipt["pay_time"] > 0);
                 Assert.Equal(50, (int)receipt["state"]);

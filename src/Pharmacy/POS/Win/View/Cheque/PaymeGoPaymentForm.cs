@@ -165,7 +165,11 @@ namespace Pharmacy.POS.Win.View.Cheque
             viewModel.CanPayment();
         PaymeGoPaymentProccessForm paymentProccessForm = new PaymeGoPaymentProccessForm();
         if (paymentProccessForm.ShowDialog() != DialogResult.OK)
+        {
+          this.paymentProcess = false;
+          this.CloseLoadingPanel();
           return;
+        }
         this.ShowLoadingPanel();
         PaymeManager paymeManager = new PaymeManager(this.settingsManager.Settings.merchant_id, this.settingsManager.Settings.secret_key, this.settingsManager.Settings.TIN);
         this.ShowLoadingPanel();
@@ -188,6 +192,7 @@ namespace Pharmacy.POS.Win.View.Cheque
           createDetailItem.units = 0;
           // Sends 12 when the line carries any VAT, otherwise 0.
           createDetailItem.vat_percent = chequeDetailViewModelItem.AmountSalesVat > decimal.Zero ? 12 : 0;
+          createDetailItemList.Add(createDetailItem);
         }
         this.ShowLoadingPanel();
         ResponseResult responseResult = new ResponseResult();
@@ -199,7 +204,7 @@ namespace Pharmacy.POS.Win.View.Cheque
         {
           // Amounts go to the wallet service in hundredths. For example, 15000.50 becomes 1500050,
           // and digits past the second decimal are truncated.
-          createResponceReceipt = paymeManager.ReceiptsCreate((int) (viewModel.Model.ATM * 100), (List<ReceiptsCreateDetailItem>) null, 0);
+          createResponceReceipt = paymeManager.ReceiptsCreate((int) (viewModel.Model.ATM * 100), createDetailItemList, 0);
           if (createResponceReceipt.state != 0)
             throw new Exception("Ошибка в создание чека: " + createResponceReceipt.error.ToString());
           if (paymeManager.ReceiptsChek(createResponceReceipt._id, 0).result.state != 0)
