@@ -83,10 +83,10 @@ namespace Pharmacy.POS.Win.View.Cheque
         {
             get
             {
-                // Percent is taken against TotalSales (the discounted total), not AmountSales, so
-                // 100 discount on a 900 total shows 11.11, not 10. A zero total yields 0 instead
+                // Percent is taken against AmountSales (the undiscounted total), so
+                // 100 discount on a 1000 amount shows 10. A zero amount yields 0 instead
                 // of a divide-by-zero.
-                return this.TotalSales != 0 ? (DiscountSales * 100) / TotalSales : 0;
+                return this.AmountSales != 0 ? (DiscountSales * 100) / AmountSales : 0;
             }
         }
         [Display(Name = "Итого себестоимость")]
