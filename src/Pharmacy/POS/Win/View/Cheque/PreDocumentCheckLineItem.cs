@@ -103,11 +103,11 @@ namespace Pharmacy.POS.Win.View.Cheque
 		public decimal DiscountPercent
 		{
 			// Worked example: AmountDiscount 15 and AmountSales 150 give 10, meaning 10% of the
-			// line before discount. Returns 0 whenever TotalSales is zero.
+			// line before discount. Returns 0 whenever AmountSales is zero.
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				if (TotalSales != 0m)
+				if (AmountSales != 0m)
 				{
 					return AmountDiscount * 100m / AmountSales;
 				}
