@@ -200,11 +200,11 @@ namespace Pharmacy.POS.Win.View.DMED {
                     }
                 }
 
-                if (appointment.dosage_form.title != null) {
+                if (appointment.dosage_form?.title != null) {
                     AddDetailRow("Форма выпуска", appointment.dosage_form.title);
                 }
 
-                if (appointment.drug_administration_route.title != null) {
+                if (appointment.drug_administration_route?.title != null) {
                     AddDetailRow("Способ введения", appointment.drug_administration_route.title);
                 }
 
@@ -264,7 +264,7 @@ namespace Pharmacy.POS.Win.View.DMED {
                 // The choice is saved against this patient every time the selection changes, so
                 // the last prescription picked is the one stored.
                 dmedManager.SaveSelectedPrescriptionId(selectedId, patientId);
-                if (prescription.drug_appointment?.Medication != null) {
+                if (prescription.drug_appointment?.Medication != null && prescription.drug_appointment.Medication.Any()) {
                     // The product search is run only for the first medicine's title; any further
                     // medicines are shown in the details but never searched.
                     PubSub.SearchFromRestEventHandlerEvent(prescription.drug_appointment.Medication.First().title);
