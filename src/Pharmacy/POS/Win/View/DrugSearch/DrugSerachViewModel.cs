@@ -37,7 +37,16 @@ namespace Pharmacy.POS.Win.View.DrugSearch
                 };
                 _httpClient.DefaultRequestHeaders.Accept.Clear();
                 _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                var token = POST<string>("api/service/authenticate", this.credentials);
+                string token;
+                try
+                {
+                    token = POST<string>("api/service/authenticate", this.credentials);
+                }
+                catch
+                {
+                    _httpClient = null;
+                    throw;
+                }
                 _httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
             }
         }
@@ -121,7 +130,7 @@ namespace Pharmacy.POS.Win.View.DrugSearch
                                                                   left join factory f on f.idfactory = p.idfactory
                                                                   where p.Name like '%' + @productName + '%'", new { productName = productName ?? string.Empty }).ToList();
             }
-            RaisePropertyChanged(nameof(Items));
+            RaisePropertyChanged(nameof(ProductSearchResult));
 
         }
 
