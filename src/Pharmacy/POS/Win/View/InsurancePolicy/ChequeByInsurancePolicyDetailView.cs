@@ -237,6 +237,7 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
                 var productBatchInfo = chequeItemViewModel.Model;
                 Guid newAddedItemGuid = Guid.Empty;
                 Guid pieceNewAddedItemGuid = Guid.Empty;
+                var unitAddedItemGuids = new List<Guid>();
                 try
                 {
                     if (productBatchInfo.ShouldScanProductLabel)
@@ -259,7 +260,7 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
                                     // the loop stops. For example, with quantity 5 and the third
                                     // dialog cancelled (i = 2), one line of 3 is added after the
                                     // two labelled lines.
-                                    newAddedItemGuid = viewModel.AddItem(productBatchGuid, productUnitInfoGuid, quantity - i, "");
+                                    newAddedItemGuid = viewModel.AddItem(productBatchGuid, productUnitInfoGuid, (viewModel.Model.IsReturn ? -1 : 1) * (quantity - i), "");
                                     break;
                                 }
 
@@ -268,6 +269,7 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
                                 // becomes -1 instead of 1.
                                 var q = (viewModel.Model.IsReturn ? -1 : 1);
                                 newAddedItemGuid = viewModel.AddItem(productBatchGuid, productUnitInfoGuid, q, label);
+                                unitAddedItemGuids.Add(newAddedItemGuid);
                             }
                         }
 
@@ -325,8 +327,13 @@ namespace Pharmacy.POS.Win.View.InsurancePolicy
                 catch (Exception ex)
                 {
                     // On failure, this removes the lines whose guids were recorded in this call.
-                    // The per-unit loop overwrites newAddedItemGuid on each add, so only the
-                    // latest unit line is held here.
+                    // Every labelled unit line added by the per-unit loop is removed as well.
+                    foreach (var addedGuid in unitAddedItemGuids)
+                    {
+                        if (addedGuid != newAddedItemGuid)
+                            viewModel.Delete(addedGuid);
+                    }
+
                     if (newAddedItemGuid != Guid.Empty)
                     {
                         viewModel.Delete(newAddedItemGuid);
