@@ -382,7 +382,7 @@ namespace Pharmacy.POS.Win.View.ProductBatchRest
             // 
             // quickProductCheckEdit
             // 
-            this.quickProductCheckEdit.DataBindings.Add(new System.Windows.Forms.Binding(StringTable.Get(18206), this.productBatchRestModelBindingSource, StringTable.Get(16348), true));
+            this.quickProductCheckEdit.DataBindings.Add(new System.Windows.Forms.Binding(StringTable.Get(18206), this.productBatchRestModelBindingSource, StringTable.Get(16348), true, System.Windows.Forms.DataSourceUpdateMode.Never));
             this.quickProductCheckEdit.Location = new System.Drawing.Point(222, 586);
             this.quickProductCheckEdit.Name = StringTable.Get(73148);
             this.quickProductCheckEdit.Properties.Caption = "";
