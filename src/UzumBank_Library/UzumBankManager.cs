@@ -117,9 +117,11 @@ namespace UzumBank_Library
             }
             // Unlike the HttpClient calls, a non-success status throws WebException here instead
             // of returning a body.
-            var httpresponse = (HttpWebResponse)httprequest.GetResponse();
-            StreamReader sr = new StreamReader(httpresponse.GetResponseStream());
-            return serializer.Deserialize<PaymentStatusResponceModel>(new JsonTextReader(sr));
+            using (var httpresponse = (HttpWebResponse)httprequest.GetResponse())
+            using (StreamReader sr = new StreamReader(httpresponse.GetResponseStream()))
+            {
+                return serializer.Deserialize<PaymentStatusResponceModel>(new JsonTextReader(sr));
+            }
         }
 
         public CancelPaymentResponceModel CancelPayment(string payment_id)
