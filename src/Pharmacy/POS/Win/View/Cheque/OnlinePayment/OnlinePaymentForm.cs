@@ -129,7 +129,11 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment
                 viewModel.CanPayment();
                 UzumBankPaymentProccessForm paymentProccessForm = new UzumBankPaymentProccessForm { Text = Text };
                 if (paymentProccessForm.ShowDialog() != DialogResult.OK)
+                {
+                    paymentProcess = false;
+                    CloseLoadingPanel();
                     return;
+                }
                 ShowLoadingPanel();
                 ChequeDetailViewModel chequeDetailViewModel = new ChequeDetailViewModel();
                 chequeDetailViewModel.LoadModel(viewModel.Model.DocumentCheckGuid, (List<PrescriptionResource>)null);
