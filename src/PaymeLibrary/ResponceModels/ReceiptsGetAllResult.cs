@@ -339,7 +339,7 @@ namespace PaymeLibrary.ResponceModels
         private string _idField;
 
         /// <summary>
-        /// Times that need to tolerate null or differing shapes are object. cancel_time is int, so
+        /// Times that need to tolerate null or differing shapes are object. cancel_time is long, so
         /// a null there makes Json.NET throw.
         /// </summary>
         private object create_timeField;
@@ -347,10 +347,9 @@ namespace PaymeLibrary.ResponceModels
         private object pay_timeField;
 
         /// <summary>
-        /// Int32 tops out near 2.1 billion. A millisecond timestamp such as 1500000000000 would
-        /// overflow here and fail deserialization.
+        /// 64-bit, so a millisecond timestamp such as 1500000000000 deserializes.
         /// </summary>
-        private int cancel_timeField;
+        private long cancel_timeField;
 
         private int stateField;
 
@@ -427,7 +426,7 @@ namespace PaymeLibrary.ResponceModels
             }
         }
 
-        public int cancel_time
+        public long cancel_time
         {
             get
             {

@@ -38,11 +38,7 @@ namespace PaymeLibrary.ResponceModels
         public string _id { get; set; }
         public long create_time { get; set; }
         public long pay_time { get; set; }
-        /// <summary>
-        /// Unlike create_time and pay_time this is int, so a value beyond the int range fails
-        /// deserialization.
-        /// </summary>
-        public int cancel_time { get; set; }
+        public long cancel_time { get; set; }
         public int state { get; set; }
         public int type { get; set; }
         public bool external { get; set; }
