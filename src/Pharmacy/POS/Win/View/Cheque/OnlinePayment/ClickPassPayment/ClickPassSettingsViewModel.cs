@@ -46,8 +46,11 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment.ClickPassPayment
 				throw new Exception("Настройки не полные");
 			using (StreamWriter streamWriter = new StreamWriter(RootDirectory + "\\\\ClickPassSettingsStorage.txt", false))
 			{
-				Settings.secret_key = StringCipher.EncryptString(Settings.secret_key);
+				// Only the file holds the encrypted key; the settings in memory keep the plain one.
+				string secretKey = Settings.secret_key;
+				Settings.secret_key = StringCipher.EncryptString(secretKey);
 				streamWriter.Write(JsonConvert.SerializeObject(Settings, Formatting.Indented));
+				Settings.secret_key = secretKey;
 			}
 			RaisePropertyChanged("Settings");
 		}
