@@ -174,11 +174,11 @@ namespace Pharmacy.POS.Win.View.Cheque
         [Display(Name = "Скидка (%)")]
         public decimal DiscountPercent
         {
-            // Worked example: TotalSales 200, DiscountSales 50 gives 25. The percent is taken
-            // against TotalSales, not AmountSales. When TotalSales is zero the property returns 0
-            // instead of dividing, so an empty or fully discounted receipt never throws
+            // Worked example: AmountSales 200, DiscountSales 50 gives 25. The percent is taken
+            // against AmountSales, the total before discount. When AmountSales is zero the
+            // property returns 0 instead of dividing, so an empty receipt never throws
             // DivideByZeroException.
-            get { return (TotalSales != 0) ? (DiscountSales * 100 / TotalSales) : 0; }
+            get { return (AmountSales != 0) ? (DiscountSales * 100 / AmountSales) : 0; }
         }
         /// <summary>
         /// Общая сумма себестоимость
