@@ -54,7 +54,7 @@ namespace UzumBank_Library
             request.service_id = UzumBankDataService.MerchanrServiceId;
             // Base address comes from the "Bank" app setting; if it is missing the Uri constructor
             // throws before anything is sent.
-            uri = new Uri($"{ConfigurationManager1.AppSettings["Bank"]}/v2/payment/P2P");
+            uri = new Uri($"{System.Configuration.ConfigurationManager.AppSettings["Bank"]}/v2/payment/P2P");
 
             var json = JsonConvert.SerializeObject(request );
             var content = new StringContent(json, Encoding.UTF8, "application/json");
@@ -93,7 +93,7 @@ namespace UzumBank_Library
 
             // Uses HttpWebRequest rather than the shared HttpClient, and a v3 route while the
             // other bank calls use v2.
-            var httprequest = System.Net.WebRequest.Create($"{ConfigurationManager1.AppSettings["Bank"]}/v3/payment/getstatus");
+            var httprequest = System.Net.WebRequest.Create($"{System.Configuration.ConfigurationManager.AppSettings["Bank"]}/v3/payment/getstatus");
             httprequest.Headers.Add("authorization", GetAuthorizationValue());
             httprequest.ContentType = "application/json";
             httprequest.Method = "POST";
@@ -130,7 +130,7 @@ namespace UzumBank_Library
             var request = new CanselPaymentRequestModel();
             request.payment_id = payment_id;
             request.service_id = UzumBankDataService.MerchanrServiceId;
-            uri = new Uri($"{ConfigurationManager1.AppSettings["Bank"]}/v2/payment/P2P/cancel");
+            uri = new Uri($"{System.Configuration.ConfigurationManager.AppSettings["Bank"]}/v2/payment/P2P/cancel");
             var json = JsonConvert.SerializeObject(request);
             var content = new StringContent(json, Encoding.UTF8, "application/json");
 
@@ -155,7 +155,7 @@ namespace UzumBank_Library
             var request = new CancelPaymentPartialRequestModel();
             request.payment_id = payment_id;
             request.amount = amountTiyn;
-            uri = new Uri($"{ConfigurationManager1.AppSettings["Bank"]}/v2/payment/P2P/cancel/partial");
+            uri = new Uri($"{System.Configuration.ConfigurationManager.AppSettings["Bank"]}/v2/payment/P2P/cancel/partial");
             var json = JsonConvert.SerializeObject(request);
             var content = new StringContent(json, Encoding.UTF8, "application/json");
 
@@ -179,7 +179,7 @@ namespace UzumBank_Library
             request.fiscal_url = qrCodeUrl;
             // Sent to the "Fiscal" app setting base address, not "Bank", but signed with the same
             // bank authorization token.
-            uri = new Uri($"{ConfigurationManager1.AppSettings["Fiscal"]}/data/send/without-bearer");
+            uri = new Uri($"{System.Configuration.ConfigurationManager.AppSettings["Fiscal"]}/data/send/without-bearer");
 
             var json = JsonConvert.SerializeObject(request);
             var content = new StringContent(json, Encoding.UTF8, "application/json");
