@@ -108,7 +108,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.loyalButton.TabIndex = 17;
       this.loyalButton.Text = "QR-сканер лояльности";
       this.loyalButton.Click += new System.EventHandler(this.loyalButton_Click);
-      this.textEdit1.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "Note", true));
+      this.textEdit1.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "Note", true));
       this.textEdit1.Location = new Point(7, 425);
       this.textEdit1.Name = "textEdit1";
       this.textEdit1.Properties.MaxLength = 1020;
@@ -116,9 +116,9 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.textEdit1.StyleController = (IStyleController) this.layoutControl1;
       this.textEdit1.TabIndex = 16;
       this.modelBindingSource.DataMember = "Model";
-      this.modelBindingSource.DataSource = (object) this.viewModelBindingSource;
+      this.modelBindingSource.DataSource = this.viewModelBindingSource;
       this.viewModelBindingSource.DataSource = (object) typeof (ChequePaymentViewModel);
-      this.calcEdit4.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "Total", true));
+      this.calcEdit4.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "Total", true));
       this.calcEdit4.Location = new Point(117, 95);
       this.calcEdit4.Name = "calcEdit4";
       this.calcEdit4.Properties.Appearance.Font = new Font("Tahoma", 20f);
@@ -132,7 +132,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.calcEdit4.Size = new Size(309, 40);
       this.calcEdit4.StyleController = (IStyleController) this.layoutControl1;
       this.calcEdit4.TabIndex = 15;
-      this.calcEdit6.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "Total", true, DataSourceUpdateMode.OnPropertyChanged));
+      this.calcEdit6.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "Total", true, DataSourceUpdateMode.OnPropertyChanged));
       this.calcEdit6.Location = new Point(117, 346);
       this.calcEdit6.Name = "calcEdit6";
       this.calcEdit6.Properties.Appearance.Font = new Font("Tahoma", 30f);
@@ -146,7 +146,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.calcEdit6.Size = new Size(309, 54);
       this.calcEdit6.StyleController = (IStyleController) this.layoutControl1;
       this.calcEdit6.TabIndex = 13;
-      this.cashCalcEdit.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "Cash", true, DataSourceUpdateMode.OnPropertyChanged));
+      this.cashCalcEdit.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "Cash", true, DataSourceUpdateMode.OnPropertyChanged));
       this.cashCalcEdit.Location = new Point(122, 283);
       this.cashCalcEdit.Name = "cashCalcEdit";
       this.cashCalcEdit.Properties.Appearance.Font = new Font("Tahoma", 30f);
@@ -160,7 +160,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.cashCalcEdit.Size = new Size(299, 54);
       this.cashCalcEdit.StyleController = (IStyleController) this.layoutControl1;
       this.cashCalcEdit.TabIndex = 12;
-      this.calcEdit3.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "AmountDiscount", true));
+      this.calcEdit3.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "AmountDiscount", true));
       this.calcEdit3.Location = new Point(117, 139);
       this.calcEdit3.Name = "calcEdit3";
       this.calcEdit3.Properties.Appearance.Font = new Font("Tahoma", 30f);
@@ -174,7 +174,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.calcEdit3.Size = new Size(309, 54);
       this.calcEdit3.StyleController = (IStyleController) this.layoutControl1;
       this.calcEdit3.TabIndex = 10;
-      this.calcEdit2.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "AmountBySalesVat", true));
+      this.calcEdit2.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "AmountBySalesVat", true));
       this.calcEdit2.Location = new Point(117, 51);
       this.calcEdit2.Name = "calcEdit2";
       this.calcEdit2.Properties.Appearance.Font = new Font("Tahoma", 20f);
@@ -188,7 +188,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.calcEdit2.Size = new Size(309, 40);
       this.calcEdit2.StyleController = (IStyleController) this.layoutControl1;
       this.calcEdit2.TabIndex = 9;
-      this.calcEdit1.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "AmountBySale", true));
+      this.calcEdit1.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "AmountBySale", true));
       this.calcEdit1.Location = new Point(117, 7);
       this.calcEdit1.Name = "calcEdit1";
       this.calcEdit1.Properties.Appearance.Font = new Font("Tahoma", 20f);
@@ -223,7 +223,7 @@ namespace Pharmacy.POS.Win.View.Cheque
       this.paymentSimpleButton.TabIndex = 6;
       this.paymentSimpleButton.Text = "Подтвердить оплату";
       this.paymentSimpleButton.Click += new System.EventHandler(this.paymentSimpleButton_Click);
-      this.cardCalcEdit.DataBindings.Add(new Binding("EditValue", (object) this.modelBindingSource, "ATM", true, DataSourceUpdateMode.OnPropertyChanged));
+      this.cardCalcEdit.DataBindings.Add(new Binding("EditValue", this.modelBindingSource, "ATM", true, DataSourceUpdateMode.OnPropertyChanged));
       this.cardCalcEdit.EditValue = (object) new Decimal(new int[4]
       {
         9999999,

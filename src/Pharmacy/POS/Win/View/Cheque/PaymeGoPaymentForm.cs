@@ -72,8 +72,8 @@ namespace Pharmacy.POS.Win.View.Cheque
       // receives the exception.
       if (!this.settingsManager.Settings.IsActive)
         throw new Exception("Бухгалтерский учет - абонемент 'Payme' неактивен");
-      this.viewModel = new ChequePaymentViewModel(documentCheckGuid, (Form) this);
-      this.viewModelBindingSource.DataSource = (object) this.viewModel;
+      this.viewModel = new ChequePaymentViewModel(documentCheckGuid, this);
+      this.viewModelBindingSource.DataSource = this.viewModel;
       // Return receipts are refused before any data is loaded or any field is set.
       if (isReturn)
         throw new Exception("Возвратный чек не предусмотрен. Используйте классическую операцию");
@@ -94,9 +94,9 @@ namespace Pharmacy.POS.Win.View.Cheque
     {
       // With both flags set, the card field and the cash field each receive the full total.
       if (this._atm)
-        this.cardCalcEdit.EditValue = (object) this.viewModel.Model.Total;
+        this.cardCalcEdit.EditValue = this.viewModel.Model.Total;
       if (this._cash)
-        this.cashCalcEdit.EditValue = (object) this.viewModel.Model.Total;
+        this.cashCalcEdit.EditValue = this.viewModel.Model.Total;
       this.cardCalcEdit.Focus();
       base.OnShown(e);
     }
@@ -248,7 +248,7 @@ namespace Pharmacy.POS.Win.View.Cheque
           }
           // This runs for both a new and an earlier fiscal registration, so the wallet receipt
           // always carries the sign and sequence used for the sale.
-          paymeManager.ReceiptsSetFiscalData(createResponceReceipt._id, receiptSeq, fiscalSign, new int?(0), (string) null, (string) null, (string) null, (string) null, 0);
+          paymeManager.ReceiptsSetFiscalData(createResponceReceipt._id, receiptSeq, fiscalSign, 0, null, null, null, null, 0);
           chequeDetailViewModel.LoadModelWithItems();
           // Payment is recorded only while the sale has no end time, which keeps a repeated run
           // from recording it twice. The model is reloaded afterwards so the printout shows the
