@@ -18,8 +18,7 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment.UzumBankPayment
 		private void CheckRootDirectory()
 		{
 			DirectoryInfo directoryInfo = new DirectoryInfo(RootDirectory);
-			bool exists = directoryInfo.Exists;
-			if (!exists)
+			if (!directoryInfo.Exists)
 			{
 				directoryInfo.Create();
 			}
@@ -31,8 +30,7 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment.UzumBankPayment
 			string path = "orderLogs/" + DateTime.Today.ToString("dd-MM-yyyy");
 			string text = DateTime.Now.ToString("dd-MM-yyyy") + "_" + DateTime.Now.Ticks.ToString() + ".txt";
 			DirectoryInfo directoryInfo = new DirectoryInfo(Path.Combine(RootDirectory, path));
-			bool exists = directoryInfo.Exists;
-			if (!exists)
+			if (!directoryInfo.Exists)
 			{
 				directoryInfo.Create();
 			}
@@ -49,14 +47,12 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment.UzumBankPayment
 		public void SaveSettings()
 		{
 			CheckRootDirectory();
-			bool isActive = Settings.IsActive;
-			if (isActive)
+			if (Settings.IsActive)
 			{
 				// An active configuration needs merchant id, secret key, a non-zero service id,
 				// service user id, and at least one of PINFL or TIN; an inactive one is saved
 				// without checks.
-				bool flag = string.IsNullOrEmpty(Settings.MerchandId) || string.IsNullOrEmpty(Settings.MerchantSecretKey) || Settings.MerchanrServiceId == 0L || string.IsNullOrEmpty(Settings.MerchantServiceUserId) || (string.IsNullOrEmpty(Settings.PINFL) && string.IsNullOrEmpty(Settings.TIN));
-				if (flag)
+				if (string.IsNullOrEmpty(Settings.MerchandId) || string.IsNullOrEmpty(Settings.MerchantSecretKey) || Settings.MerchanrServiceId == 0L || string.IsNullOrEmpty(Settings.MerchantServiceUserId) || (string.IsNullOrEmpty(Settings.PINFL) && string.IsNullOrEmpty(Settings.TIN)))
 				{
 					throw new Exception("Настройки не полные");
 				}
@@ -82,8 +78,7 @@ namespace Pharmacy.POS.Win.View.Cheque.OnlinePayment.UzumBankPayment
 		{
 			// A missing file throws instead of falling back to defaults, so callers must handle
 			// it.
-			bool flag = !File.Exists(RootDirectory + "\\\\UzumBankSettingsStorage.txt");
-			if (flag)
+			if (!File.Exists(RootDirectory + "\\\\UzumBankSettingsStorage.txt"))
 			{
 				throw new Exception("Не найден файл настроек");
 			}
