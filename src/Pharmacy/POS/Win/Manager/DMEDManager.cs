@@ -552,11 +552,12 @@ namespace Pharmacy.POS.Win.Manager
                 }
 
                 // then sale the item
+                int? pharmacyId = this.LoadSettings().Pharmacy_Id;
                 foreach (var model in modelList)
                 {
                     var IssuePrescriptionRequest = new IssuePrescriptionRequest()
                     {
-                        Pharmacy_Id = this.LoadSettings().Pharmacy_Id,
+                        Pharmacy_Id = pharmacyId,
                         Marking_Code = string.IsNullOrEmpty(model.ProductLabel) ? null : model.ProductLabel,
                     };
 
