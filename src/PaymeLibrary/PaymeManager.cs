@@ -41,8 +41,8 @@ namespace PaymeLibrary
         }
 
         /// <summary>
-        /// Creates a receipt for an amount in tiyn and returns only the nested receipt, so a
-        /// response without a result throws a NullReferenceException instead of returning null.
+        /// Creates a receipt for an amount in tiyn and returns only the nested receipt; an error
+        /// reply throws with the API's message.
         /// </summary>
         public ReceiptsCreateResponceReceipt ReceiptsCreate(long AmmountTiyn, List<ReceiptsCreateDetailItem> Items = null,int requestId = 0)
         {
@@ -89,7 +89,9 @@ namespace PaymeLibrary
 
             // Deserialization reads the stream directly; if the body does not fit the model,
             // fields stay null or default rather than failing.
-            return serializer.Deserialize<ResponceModels.ReceiptsCreateResponceModel>(new JsonTextReader(stream)).Result.Receipt;
+            var responce = serializer.Deserialize<ResponceModels.ReceiptsCreateResponceModel>(new JsonTextReader(stream));
+            if (responce.Error != null) throw new Exception("Ошибка в создание чека: " + responce.Error.message);
+            return responce.Result.Receipt;
             
         }
 

@@ -174,7 +174,7 @@ namespace Pharmacy.POS.Win.Tests
                 Dialogs.Cashier(() => Dialogs.Field<BarButtonItem>(view, "activateBarButtonItem").PerformClick(), DialogResult.Yes);
                 Assert.False(view.Visible);
                 Assert.Equal(10000m, Session.Scalar<decimal>("select TotalSales from DocumentCheck where DocumentCheckGuid = @cheque and EndTime is not null", new { cheque }));
-                Assert.Equal(number, Session.Scalar<string>("select InsurancePolicyNumber from DocumentCheckLineItemInsurancePolicy where DocumentCheckLineItemGuid = @cheque", new { cheque }));
+                Assert.Equal(number, Session.Scalar<string>("select InsurancePolicyNumber from DocumentCheckLineItemInsurancePolicy where DocumentCheckLineItemGuid = @line", new { line = line.DocumentCheckLineItemGuid }));
                 Assert.Equal(rest - 2, Rest(Paracetamol, Session.MainStore));
                 Assert.DoesNotContain(cheque, new MainFormViewModel(null).GetNotClosedDocumentCheckByInsurancePolicy());
             }
@@ -415,6 +415,13 @@ namespace Pharmacy.POS.Win.Tests
 
             cheque.LoadItems();
             Assert.Empty(cheque.Items);
+            // A closed prescription cheque is refused and keeps its prescriptions.
+            var closed = new { cheque = cheque.Model.DocumentCheckGuid };
+            int opened = Session.Scalar<int>("select count(*) from DMED_Opened_Cheques");
+            Session.Sql("update DocumentCheck set EndTime = getdate() where DocumentCheckGuid = @cheque", closed);
+            Assert.Throws<Exception>(() => cheque.DeleteCheque());
+            Assert.Equal(opened, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques"));
+            Session.Sql("update DocumentCheck set EndTime = null where DocumentCheckGuid = @cheque", closed);
             // With no line to issue, the prescription cheque may be deleted, and its prescriptions with it.
             cheque.DeleteCheque();
             Assert.Equal(0, Session.Scalar<int>("select count(*) from DMED_Opened_Cheques"));

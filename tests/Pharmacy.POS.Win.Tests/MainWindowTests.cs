@@ -180,14 +180,19 @@ namespace Pharmacy.POS.Win.Tests
         [Fact]
         public void ScannedBarcodeAddsItsBatchAndAnUnknownOneIsReported()
         {
-            List<Guid> lines = null;
+            List<Guid> lines = null, labelled = null;
             var shown = InMainWindow(main =>
             {
                 Scan(main, "4780000100035");
                 lines = ChequeBatches(main);
                 Scan(main, "4780000999999");
+                // A product label finds its pack by the GTIN's barcode and is sold with it.
+                Scan(main, "0104008500100022215000000090\u001d93ABCD");
+                labelled = ChequeBatches(main);
             }, Dialogs.Quantity(1));
             Assert.Equal(new[] { Charcoal }, lines);
+            Assert.Equal(new[] { Charcoal, new Guid("d0000000-0000-0000-0000-000000000002") }, labelled);
+            Assert.Equal(1, Session.Scalar<int>("select count(*) from DocumentCheckLineItem where ProductLabel like '0104008500100022215000000090%'"));
             Assert.Equal(new[] { "Штрих-код найден не был [4780000999999]" }, shown);
         }
 

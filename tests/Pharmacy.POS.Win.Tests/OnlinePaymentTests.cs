@@ -209,6 +209,8 @@ namespace Pharmacy.POS.Win.Tests
         {
             Guid payme = SampleCheque();
             Assert.Contains(Pay(new PaymeGoPaymentForm(payme, true, false, false), "PAYME0000000000002"), text => text == "Ошибка в оплате чека: Недостаточно средств");
+            Save(new PaymeGoSettingsForm(), ("secretKeyTextEdit", "WrongSecret"));
+            Assert.Contains(Pay(new PaymeGoPaymentForm(payme, true, false, false), "PAYME0000000000001"), text => text == "Ошибка в создание чека: Недостаточно привилегий для выполнения метода");
 
             Save(new ClickPassSettingsForm(), ("secretKeyTextEdit", "WrongSecret"));
             Guid click = SampleCheque();

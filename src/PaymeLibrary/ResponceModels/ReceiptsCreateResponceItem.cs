@@ -8,7 +8,7 @@ namespace PaymeLibrary.ResponceModels
     {
         public string title { get; set; }
         public int price { get; set; }
-        public int count { get; set; }
+        public decimal count { get; set; }
         public string code { get; set; }
         public int units { get; set; }
         public int vat_percent { get; set; }

@@ -96,10 +96,11 @@ namespace Pharmacy.POS.Win
                     // The previous layout is restored once the scan ends, before any message box
                     // appears.
                     KeyboardLayoutHelper.RestorePreviousLayout();
-                    // Codes longer than 16 characters starting with "009" are reduced to the 13
-                    // characters at index 3–15 for the product lookup; for "0090123456789012…" the
-                    // lookup uses "0123456789012".
-                    if (_barcode.Length > 16 && _barcode.StartsWith("009"))
+                    // Codes longer than 16 characters starting with "009", and product labels
+                    // ("01", the GTIN, "21", the serial), are reduced to the 13 characters at index
+                    // 3–15 for the product lookup; for "0090123456789012…" the lookup uses
+                    // "0123456789012".
+                    if (_barcode.Length > 16 && (_barcode.StartsWith("009") || IsProductLabel(_barcode)))
                     {
                         // The label test runs on the full scanned text before it is shortened,
                         // because the shortened 13-character value can never pass it.

@@ -674,8 +674,7 @@ namespace Pharmacy.POS.Win
 
                         }));
                 }
-                Enabled = true;
-                restGridView.Invoke(new Action(() => { restGridView.StopIncrementalSearch(); }));
+                restGridView.Invoke(new Action(() => { Enabled = true; restGridView.StopIncrementalSearch(); }));
                 if (Return)
                     LoggerManager.ShowErrorBox(Properties.Resources.CasherMainForm_AddItemAllQuantityToDocument_Указанное_количество_не_удалось_добавит_в_чек);
                 HideLoadingPanel();
@@ -739,8 +738,7 @@ namespace Pharmacy.POS.Win
                         }));
                     }
                     HideLoadingPanel();
-                    Enabled = true;
-                    _ = restGridView.Invoke(new Action(() => { restGridView.StopIncrementalSearch(); }));
+                    _ = restGridView.Invoke(new Action(() => { Enabled = true; restGridView.StopIncrementalSearch(); }));
                 });
             restGridView.StopIncrementalSearch();
         }

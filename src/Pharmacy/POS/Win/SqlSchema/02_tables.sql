@@ -405,7 +405,7 @@ CREATE TABLE DocumentCheckLineItems (
     CreatedOn                   timestamp(6) NOT NULL DEFAULT clock_timestamp()   -- orders the lines
 );
 CREATE TABLE DocumentCheckInsurancePolicy (
-    DocumentCheckInsurancePolicyGuid uuid PRIMARY KEY,   -- its cheque's guid when none is given (40_documents.sql)
+    DocumentCheckInsurancePolicyGuid uuid PRIMARY KEY,
     DocumentCheckGuid           uuid,
     BeginTime                   timestamp(3),
     EndTime                     timestamp(3),

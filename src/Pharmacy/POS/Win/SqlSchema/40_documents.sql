@@ -315,7 +315,8 @@ END $$;
 -- Cheques by insurance policy (ChequeByInsurancePolicyDetailViewModel) --------------------------------
 -- Lines are kept in DocumentCheckLineItems (family B) and priced when read. Signing closes the
 -- policy's cheque and makes it a sale: a cheque of family A with the same guid, its lines priced
--- and taken out of stock as any cheque's, and the policy holder on DocumentCheckLineItemInsurancePolicy.
+-- and taken out of stock as any cheque's, and the policy holder on each line
+-- (DocumentCheckLineItemInsurancePolicy).
 
 -- A family-B line in the shape of DocumentCheckLineItem, priced from its batch and unit, numbered in
 -- the order the lines were added.
@@ -375,20 +376,15 @@ BEGIN
     UPDATE DocumentCheck SET EndTime = getdate(), IsReady = 1 WHERE DocumentCheckGuid = v_cheque;
     INSERT INTO DocumentCheckLineItemInsurancePolicy (DocumentCheckLineItemGuid, BusinessPartnerGuid, BusinessPartnerName, InsurancePolicyNumber,
                                                       FirstName, LastName, PatronymicName, FullName)
-    SELECT v_cheque, p.BusinessPartnerGuid, p.BusinessPartnerName, p.InsurancePolicyNumber, p.FristName, p.LastName, p.PatronymicName,
+    SELECT x.DocumentCheckLineItemGuid, p.BusinessPartnerGuid, p.BusinessPartnerName, p.InsurancePolicyNumber, p.FristName, p.LastName, p.PatronymicName,
            concat_ws(' ', p.LastName, p.FristName, p.PatronymicName)
-    FROM DocumentCheckInsurancePolicy p WHERE p.DocumentCheckInsurancePolicyGuid = v_cheque;
+    FROM DocumentCheckInsurancePolicy p JOIN DocumentCheckLineItem x ON x.DocumentCheckGuid = v_cheque WHERE p.DocumentCheckInsurancePolicyGuid = v_cheque;
     UPDATE DocumentChecks d SET EndTime = getdate(), TotalSales = t.TotalSales, TotalCost = t.TotalCost, ModifiedDate = getdate()
     FROM DocumentCheck t WHERE t.DocumentCheckGuid = v_cheque AND d.DocumentCheckGuid = v_cheque;
     UPDATE DocumentCheckInsurancePolicy p SET EndTime = getdate(), TotalSales = t.TotalSales, TotalCost = t.TotalCost, ModifiedDate = getdate()
     FROM DocumentCheck t WHERE t.DocumentCheckGuid = v_cheque AND p.DocumentCheckInsurancePolicyGuid = v_cheque;
     RETURN 1;
 END $$;
-
--- A policy and its cheque share one guid: a policy written without its own takes its cheque's.
-CREATE FUNCTION insurance_policy_guid() RETURNS trigger LANGUAGE plpgsql AS
-    $$BEGIN NEW.DocumentCheckInsurancePolicyGuid := coalesce(NEW.DocumentCheckInsurancePolicyGuid, NEW.DocumentCheckGuid, newid()); RETURN NEW; END$$;
-CREATE TRIGGER insurance_policy_guid BEFORE INSERT ON DocumentCheckInsurancePolicy FOR EACH ROW EXECUTE FUNCTION insurance_policy_guid();
 
 -- The main window's name for the policies' cheques (family C): those neither signed nor cancelled
 -- (a cancelled cheque leaves its policy row without its DocumentChecks row) are reopened at start.

@@ -110,15 +110,6 @@ namespace Pharmacy.POS.Win.View.Cheque {
 
         internal void DeleteCheque() {
 
-            // Prescription data is removed before the closed-receipt check, so it is cleared even
-            // when the delete below then throws.
-            if (dMEDManager.IsThisChequeDMEDCheque(Model.DocumentCheckGuid))  {
-
-                dMEDManager.DeleteCheque(Model.DocumentCheckGuid);
-            }
-
-
-
             using (var conn = GetConnection()) {
 
             
@@ -126,6 +117,13 @@ namespace Pharmacy.POS.Win.View.Cheque {
                 var documentIsMounted = conn.ExecuteScalar<int?>(EndPoints.Unmounted,
                     new {@DocumentGuid = Model.DocumentCheckGuid});
                 if (documentIsMounted.HasValue) throw new Exception("این فاکتور قبلا بسته شده است.");
+
+                // Prescription data is removed only once the receipt is known to be open, so a
+                // closed receipt keeps it.
+                if (dMEDManager.IsThisChequeDMEDCheque(Model.DocumentCheckGuid))  {
+
+                    dMEDManager.DeleteCheque(Model.DocumentCheckGuid);
+                }
 
 
                 conn.Query<int>(EndPoints.DocumentChequeDelete,
@@ -139,18 +137,16 @@ namespace Pharmacy.POS.Win.View.Cheque {
         }
 
         public void Delete(Guid lineItemGuid) {
-            // Prescription line data is removed before the closed-receipt check, so it is cleared
-            // even if the receipt turns out to be closed.
-            if (dMEDManager.IsThisChequeDMEDCheque(Model.DocumentCheckGuid))  {
-
-                dMEDManager.RemoveLineItem(lineItemGuid);
-            }
-
             using (var conn = GetConnection()) {
                 var documentIsMounted = conn.ExecuteScalar<int?>(EndPoints.Unmounted,
                     new {@DocumentGuid = Model.DocumentCheckGuid});
                 if (documentIsMounted.HasValue) throw new Exception("این فاکتور قبلا بسته شده است.");
 
+                // Prescription line data is removed only once the receipt is known to be open.
+                if (dMEDManager.IsThisChequeDMEDCheque(Model.DocumentCheckGuid))  {
+
+                    dMEDManager.RemoveLineItem(lineItemGuid);
+                }
                 
 
                 conn.Query(EndPoints.DocumentChequeLineItemDelete, new {

@@ -236,7 +236,7 @@ namespace Pharmacy.POS.Win.View.Cheque
                 return false;
             }
 
-            ChequePrintView chq = new ChequePrintView(model);
+            ChequePrintViewOFD chq = new ChequePrintViewOFD(model);
 
             try
             {

@@ -271,10 +271,8 @@ namespace Pharmacy.POS.Win.View.Cheque
         public static bool Print(DocumentCheck model)
         {
             if (model == null || !model.Items.Any()) return false;
-            // Returns false without building anything when there is no model or no items. Note it
-            // constructs ChequePrintView, not this class, so this constructor's layout is not what
-            // gets printed here.
-            ChequePrintView cheq = new ChequePrintView(model);
+            // Returns false without building anything when there is no model or no items.
+            ChequePrintViewOFDUz cheq = new ChequePrintViewOFDUz(model);
             try
             {
                 var panel = cheq.MainPanel;

@@ -69,9 +69,9 @@ namespace Pharmacy.POS.Win.View.Cheque
 
             var itemIndex = Items.IndexOf(item);
             var lineItemModelIndex = LineItemModelForFutures.IndexOf(lineItemModel);
+            // The rebuilt line keeps its own OrderNumber.
+            var orderNumber = item.OrderNumber;
 
-            // The item is removed before the query, so the Items.Count below does not count it.
-            // With three lines, updating the second gives Count 2, so the new OrderNumber is 3.
             Items.Remove(item);
 
             using (SqlConnection connection = GetConnection())
@@ -89,7 +89,7 @@ namespace Pharmacy.POS.Win.View.Cheque
                     creditCardProtocolNumber = "",
                     lineItemGuid = lineItemGuid
                 }).FirstOrDefault();
-                item.OrderNumber = Items.Count + 1;
+                item.OrderNumber = orderNumber;
 
                 dynamic product =
                     connection.Query(@"select * from CustomerProduct where uid in (select productuid  from ProductBatch where [uid]=@productBatchUID)", 

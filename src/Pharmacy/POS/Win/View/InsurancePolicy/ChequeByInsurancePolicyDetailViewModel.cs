@@ -324,7 +324,8 @@ exec [PagedDocumentCheckLineItemsBy_DocumentCheckGuid] @DocumentCheckGuid,-1,-1,
                 // reloaded from the database.
                 this.Model = sqlConnection.Query<DocumentCheckInsurancePolicy>(
                     @"INSERT INTO DocumentCheckInsurancePolicy(
-                    BeginTime
+                    DocumentCheckInsurancePolicyGuid
+                    ,BeginTime
                     ,CashierName
                     ,CashNumber
                     ,BusinessPartnerGuid
@@ -351,7 +352,8 @@ exec [PagedDocumentCheckLineItemsBy_DocumentCheckGuid] @DocumentCheckGuid,-1,-1,
                     ,SapCheckAccriedId
 )
 VALUES(
-                    @BeginTime
+                    @DocumentCheckInsurancePolicyGuid
+                    ,@BeginTime
                     ,@CashierName
                     ,@CashNumber
                     ,NULL
@@ -464,13 +466,14 @@ order by DocumentCheckInsurancePolicyGuid desc
                 Model.TotalSales = decimal.Zero;
 
 
-                // string.Format puts checkGuid straight into the SQL text inside quotes, three
-                // times. The value is a Guid, so its text form holds only hex digits and dashes.
-                // The Reason and DocumentNumber lookups therefore take the original sale's number
-                // from DocumentCheckInsurancePolicyView.
+                // string.Format puts checkGuid straight into the SQL text inside quotes, twice.
+                // The value is a Guid, so its text form holds only hex digits and dashes. Both
+                // lookups put the original sale's number from DocumentCheckInsurancePolicyView in
+                // Reason.
                 this.Model = sqlConnection.Query<DocumentCheckInsurancePolicy>(
                     string.Format(@"INSERT INTO DocumentCheckInsurancePolicy(
-                    BeginTime
+                    DocumentCheckInsurancePolicyGuid
+                    ,BeginTime
                     ,CashierName
                     ,CashNumber
                     ,BusinessPartnerGuid
@@ -491,7 +494,8 @@ order by DocumentCheckInsurancePolicyGuid desc
                ,StructuralSubDivisionGuid
 )
 VALUES(
-                    @BeginTime
+                    @DocumentCheckInsurancePolicyGuid
+                    ,@BeginTime
                     ,@CashierName
                     ,@CashNumber
                     ,NULL
@@ -547,7 +551,7 @@ VALUES(
                     ,0
                     ,@ShopSapCode
                     ,0
-                    ,(SELECT DocumentNumber from DocumentCheckInsurancePolicyView WHERE DocumentCheckInsurancePolicyGuid = '{0}')
+                    ,0
                     ,0
                     ,(SELECT DocumentNumber from DocumentCheckInsurancePolicyView WHERE DocumentCheckInsurancePolicyGuid = '{0}')
 )

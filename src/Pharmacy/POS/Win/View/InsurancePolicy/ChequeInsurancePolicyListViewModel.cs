@@ -93,7 +93,7 @@ LEFT JOIN
 							cis.FullName,
 							cis.Phone
 				FROM        DocumentCheckLineItemInsurancePolicy AS cis (NOLOCK)
-			) AS cis ON cis.DocumentCheckLineItemGuid = l.DocumentCheckGuid
+			) AS cis ON cis.DocumentCheckLineItemGuid = l.DocumentCheckLineItemGuid
 LEFT JOIN   BusinessPartnersAddress AS c     (NOLOCK) ON c.BusinessPartnerAddressGuid = cis.BusinessPartnersAddressGuid 
 LEFT JOIN   BusinessPartnersContact AS cp      (NOLOCK) ON cp.BusinessPartnerContactGuid = cis.BusinessPartnerGuid
 WHERE       DocumentStatus = 1 AND p.DocumentDate BETWEEN @DateFrom AND @DateTo
