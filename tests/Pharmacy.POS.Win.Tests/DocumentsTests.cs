@@ -236,10 +236,15 @@ namespace Pharmacy.POS.Win.Tests
 
                 var line = Assert.Single(view.viewModel.Items);
                 Assert.Equal("Paracetamol 500 mg tab. N10", line.ProductDisplayName);
+                Assert.Equal("Paracetamol 500 mg tab. N10", line.ProductDisplayNameForCheque);
                 Assert.Equal("упаковка 500 mg N10", line.ProductUnit);
                 Assert.Equal(1, line.OrderNumber);
                 var made = Session.Scalar<string>("select concat_ws('|', Quantity, AmountFee, PaymentType, PaymentTypeName, DocCheckUID) from CheckLineItem where UID = @line", new { line = line.DocumentCheckLineItemGuid });
                 Assert.Equal($"2.000|10000.00|4|Наличные|{view.viewModel.Model.DocumentCheckGuid}", made);
+
+                Assert.Empty(Dialogs.Cashier(() => view.UpdateItem(line.DocumentCheckLineItemGuid, Paracetamol), Dialogs.Quantity(3)));
+                line = Assert.Single(view.viewModel.Items);
+                Assert.Equal("Paracetamol 500 mg tab. N10", line.ProductDisplayNameForCheque);
             }
         }
 

@@ -439,9 +439,10 @@ CREATE TABLE DocumentCheckInsurancePolicy (
 CREATE VIEW DocumentCheckInsurancePolicyView AS
     SELECT p.*, p.DocumentCheckGuid AS DocumentCheckSapCode FROM DocumentCheckInsurancePolicy p;
 
--- Cheque lines, family D (ReceiptDetailViewModel's CheckLineItem).
+-- Cheque lines, family D (ReceiptDetailViewModel's CheckLineItem). A line is written again under
+-- its UID each time it is rebuilt, so UID is no key.
 CREATE TABLE CheckLineItem (
-    UID                         uuid PRIMARY KEY DEFAULT newid(),
+    UID                         uuid DEFAULT newid(),
     DocCheckUID                 uuid,
     ProductBatchUID             uuid,
     ProductUnitInfoUID          uuid,

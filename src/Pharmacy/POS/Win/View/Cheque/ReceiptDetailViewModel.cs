@@ -101,6 +101,8 @@ namespace Pharmacy.POS.Win.View.Cheque
                 item
                     .ProductFactoryDisplayName = product.productFactory;
                 item
+                    .ProductDisplayNameForCheque = product.productDisplayName;
+                item
                     .ProductDisplayName = product.productDisplayName;
                 item
                     .ProductBarcodeOFD = product.barcodeOfProductFactory;
@@ -187,10 +189,8 @@ namespace Pharmacy.POS.Win.View.Cheque
 
                 item
                     .ProductFactoryDisplayName = product.productFactory;
-                // This must run before the next assignment, because it keeps the name that came
-                // back from the query before the product name overwrites it.
                 item
-                    .ProductDisplayNameForCheque = item.ProductDisplayName;
+                    .ProductDisplayNameForCheque = product.productDisplayName;
                 item
                     .ProductDisplayName = product.productDisplayName;
                 item
@@ -365,7 +365,7 @@ namespace Pharmacy.POS.Win.View.Cheque
                     productBatchGuid = lineItemModel.productBatchGuid,
                     productUnitInfoGuid = lineItemModel.productUnitInfoGuid,
                     cashierName = SessionManager.CurrentUser.UserName,
-                    quantity = Math.Abs(lineItemModel.quantity),
+                    quantity = Math.Abs(lineItemModel.quantity == decimal.Zero ? lineItemModel.pieceQuantity : lineItemModel.quantity),
                     batchOpearionDocType = BatchOperationDocType.ChequeSale,
                     documentCheckGuid = Model.DocumentCheckGuid,
                     organizationType = SessionManager.Organization.OranizationType,
@@ -384,6 +384,8 @@ namespace Pharmacy.POS.Win.View.Cheque
 
                 item
                     .ProductFactoryDisplayName = product.productFactory;
+                item
+                    .ProductDisplayNameForCheque = product.productDisplayName;
                 item
                     .ProductDisplayName = product.productDisplayName;
                 item
